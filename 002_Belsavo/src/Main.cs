@@ -1,7 +1,8 @@
 using System; using System.Collections.Generic; using System.Linq;
 using System.Windows.Forms; using System.IO; using Belsavo;
 using System.Data; using System.Xml;
-using SAFTPT; namespace Belsavo
+using frmPrincipal = Belsavo.FormaSAFT_1_03;
+namespace Belsavo
 { public partial class FormaSAFT_1_02 : DevExpress.XtraEditors.XtraForm{public static string cam_auto="";}
     internal class clsAplicacao
     {

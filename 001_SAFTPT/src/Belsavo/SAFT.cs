@@ -179,7 +179,7 @@ namespace Belsavo
                     if (nspace.Contains("PT_1.01_01"))
                     {
                         sc = xs.Add(nspace, Application.StartupPath + @"\Application\Forms\1_01\" + esquema);
-                        saft_ = new Belsavo.SAFT_PT.v1_01.SAFT_PT(X, sc, esquema, ficheiro, nspace);
+                        saft_ = new SAFT_PT.v1_01.SAFT_PT(X, sc, esquema, ficheiro, nspace);
                     }
                     #endregion
 
@@ -187,7 +187,7 @@ namespace Belsavo
                     if (nspace.Contains("PT_1.00_01"))
                     {
                         sc = xs.Add(nspace, Application.StartupPath + @"\Application\Forms\1_00\" + esquema);
-                        saft_ = new Belsavo.SAFT_PT.v1_00.SAFT_PT(X, sc, esquema, ficheiro, nspace);
+                        saft_ = new SAFT_PT.v1_00.SAFT_PT(X, sc, esquema, ficheiro, nspace);
                     }
                     #endregion
 
@@ -197,7 +197,7 @@ namespace Belsavo
                         // For 1.02 and 1.03 the schema file name is fixed. Any name taken from
                         // schemaLocation is ignored for these versions.
                         sc = xs.Add(nspace, Application.StartupPath + @"\Application\Forms\1_02\" + "SAFTPT1.02_01.xsd");
-                        saft_ = new Belsavo.SAFT_PT.v1_02.SAFT_PT(X, sc, "SAFTPT1.02_01.xsd", ficheiro, nspace);
+                        saft_ = new SAFT_PT.v1_02.SAFT_PT(X, sc, "SAFTPT1.02_01.xsd", ficheiro, nspace);
                     }
 			        #endregion
 
@@ -205,7 +205,7 @@ namespace Belsavo
                     if (nspace.Contains("PT_1.03_01"))
                     {
                         sc = xs.Add(nspace, Application.StartupPath + @"\Application\Forms\1_03\" + "SAFTPT1.03_01.xsd");
-                        saft_ = new Belsavo.SAFT_PT.v1_03.SAFT_PT(X, sc, "SAFTPT1.03_01.xsd", ficheiro, nspace);
+                        saft_ = new SAFT_PT.v1_03.SAFT_PT(X, sc, "SAFTPT1.03_01.xsd", ficheiro, nspace);
                     }
 			        #endregion
 
@@ -246,7 +246,7 @@ namespace Belsavo
                 XmlSchemaSet xs = new XmlSchemaSet();
                 XmlSchema sc;
                 sc = xs.Add(nspace, Application.StartupPath + @"\1_01\" + esquema);
-                saft_ = new Belsavo.SAFT_PT.v1_01.SAFT_PT(X, sc, esquema, "", nspace);
+                saft_ = new SAFT_PT.v1_01.SAFT_PT(X, sc, esquema, "", nspace);
             }
             catch (Exception)
             {

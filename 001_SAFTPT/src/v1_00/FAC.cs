@@ -195,7 +195,7 @@ namespace SAFT_PT.v1_00
             // Only a "CreditNote" element is accepted; any other name throws XmlException.
             if (notcred.Name == "CreditNote")
             {
-                Belsavo.SAFT.PreencherNode(notcred, this);
+                Belsavo.SAFT.PreencherNode(notcred, this, false);
             }
             else
             {
@@ -211,9 +211,7 @@ namespace SAFT_PT.v1_00
 		public CreditNoteFAC(DataRow linha, SAFT_PT saft)
             : this(saft)
         {
-            // The row is copied by PreencherNode without a third argument, as in the XML
-            // constructor.
-            Belsavo.SAFT.PreencherNode(linha, this);
+            Belsavo.SAFT.PreencherNode(linha, this, false);
         }
 
         /// <summary>
@@ -323,7 +321,7 @@ namespace SAFT_PT.v1_00
 		public DocumentTotalsFAC(DataRow linha, SAFT_PT saft)
             : this(saft)
         {
-            Belsavo.SAFT.PreencherNode(linha, this);
+            Belsavo.SAFT.PreencherNode(linha, this, false);
             // A DBNull CurrencyID skips the lookup, so Moeda stays null. It also stays null when
             // the id matches no row.
             if (linha["CurrencyID"] != System.DBNull.Value)
@@ -489,7 +487,7 @@ namespace SAFT_PT.v1_00
             // Only a "Currency" element is accepted; any other name throws XmlException.
             if (moeda.Name == "Currency")
             {
-                Belsavo.SAFT.PreencherNode(moeda, this);
+                Belsavo.SAFT.PreencherNode(moeda, this, false);
             }
             else
             {
@@ -505,7 +503,7 @@ namespace SAFT_PT.v1_00
 		public CurrencyFAC(DataRow linha, SAFT_PT saft)
             : this(saft)
         {
-            Belsavo.SAFT.PreencherNode(linha, this);
+            Belsavo.SAFT.PreencherNode(linha, this, false);
         }
 
         /// <summary>
@@ -611,7 +609,7 @@ namespace SAFT_PT.v1_00
             // Only a "Settlement" element is accepted; any other name throws XmlException.
             if (desc.Name == "Settlement")
             {
-                Belsavo.SAFT.PreencherNode(desc, this);
+                Belsavo.SAFT.PreencherNode(desc, this, false);
             }
             else
             {
@@ -627,7 +625,7 @@ namespace SAFT_PT.v1_00
 		public SettlementFAC(DataRow linha, SAFT_PT saft)
             : this(saft)
         {
-            Belsavo.SAFT.PreencherNode(linha, this);
+            Belsavo.SAFT.PreencherNode(linha, this, false);
         }
 
         /// <summary>

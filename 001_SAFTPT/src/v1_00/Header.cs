@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Xml;
 using System.ComponentModel;
-using Belsavo.Controlos.Erros;
 using Belsavo;
 
 namespace SAFT_PT.v1_00

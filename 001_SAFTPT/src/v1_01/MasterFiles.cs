@@ -21,7 +21,7 @@ namespace SAFT_PT.v1_01
 
 
         private SAFT_PT saft;
-        private List<POC> GeneralLegder;
+        private List<POC> GeneralLedger;
         private List<Cliente> Customer;
         private List<Fornecedor> Supplier;
         private List<Produto> Product;
@@ -46,12 +46,12 @@ namespace SAFT_PT.v1_01
             {
                 if (no.Name == "GeneralLedger")
                 {
-                    if (GeneralLegder == null)
+                    if (GeneralLedger == null)
                     {
-                        GeneralLegder = new List<POC>();
+                        GeneralLedger = new List<POC>();
                     }
 
-                    GeneralLegder.Add(new POC(no, saft));
+                    GeneralLedger.Add(new POC(no, saft));
                 }
 
                 if (no.Name == "Customer")
@@ -88,7 +88,7 @@ namespace SAFT_PT.v1_01
             }
         }
 
-        public List<POC> PlanoDeContas { get { return GeneralLegder; } set { GeneralLegder = value; } }
+        public List<POC> PlanoDeContas { get { return GeneralLedger; } set { GeneralLedger = value; } }
 
         public List<Cliente> Clientes { get { return Customer; } set { Customer = value; } }
         public List<Fornecedor> Fornecedores { get { return Supplier; } set { Supplier = value; } }

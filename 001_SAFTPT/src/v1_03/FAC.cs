@@ -155,7 +155,7 @@ namespace SAFT_PT.v1_03
             {
                 // Scalar fields are filled first, then the invoices are read. The entry count and
                 // totals are recomputed below, so any values filled here for them are replaced.
-                Belsavo.SAFT.PreencherNode(sales, this);
+                Belsavo.SAFT.PreencherNode(sales, this, false);
                 // Only "Invoice" children become invoices, kept in document order.
                 foreach (XmlNode node in sales.ChildNodes)
                 {
@@ -328,7 +328,7 @@ namespace SAFT_PT.v1_03
             {
                 // Scalar members are filled first. The loop below then replaces the default nested
                 // objects with the parsed ones.
-                Belsavo.SAFT.PreencherNode(invoice, this);                
+                Belsavo.SAFT.PreencherNode(invoice, this, false);
                 // When an element repeats, such as two ShipTo, the last one read is kept. Line is
                 // the exception: every Line is appended in order.
                 foreach (XmlNode node in invoice.ChildNodes)
@@ -1375,7 +1375,7 @@ namespace SAFT_PT.v1_03
             // Only an "OrderReferences" element is accepted; any other name throws XmlException.
             if (order.Name == "OrderReferences")
             {
-                Belsavo.SAFT.PreencherNode(order, this);
+                Belsavo.SAFT.PreencherNode(order, this, false);
             }
             else
             {

@@ -2,7 +2,6 @@ using System;
 using Belsavo;
 using System.Xml;
 using System.Windows.Forms;
-using Belsavo.Controlos.Erros;
 using System.ComponentModel;
 
 

@@ -12,7 +12,7 @@ namespace SAFT_PT.v1_03
     public class MasterFiles
     {
         private SAFT_PT saft;
-        private List<POC> GeneralLegder;
+        private List<POC> GeneralLedger;
         private List<Cliente> Customer;
         private List<Fornecedor> Supplier;
         private List<Produto> Product;
@@ -45,10 +45,10 @@ namespace SAFT_PT.v1_03
                 {
                     // Created on first use, so an export with no GeneralLedger element leaves
                     // PlanoDeContas null rather than empty; callers must check for null.
-                    if (GeneralLegder == null)
-                        GeneralLegder = new List<POC>();
+                    if (GeneralLedger == null)
+                        GeneralLedger = new List<POC>();
 
-                    GeneralLegder.Add(new POC(nodulo, saft));
+                    GeneralLedger.Add(new POC(nodulo, saft));
                 }
                 // Customers go straight into the list made by the other constructor, so Clientes
                 // is never null after parsing, though it may be empty.
@@ -84,8 +84,8 @@ namespace SAFT_PT.v1_03
 
         public List<POC> PlanoDeContas
         {
-            get { return GeneralLegder; }
-            set { GeneralLegder = value; }
+            get { return GeneralLedger; }
+            set { GeneralLedger = value; }
         }
 
         public List<Cliente> Clientes

@@ -3,7 +3,6 @@ using Belsavo;
 using System.Xml;
 using System.Data;
 using System.Windows.Forms;
-using Belsavo.Controlos.Erros;
 using System.ComponentModel;
 
 

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Data;
 using System.Xml.Schema;
 
-using Belsavo.Interface;
 using Belsavo;
 
 

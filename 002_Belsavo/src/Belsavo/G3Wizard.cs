@@ -28,23 +28,23 @@ namespace Belsavo
 
 
 
-            if (FormaSAFT_1_01.Saft.Ficheiros.Clientes.Count == 0)
+            if (FormaSAFT_1_03.Saft.Ficheiros.Clientes.Count == 0)
             {
                 checkBoxCli.Checked = false;
                 checkBoxCli.Enabled = false;
             }
-            if (FormaSAFT_1_01.Saft.Ficheiros.Fornecedores.Count == 0)
+            if (FormaSAFT_1_03.Saft.Ficheiros.Fornecedores.Count == 0)
             {
                 checkBoxForn.Checked = false;
                 checkBoxForn.Enabled = false;
             }
-            if (FormaSAFT_1_01.Saft.Ficheiros.Produtos.Count == 0)
+            if (FormaSAFT_1_03.Saft.Ficheiros.Produtos.Count == 0)
             {
                 checkBoxProd.Checked = false;
                 checkBoxProd.Enabled = false;
             }
 
-            if (FormaSAFT_1_01.Saft.Documentos.Facturas.Count == 0)
+            if (FormaSAFT_1_03.Saft.Documentos.Facturas.Count == 0)
             {
                 checkBoxDocs.Checked = false;
                 checkBoxDocs.Enabled = false;

@@ -243,7 +243,7 @@ namespace Belsavo
         }
 
         // executa uma consulta com um valor passado como parametro
-        private System.Data.DataTable ExecuteComParametro(string myQueryString, string nomeParametro_, object valorParametro_)
+        internal System.Data.DataTable ExecuteComParametro(string myQueryString, string nomeParametro_, object valorParametro_)
         {
             _MensagemErro = "";
             if (_tipoServer == ServerType._SQLServer)

@@ -1,9 +1,28 @@
-using WMSaft;
 using System;
 using System.Windows.Forms;
 
 namespace Belsavo
 {
+    static class Program
+    {
+        /// <summary>
+        /// Arranque do programa: cria a janela principal e a aplicação, e mostra a janela se o
+        /// arranque da aplicação tiver sucesso.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            FormaSAFT_1_03 janelaPrincipal = new FormaSAFT_1_03();
+            Aplicacao._me = new clsAplicacao("SaftManager", janelaPrincipal, args, "Seven Classic");
+            if (Aplicacao._me.start())
+            {
+                Application.Run(janelaPrincipal);
+            }
+        }
+    }
+
     /// <summary>
     /// Plain record of one sales document: its type, number, customer, date, total and VAT. It has
     /// no validation, and every field can be changed after construction.

@@ -1,0 +1,140 @@
+// Stand-in for the DevExpress grid (see DevExpress.cs): a GridControl is a DataGridView and its
+// GridView moves the focused row of that grid.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    public class GridControl : DataGridView
+    {
+        private BaseView mainView;
+
+        public GridControl()
+        {
+            ReadOnly = true;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            MultiSelect = false;
+            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+        }
+
+        public BaseView MainView
+        {
+            get { return mainView; }
+            set { mainView = value; if (value != null) value.GridControl = this; }
+        }
+
+        public void ForceInitialize() { CreateControl(); }
+    }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public class GridColumn
+    {
+        public string Caption { get; set; }
+        public string FieldName { get; set; }
+        public string Name { get; set; }
+        public bool Visible { get; set; }
+        public int VisibleIndex { get; set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int anterior, int actual) { PrevFocusedRowHandle = anterior; FocusedRowHandle = actual; }
+        public int PrevFocusedRowHandle { get; private set; }
+        public int FocusedRowHandle { get; private set; }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    /// <summary>The view of a grid: rows are the grid's rows, in the order shown.</summary>
+    public class BaseView : Component
+    {
+        private GridControl grid;
+        private int anterior = -1;
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+
+        public GridControl GridControl
+        {
+            get { return grid; }
+            set
+            {
+                if (grid != null) grid.CurrentCellChanged -= MudouCelula;
+                grid = value;
+                if (grid != null) grid.CurrentCellChanged += MudouCelula;
+            }
+        }
+
+        private void MudouCelula(object sender, EventArgs e)
+        {
+            int actual = FocusedRowHandle;
+            if (actual == anterior) return;
+            int antes = anterior;
+            anterior = actual;
+            if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(antes, actual));
+        }
+
+        public int RowCount { get { return grid == null ? 0 : grid.Rows.Count; } }
+
+        public int FocusedRowHandle
+        {
+            get { return grid == null || grid.CurrentCell == null ? -1 : grid.CurrentCell.RowIndex; }
+            set
+            {
+                if (grid == null || grid.Rows.Count == 0 || grid.Columns.Count == 0) return;
+                int linha = Math.Max(0, Math.Min(value, grid.Rows.Count - 1));
+                int coluna = grid.CurrentCell == null ? PrimeiraColunaVisivel() : grid.CurrentCell.ColumnIndex;
+                if (coluna < 0) return;
+                grid.CurrentCell = grid.Rows[linha].Cells[coluna];
+            }
+        }
+
+        private int PrimeiraColunaVisivel()
+        {
+            foreach (DataGridViewColumn coluna in grid.Columns)
+                if (coluna.Visible) return coluna.Index;
+            return -1;
+        }
+
+        public int TopRowIndex
+        {
+            get { return grid == null ? 0 : Math.Max(0, grid.FirstDisplayedScrollingRowIndex); }
+            set { if (grid != null && value >= 0 && value < grid.Rows.Count) grid.FirstDisplayedScrollingRowIndex = value; }
+        }
+
+        private int LinhasPorPagina { get { return grid == null ? 1 : Math.Max(1, grid.DisplayedRowCount(false)); } }
+
+        public void MoveFirst() { FocusedRowHandle = 0; }
+        public void MoveLast() { FocusedRowHandle = RowCount - 1; }
+        public void MoveNext() { FocusedRowHandle = FocusedRowHandle + 1; }
+        public void MovePrev() { FocusedRowHandle = Math.Max(0, FocusedRowHandle - 1); }
+        public void MoveNextPage() { FocusedRowHandle = FocusedRowHandle + LinhasPorPagina; }
+        public void MovePrevPage() { FocusedRowHandle = Math.Max(0, FocusedRowHandle - LinhasPorPagina); }
+
+        public void RefreshData() { if (grid != null) grid.Refresh(); }
+
+        public object GetFocusedRow()
+        {
+            int linha = FocusedRowHandle;
+            return linha < 0 ? null : grid.Rows[linha].DataBoundItem;
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public class GridView : BaseView
+    {
+        public GridView() { }
+        public GridView(IContainer container) { container.Add(this); }
+    }
+}
