@@ -4,6 +4,29 @@ using System.Windows.Forms;
 
 namespace Belsavo.Testes
 {
+    /// <summary>
+    /// The test host is not the program's folder: the files the program reads from its own
+    /// folder (Application.StartupPath) are copied there from the build output, once.
+    /// </summary>
+    static class PastaDoPrograma
+    {
+        static PastaDoPrograma()
+        {
+            string origem = AppDomain.CurrentDomain.BaseDirectory;
+            string destino = Application.StartupPath;
+            foreach (string ficheiro in System.IO.Directory.GetFiles(origem, "*.*", System.IO.SearchOption.AllDirectories))
+            {
+                string relativo = ficheiro.Substring(origem.Length).TrimStart('/', '\\');
+                if (!relativo.StartsWith("Application") && !relativo.StartsWith("1_01")) continue;
+                string alvo = System.IO.Path.Combine(destino, relativo);
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(alvo));
+                System.IO.File.Copy(ficheiro, alvo, true);
+            }
+        }
+
+        public static void Preparar() { }
+    }
+
     /// <summary>Runs a piece of window code on its own STA thread, as the program's UI thread.</summary>
     static class Ui
     {

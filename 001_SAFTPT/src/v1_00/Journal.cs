@@ -34,7 +34,7 @@ namespace SAFT_PT.v1_00
         /// <summary>
         /// Transacções contidas neste diário
         /// </summary>
-        private List<Transaction> transaction;
+        private List<Transaction> Transaction;
 
         /// <summary>
         /// Cosntrutor da Classe
@@ -64,11 +64,11 @@ namespace SAFT_PT.v1_00
                 {
                     if (item.Name == "Transaction")
                     {
-                        if (transaction == null)
+                        if (Transaction == null)
                         {
-                            transaction = new List<Transaction>();
+                            Transaction = new List<Transaction>();
                         }
-                        transaction.Add(new Transaction(item, saft));
+                        Transaction.Add(new Transaction(item, saft));
                     }
                 }
             }
@@ -90,14 +90,14 @@ namespace SAFT_PT.v1_00
             DataRow[] transac = SAFT_PT.dadosSAFT.Tables["Transaction"].Select("JournalID = " + linha["ID"].ToString());
             // The list is created only when matches exist, so an empty journal keeps Transacções
             // null, which CalcularTotais does not guard against.
-            if (transac.Length > 0 && transaction == null)
+            if (transac.Length > 0 && Transaction == null)
             {
-                transaction = new List<Transaction>();
+                Transaction = new List<Transaction>();
             }
             for (int i = 0; i < transac.Length; i++)
             {
                 Transaction temp = new Transaction(transac[i], saft);
-                transaction.Add(temp);
+                Transaction.Add(temp);
             }
         }
 
@@ -124,8 +124,8 @@ namespace SAFT_PT.v1_00
         /// </summary>
         public List<Transaction> Transacções
         {
-            get { return transaction; }
-            set { transaction = value; }
+            get { return Transaction; }
+            set { Transaction = value; }
         }
       
         /// <summary>

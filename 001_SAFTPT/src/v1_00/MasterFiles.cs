@@ -25,7 +25,7 @@ namespace SAFT_PT.v1_00
         /// <summary>
         /// Plano de Contas 
         /// </summary>
-        private List<POC> General_Ledger_Accounts;
+        private List<POC> GeneralLedger;
 
         /// <summary>
         /// Lista de clientes
@@ -74,9 +74,9 @@ namespace SAFT_PT.v1_00
             {
                 if (item.Name == "GeneralLedger")
                 {
-                    if (General_Ledger_Accounts == null)
-                        General_Ledger_Accounts = new List<POC>();
-                    General_Ledger_Accounts.Add(new POC(item, saft));
+                    if (GeneralLedger == null)
+                        GeneralLedger = new List<POC>();
+                    GeneralLedger.Add(new POC(item, saft));
                 }
                 if (item.Name == "Customer")
                 {
@@ -125,12 +125,12 @@ namespace SAFT_PT.v1_00
             // PlanoDeContas null, unlike the customer and supplier lists which are empty but never
             // null.
             tempDados = dados.Tables["GeneralLedger"];
-            if (tempDados.Rows.Count > 0 && General_Ledger_Accounts == null)
-                General_Ledger_Accounts = new List<POC>();
+            if (tempDados.Rows.Count > 0 && GeneralLedger == null)
+                GeneralLedger = new List<POC>();
             for (int i = 0; i < tempDados.Rows.Count; i++)
             {
                 POC temp = new POC(tempDados.Rows[i], saft);
-                General_Ledger_Accounts.Add(temp);
+                GeneralLedger.Add(temp);
             }
             // Same rule as the accounts: no product rows leaves Produtos null.
             tempDados = dados.Tables["Product"];
@@ -166,8 +166,8 @@ namespace SAFT_PT.v1_00
         {
             // May return null when the source had no accounts; callers such as Line iterate it
             // without a check.
-            get { return General_Ledger_Accounts; }
-            set { General_Ledger_Accounts = value; }
+            get { return GeneralLedger; }
+            set { GeneralLedger = value; }
         }
 
         /// <summary>

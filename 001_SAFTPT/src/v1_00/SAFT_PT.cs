@@ -66,7 +66,7 @@ namespace SAFT_PT.v1_00
         public override bool GuardarFicheiroSAFT(string caminho)
         {
             this.saft = new XmlDocument();
-            Belsavo.Xml.XmlReflection.SetCaminhoEsquema("urn:OECD:StandardAuditFile-Tax:PT_1.00_01", "1_00/SAF-T-PT.XSD");
+            Belsavo.Xml.XmlReflection.SetCaminhoEsquema("urn:OECD:StandardAuditFile-Tax:PT_1.00_01", System.Windows.Forms.Application.StartupPath + @"\Application\Forms\1_00\SAF-T-PT.XSD");
             Belsavo.Xml.XmlReflection.Documento = this.saft;
             Belsavo.Xml.XmlReflection.Documento.AppendChild(Belsavo.Xml.XmlReflection.CriarXmlElement("AuditFile", this));
             XmlAttribute xmlns = DocumentoXML.CreateAttribute("xmlns"); xmlns.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.00_01";

@@ -80,7 +80,7 @@ namespace SAFT_PT.v1_01
 
         /// <summary>
         /// Counts transactions as entries and sums line amounts across all journals. A journal with
-        /// no transactions or a transaction with no lines is skipped rather than treated as an
+        /// no transactions or a Transaction with no lines is skipped rather than treated as an
         /// error. Example: two journals with 3 and 2 transactions give 5 entries.
         /// </summary>
         private void CalcularTotais()
@@ -100,7 +100,7 @@ namespace SAFT_PT.v1_01
                         continue;
                     }
 
-                    // Each transaction counts as one entry, however many lines it holds.
+                    // Each Transaction counts as one entry, however many lines it holds.
                     NoOfEntries += j.Transacções.Count;
 
                     foreach (Transaction t in j.Transacções)
@@ -134,7 +134,7 @@ namespace SAFT_PT.v1_01
     }
 
     /// <summary>
-    /// One journal and its transactions. The transaction list stays null when the node has no
+    /// One journal and its transactions. The Transaction list stays null when the node has no
     /// Transaction children.
     /// </summary>
     public class Journal
@@ -152,7 +152,7 @@ namespace SAFT_PT.v1_01
         private SAFT_PT saft;
         private string JournalID;
         private string Description;
-        private List<Transaction> transaction;
+        private List<Transaction> Transaction;
 
 
 
@@ -178,12 +178,12 @@ namespace SAFT_PT.v1_01
                 {
                     if (no.Name == "Transaction")
                     {
-                        if (transaction == null)
+                        if (Transaction == null)
                         {
-                            transaction = new List<Transaction>();
+                            Transaction = new List<Transaction>();
                         }
 
-                        transaction.Add(new Transaction(no, saft));
+                        Transaction.Add(new Transaction(no, saft));
                     }
                 }
             }
@@ -197,7 +197,7 @@ namespace SAFT_PT.v1_01
 
         public string Descrição { get { return Description; } set { Description = value; } }
 
-        public List<Transaction> Transacções { get { return transaction; } set { transaction = value; } }
+        public List<Transaction> Transacções { get { return Transaction; } set { Transaction = value; } }
 
         public override string ToString()
         {
@@ -207,7 +207,7 @@ namespace SAFT_PT.v1_01
 
 
     /// <summary>
-    /// One ledger transaction. The Line list stays null when the node has no Line children, and the
+    /// One ledger Transaction. The Line list stays null when the node has no Line children, and the
     /// totals code skips it in that case.
     /// </summary>
     public class Transaction
@@ -379,7 +379,7 @@ namespace SAFT_PT.v1_01
         public POC ContaDoMovimento { get { return AccountID; } set { AccountID = value; } }
         public string Documento { get { return SourceDocumentID; } set { SourceDocumentID = value; } }
         /// <summary>
-        /// Formatted with the time part kept, unlike the transaction dates.
+        /// Formatted with the time part kept, unlike the Transaction dates.
         /// </summary>
         public string Data { get { return SystemEntryDate.ToString("yyyy-MM-ddTHH:mm:ss"); } set { SystemEntryDate = DateTime.Parse(value); } }
         public string Descrição { get { return Description; } set { Description = value; } }

@@ -24,7 +24,7 @@ namespace SAFT_PT.v1_01
         int TaxRegistrationNumber;
         string TaxAccountingBasis;
         string CompanyName;
-        string BussinessName;
+        string BusinessName;
         Morada CompanyAddress;
         int FiscalYear;
         DateTime StartDate;
@@ -147,7 +147,7 @@ namespace SAFT_PT.v1_01
         public int NIF { get { return TaxRegistrationNumber; } set { TaxRegistrationNumber = Validacoes.SAFTPTPortugueseVatNumber(value); } } //NIF
         public string TipoDeSistema { get { return TaxAccountingBasis; } set { TaxAccountingBasis = Validacoes.SAFTPTtextTypeMandatory(1, value, "F"); } }
         public string NomeEmpresa { get { return CompanyName; } set { CompanyName = Validacoes.SAFTPTtextTypeMandatory(60, value, "z"); } }
-        public string NomeComercial { get { return BussinessName; } set { BussinessName = Validacoes.SAFTPTtextTypeMandatory(60, value, "z"); } }
+        public string NomeComercial { get { return BusinessName; } set { BusinessName = Validacoes.SAFTPTtextTypeMandatory(60, value, "z"); } }
         public Morada MoradaEmpresa { get { return CompanyAddress; } set { CompanyAddress = value; } }
         /// <summary>
         /// Years outside 2008 to 9999 are replaced by the current year instead of being rejected.

@@ -17,7 +17,7 @@ namespace SAFT_PT.v1_01
         private String SettlementDiscount;
         private Double SettlementAmount; 
         private DateTime SettlementDate;
-        private String PaymenTerms; 
+        private String PaymentTerms; 
         private String PaymentMechanism;
 
         [Browsable(false)]
@@ -33,7 +33,7 @@ namespace SAFT_PT.v1_01
             this.saft=saft;
             SettlementAmount = 0;
             SettlementDiscount = "";
-            PaymenTerms = "";
+            PaymentTerms = "";
         }
 
         /// <summary>
@@ -72,9 +72,9 @@ namespace SAFT_PT.v1_01
 
         public String TermosPagamento
         {
-            get { return PaymenTerms; }
+            get { return PaymentTerms; }
             // Limited to 100 through the same check.
-            set { PaymenTerms = Validacoes.SAFTPTtextTypeMandatory(100, value, ""); }
+            set { PaymentTerms = Validacoes.SAFTPTtextTypeMandatory(100, value, ""); }
         }
 
         public String ModoDePagamento

@@ -14,7 +14,7 @@ namespace SAFT_PT.v1_01
         private SAFT_PT saft;
         private String TaxType;
         private String TaxCode;
-        private String TaxCountyRegion;
+        private String TaxCountryRegion;
         private String TaxPercentage;
         private String TaxAmount;
 
@@ -64,8 +64,8 @@ namespace SAFT_PT.v1_01
 
         public String Regiao
         {
-            get { return TaxCountyRegion; }
-            set { TaxCountyRegion = value; }
+            get { return TaxCountryRegion; }
+            set { TaxCountryRegion = value; }
         }
 
         public String Percentagem

@@ -161,7 +161,7 @@ namespace SAFT_PT.v1_02
         private string JournalID;
         private string Description;
 
-        private List<Transaction> transaction;
+        private List<Transaction> Transaction;
 
         [Browsable(false)]
         public SAFT_PT FicheiroSaft
@@ -190,8 +190,8 @@ namespace SAFT_PT.v1_02
                         // Lazily created as in GeneralLedgerEntries, so Transacções is null for a
                         // journal with no Transaction elements. CalcularTotais skips such
                         // journals.
-                        if (this.transaction == null) this.transaction = new List<Transaction>();
-                        this.transaction.Add(new Transaction(node, saft));
+                        if (this.Transaction == null) this.Transaction = new List<Transaction>();
+                        this.Transaction.Add(new Transaction(node, saft));
                     }
                 }
             }
@@ -235,8 +235,8 @@ namespace SAFT_PT.v1_02
         /// </summary>
         public List<Transaction> Transacções
         {
-            get { return transaction; }
-            set { transaction = value; }
+            get { return Transaction; }
+            set { Transaction = value; }
         }
 
         public override string ToString()

@@ -19,7 +19,7 @@ namespace SAFT_PT.v1_02
         private String TaxRegistrationNumber;
         private String TaxAccountingBasis;
         private String CompanyName;
-        private String BussinessName;
+        private String BusinessName;
         private String FiscalYear;
         private DateTime StartDate;
         private DateTime EndDate;
@@ -148,8 +148,8 @@ namespace SAFT_PT.v1_02
 
         public String NomeComercial
         {
-            get { return BussinessName; }
-            set { BussinessName = value; }
+            get { return BusinessName; }
+            set { BusinessName = value; }
         }
 
         public Morada MoradaEmpresa

@@ -1135,7 +1135,7 @@ namespace SAFT_PT.v1_02
         private string SettlementDiscount;
         private double SettlementAmount;
         private DateTime SettlementDate;
-        private string PaymenTerms;
+        private string PaymentTerms;
         private string PaymentMechanism;
 
         /// <summary>
@@ -1156,7 +1156,7 @@ namespace SAFT_PT.v1_02
             this.saft = saft;
             SettlementAmount = 0;
             SettlementDiscount = "";
-            PaymenTerms = "";
+            PaymentTerms = "";
         }
 
         public SettlementFAC(XmlNode desc, SAFT_PT saft)
@@ -1199,8 +1199,8 @@ namespace SAFT_PT.v1_02
 
         public string TermosPagamento
         {
-            get { return this.PaymenTerms; }
-            set { this.PaymenTerms = value; }
+            get { return this.PaymentTerms; }
+            set { this.PaymentTerms = value; }
         }
 
         public string ModoDePagamento

@@ -63,7 +63,7 @@ namespace SAFT_PT.v1_02
             // through reflection.
             saft = new XmlDocument();
 
-            Belsavo.Xml.XmlReflection.SetCaminhoEsquema("urn:OECD:StandardAuditFile-Tax:PT_1.01_02", "C://SAF-T-PT.XSD");
+            Belsavo.Xml.XmlReflection.SetCaminhoEsquema("urn:OECD:StandardAuditFile-Tax:PT_1.02_01", System.Windows.Forms.Application.StartupPath + @"\Application\Forms\1_02\SAFTPT1.02_01.xsd");
 
             // XmlReflection.Documento is static, so only one document at a time can be built
             // through it.
@@ -72,13 +72,13 @@ namespace SAFT_PT.v1_02
             // The namespace is added as a plain attribute after the elements have been created.
             // The child elements therefore keep whatever namespace CriarXmlElement gave them.
             System.Xml.XmlAttribute atr = DocumentoXML.CreateAttribute("xmlns");
-            atr.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.01_02";
+            atr.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.02_01";
             System.Xml.XmlAttribute atr2 = DocumentoXML.CreateAttribute("xmlns:xsi");
             atr2.Value = "http://www.w3.org/2001/XMLSchema-instance";
             // Passing the xsi namespace URI as the second argument puts schemaLocation in that
             // namespace. Without it, the "xsi:" prefix would not be bound.
             System.Xml.XmlAttribute atr3 = DocumentoXML.CreateAttribute("xsi:schemaLocation", atr2.Value);
-            atr3.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.01_02 SAF-T-PT.xsd";
+            atr3.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.02_01 SAFTPT1.02_01.xsd";
             DocumentoXML.DocumentElement.Attributes.Append(atr);
             DocumentoXML.DocumentElement.Attributes.Append(atr2);
             DocumentoXML.DocumentElement.Attributes.Append(atr3);

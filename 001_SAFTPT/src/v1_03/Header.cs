@@ -14,7 +14,7 @@ namespace SAFT_PT.v1_03
     public class Header
     {
         private SAFT_PT saft;
-        private string AuditFileVersion, CompanyID, TaxRegistrationNumber, TaxAccountingBasis, CompanyName, BussinessName;
+        private string AuditFileVersion, CompanyID, TaxRegistrationNumber, TaxAccountingBasis, CompanyName, BusinessName;
         private Morada CompanyAddress;
         private string FiscalYear;
         private DateTime StartDate, EndDate;
@@ -114,8 +114,8 @@ namespace SAFT_PT.v1_03
         /// </summary>
         public String NomeComercial
         {
-            get { return BussinessName; }
-            set { BussinessName = value; }
+            get { return BusinessName; }
+            set { BusinessName = value; }
         }
 
         /// <summary>

@@ -48,20 +48,20 @@ namespace SAFT_PT.v1_03
         public override bool GuardarFicheiroSAFT(String caminho)
         {
             saft = new XmlDocument();
-            Belsavo.Xml.XmlReflection.SetCaminhoEsquema("urn:OECD:StandardAuditFile-Tax:PT_1.01_02", "C://SAF-T-PT.XSD");
+            Belsavo.Xml.XmlReflection.SetCaminhoEsquema("urn:OECD:StandardAuditFile-Tax:PT_1.03_01", System.Windows.Forms.Application.StartupPath + @"\Application\Forms\1_03\SAFTPT1.03_01.xsd");
             Belsavo.Xml.XmlReflection.Documento = saft;
             // The static XmlReflection document must be set before CriarXmlElement, which builds
             // the whole tree from this object.
             Belsavo.Xml.XmlReflection.Documento.AppendChild(Belsavo.Xml.XmlReflection.CriarXmlElement("AuditFile", this));
 
             XmlAttribute att1 = DocumentoXML.CreateAttribute("xmlns");
-            att1.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.01_02";
+            att1.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.03_01";
             XmlAttribute att2 = DocumentoXML.CreateAttribute("xmlns:xsi");
             att2.Value = "http://www.w3.org/2001/XMLSchema-instance";
             // Passing the instance namespace URI binds the xsi prefix, so schemaLocation is
             // written as a real xsi attribute.
             XmlAttribute att3 = DocumentoXML.CreateAttribute("xsi:schemaLocation", att2.Value);
-            att3.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.01_02 SAF-T-PT.xsd";
+            att3.Value = "urn:OECD:StandardAuditFile-Tax:PT_1.03_01 SAFTPT1.03_01.xsd";
 
             DocumentoXML.DocumentElement.Attributes.Append(att1);
             DocumentoXML.DocumentElement.Attributes.Append(att2);

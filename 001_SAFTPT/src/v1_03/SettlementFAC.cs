@@ -15,7 +15,7 @@ namespace SAFT_PT.v1_03
         private String SettlementDiscount;
         private Double SettlementAmount;
         private DateTime SettlementDate;
-        private String PaymenTerms;
+        private String PaymentTerms;
         private String PaymentMechanism;
 
         // Construtores
@@ -32,7 +32,7 @@ namespace SAFT_PT.v1_03
 
             SettlementAmount = 0;
             SettlementDiscount = "";
-            PaymenTerms = "";
+            PaymentTerms = "";
             
         }
 
@@ -77,8 +77,8 @@ namespace SAFT_PT.v1_03
 
         public String TermosPagamento
         {
-            get { return PaymenTerms; }
-            set { PaymenTerms = value; }
+            get { return PaymentTerms; }
+            set { PaymentTerms = value; }
         }
 
         public String ModoDePagamento

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using Xunit;
+
+namespace Belsavo.Testes
+{
+    public class SaftTests
+    {
+        public SaftTests()
+        {
+            PastaDoPrograma.Preparar();
+        }
+
+        public static string Dados(string nome)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dados", nome);
+        }
+
+        public static SAFT Abrir(string caminho, List<string> mensagens)
+        {
+            SAFT saft = SAFT.GetSAFT(caminho);
+            saft.MensagemDeValidacao += m => mensagens.Add(m);
+            return saft;
+        }
+
+        private static void VerificarConteudo(dynamic saft, string versao)
+        {
+            Assert.Equal("Empresa Exemplo Lda", (string)saft.Cabeçalho.NomeEmpresa);
+            Assert.Single(saft.Ficheiros.Clientes);
+            Assert.Equal("C1", saft.Ficheiros.Clientes[0].ToString());
+            Assert.Equal("Porto", (string)saft.Ficheiros.Clientes[0].MoradaSede.Cidade);
+            Assert.Equal("Braga", (string)saft.Ficheiros.Clientes[0].MoradaArmazém.Cidade);
+            Assert.Equal(2, (int)saft.Ficheiros.PlanoDeContas.Count);
+            Assert.Equal("P1", saft.Ficheiros.Produtos[0].ToString());
+            Assert.Single(saft.Documentos.Facturas);
+            Assert.Single(saft.Documentos.Facturas[0].Linhas);
+            Assert.Equal(2, (int)saft.Entradas.Diários[0].Transacções[0].Linhas.Count);
+        }
+
+        [Theory]
+        [InlineData("1_00")]
+        [InlineData("1_01")]
+        [InlineData("1_02")]
+        [InlineData("1_03")]
+        public void LerValidarGravarEAbrirDeNovo(string versao)
+        {
+            List<string> mensagens = new List<string>();
+            SAFT saft = Abrir(Dados("saft_" + versao + ".xml"), mensagens);
+            Assert.Equal("SAFT_PT.v" + versao, saft.GetType().Namespace);
+            Assert.True(saft.Validar(), string.Join("\n", mensagens));
+            Assert.True(saft.CarregarDoFicheiro());
+            VerificarConteudo(saft, versao);
+
+            string gravado = Path.Combine(Path.GetTempPath(), "gravado_" + versao + ".xml");
+            Assert.True(saft.GuardarFicheiroSAFT(gravado));
+            List<string> mensagens2 = new List<string>();
+            SAFT reaberto = Abrir(gravado, mensagens2);
+            Assert.Equal(saft.GetType(), reaberto.GetType());
+            Assert.True(reaberto.Validar(), string.Join("\n", mensagens2));
+            Assert.True(reaberto.CarregarDoFicheiro());
+            VerificarConteudo(reaberto, versao);
+        }
+
+        [Fact]
+        public void FicheiroQueNaoESaftEhRecusado()
+        {
+            string caminho = Path.Combine(Path.GetTempPath(), "nao_saft.xml");
+            File.WriteAllText(caminho, "<Documento><Linha>1</Linha></Documento>");
+            Exception erro = Assert.Throws<Exception>(() => SAFT.GetSAFT(caminho));
+            Assert.StartsWith("Ficheiro não é SAF-T-PT!", erro.Message);
+        }
+
+        [Fact]
+        public void FicheiroQueQuebraOEsquemaEhReportadoPorLinha()
+        {
+            string caminho = Path.Combine(Path.GetTempPath(), "quebrado.xml");
+            File.WriteAllText(caminho, File.ReadAllText(Dados("saft_1_03.xml")).Replace("<GrossTotal>123</GrossTotal>", "<GrossTotal>abc</GrossTotal>"));
+            List<string> mensagens = new List<string>();
+            SAFT saft = Abrir(caminho, mensagens);
+            Assert.False(saft.Validar());
+            Assert.False(saft.EstaValido);
+            Assert.Contains(mensagens, m => m.StartsWith("Linha ") && m.Contains("GrossTotal"));
+            Assert.Contains("Existem problemas com o ficheiro XML!", mensagens);
+        }
+
+        [Fact]
+        public void ElementoComMaiusculasErradasEhCorrigidoPeloValidar()
+        {
+            string caminho = Path.Combine(Path.GetTempPath(), "maiusculas.xml");
+            File.WriteAllText(caminho, File.ReadAllText(Dados("saft_1_03.xml")).Replace("<Header>", "<header>").Replace("</Header>", "</header>"));
+            List<string> mensagens = new List<string>();
+            SAFT saft = Abrir(caminho, mensagens);
+            Assert.True(saft.Validar(), string.Join("\n", mensagens));
+            Assert.Contains("Tentar de novo!", mensagens);
+            Assert.True(saft.CarregarDoFicheiro());
+            Assert.Equal("Empresa Exemplo Lda", ((dynamic)saft).Cabeçalho.NomeEmpresa);
+        }
+    }
+}
+
+namespace Belsavo.Testes
+{
+    public class XmlBelsavoTests
+    {
+        [Fact]
+        public void CarregaOXmlEJuntaOEsquemaIndicado()
+        {
+            string pasta = Path.Combine(Path.GetTempPath(), "xmlbelsavo");
+            Directory.CreateDirectory(pasta);
+            string xsd = Path.Combine(pasta, "nota.xsd");
+            File.WriteAllText(xsd, "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"nota\" type=\"xs:int\"/></xs:schema>");
+            string xml = Path.Combine(pasta, "nota.xml");
+            File.WriteAllText(xml, "<nota xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:noNamespaceSchemaLocation=\"" + xsd + "\">abc</nota>");
+
+            Belsavo.Xml.XmlBelsavo documento = new Belsavo.Xml.XmlBelsavo(xml);
+            Assert.Equal(1, documento.Schemas.Count);
+            Assert.ThrowsAny<System.Xml.Schema.XmlSchemaValidationException>(() => documento.Validate(null));
+        }
+
+        [Fact]
+        public void FicheiroEmFaltaLancaFileNotFound()
+        {
+            Assert.Throws<FileNotFoundException>(() => new Belsavo.Xml.XmlBelsavo(Path.Combine(Path.GetTempPath(), "nao_existe.xml")));
+        }
+
+        [Fact]
+        public void NovoSaftEhDaVersao101()
+        {
+            PastaDoPrograma.Preparar();
+            Assert.IsType<SAFT_PT.v1_01.SAFT_PT>(SAFT.NewtSAFT());
+        }
+    }
+}
