@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Belsavo.Testes
 {
@@ -44,6 +48,30 @@ namespace Belsavo.Testes
                 throw new TimeoutException("A janela não terminou.");
             if (erro != null)
                 throw new Exception("Erro na janela", erro);
+        }
+
+        /// <summary>Closes every message box the window opens, keeping its caption.</summary>
+        public static List<string> FecharDialogos(Form janela)
+        {
+            List<string> textos = new List<string>();
+            Application.Idle += (s, e) =>
+            {
+                foreach (Form aberta in new List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    if (aberta != janela && aberta.Visible && aberta.Modal)
+                    {
+                        textos.Add(aberta.Text);
+                        aberta.Close();
+                    }
+                }
+            };
+            return textos;
+        }
+
+        /// <summary>A private field of a form, as its designer made it.</summary>
+        public static T Campo<T>(object objecto, string nome)
+        {
+            return (T)objecto.GetType().GetField(nome, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(objecto);
         }
     }
 }

@@ -1,6 +1,7 @@
-// Stand-in for the DevExpress grid (see DevExpress.cs): a GridControl is a DataGridView and its
+// Stand-in for the DevExpress grid (see DevExpress.cs): a GridControl holds a DataGridView and its
 // GridView moves the focused row of that grid.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Base;
@@ -8,27 +9,99 @@ using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraGrid
 {
-    public class GridControl : DataGridView
+    /// <summary>
+    /// A grid: its main view shows the rows of the DataSource; a level node adds a detail grid
+    /// under it that shows the list named by RelationName of the focused main row.
+    /// </summary>
+    public class GridControl : UserControl
     {
+        internal readonly DataGridView principal = NovaGrelha();
+        internal DataGridView detalhe;
         private BaseView mainView;
+        private readonly GridLevelTree levelTree;
 
         public GridControl()
         {
-            ReadOnly = true;
-            AllowUserToAddRows = false;
-            AllowUserToDeleteRows = false;
-            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            MultiSelect = false;
-            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+            levelTree = new GridLevelTree(this);
+            principal.Dock = DockStyle.Fill;
+            Controls.Add(principal);
+            principal.CurrentCellChanged += delegate { MostrarDetalhe(); };
+            principal.DataBindingComplete += delegate { MostrarDetalhe(); };
+        }
+
+        internal static DataGridView NovaGrelha()
+        {
+            return new DataGridView
+            {
+                ReadOnly = true,
+                AllowUserToAddRows = false,
+                AllowUserToDeleteRows = false,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
+                MultiSelect = false,
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells
+            };
+        }
+
+        public object DataSource
+        {
+            get { return principal.DataSource; }
+            set { principal.DataSource = value; }
         }
 
         public BaseView MainView
         {
             get { return mainView; }
-            set { mainView = value; if (value != null) value.GridControl = this; }
+            set { mainView = value; if (value != null) value.Ligar(this, principal); }
+        }
+
+        public GridLevelTree LevelTree { get { return levelTree; } }
+
+        internal void AdicionarNivel(GridLevelNode nivel)
+        {
+            if (detalhe == null)
+            {
+                detalhe = NovaGrelha();
+                detalhe.Dock = DockStyle.Bottom;
+                detalhe.Height = Math.Max(80, Height * 2 / 5);
+                Controls.Add(detalhe);
+            }
+            if (nivel.LevelTemplate != null) nivel.LevelTemplate.Ligar(this, detalhe);
+        }
+
+        private void MostrarDetalhe()
+        {
+            if (detalhe == null || levelTree.Nodes.Count == 0) return;
+            object linha = null;
+            if (principal.DataSource != null && principal.BindingContext != null)
+            {
+                BindingManagerBase gestor = principal.BindingContext[principal.DataSource, principal.DataMember];
+                linha = gestor.Position < 0 ? null : gestor.Current;
+            }
+            PropertyDescriptor relacao = linha == null ? null : TypeDescriptor.GetProperties(linha)[levelTree.Nodes[0].RelationName];
+            detalhe.DataSource = relacao == null ? null : relacao.GetValue(linha);
         }
 
         public void ForceInitialize() { CreateControl(); }
+    }
+
+    public class GridLevelNode
+    {
+        public BaseView LevelTemplate { get; set; }
+        public string RelationName { get; set; }
+    }
+
+    public class GridLevelTree
+    {
+        private readonly GridLevelNodeCollection nodes;
+        internal GridLevelTree(GridControl grelha_) { nodes = new GridLevelNodeCollection(grelha_); }
+        public GridLevelNodeCollection Nodes { get { return nodes; } }
+    }
+
+    public class GridLevelNodeCollection : List<GridLevelNode>
+    {
+        private readonly GridControl grelha;
+        internal GridLevelNodeCollection(GridControl grelha_) { grelha = grelha_; }
+        public new void AddRange(IEnumerable<GridLevelNode> nos) { foreach (GridLevelNode no in nos) { Add(no); grelha.AdicionarNivel(no); } }
     }
 }
 
@@ -58,20 +131,24 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>The view of a grid: rows are the grid's rows, in the order shown.</summary>
     public class BaseView : Component
     {
-        private GridControl grid;
+        private GridControl gridControl;
+        private DataGridView grid;
         private int anterior = -1;
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
 
         public GridControl GridControl
         {
-            get { return grid; }
-            set
-            {
-                if (grid != null) grid.CurrentCellChanged -= MudouCelula;
-                grid = value;
-                if (grid != null) grid.CurrentCellChanged += MudouCelula;
-            }
+            get { return gridControl; }
+            set { if (value != null) value.MainView = this; }
+        }
+
+        internal void Ligar(GridControl dono, DataGridView grelha)
+        {
+            if (grid != null) grid.CurrentCellChanged -= MudouCelula;
+            gridControl = dono;
+            grid = grelha;
+            grid.CurrentCellChanged += MudouCelula;
         }
 
         private void MudouCelula(object sender, EventArgs e)

@@ -51,10 +51,13 @@ namespace DevExpress.XtraLayout
         public LayoutControlGroup Root
         {
             get { return root; }
-            set
+            set { root = value; }
+        }
+
+        protected override void OnCreateControl()
+        {
+            if (root != null && Controls.Count == 0)
             {
-                root = value;
-                Controls.Clear();
                 RowCount = root.Items.Count + 1;
                 for (int i = 0; i < root.Items.Count; i++)
                 {
@@ -64,6 +67,7 @@ namespace DevExpress.XtraLayout
                     Controls.Add(item.Control, 1, i);
                 }
             }
+            base.OnCreateControl();
         }
     }
 }
