@@ -49,7 +49,6 @@ namespace Belsavo.Testes
             {
                 FormaSAFT_1_03 janela = new FormaSAFT_1_03();
                 dialogos = Ui.FecharDialogos(janela);
-                Application.ThreadException += (a, b) => dialogos.Add(b.Exception.ToString());
                 janela.Shown += (s, e) =>
                 {
                     try

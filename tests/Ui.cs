@@ -50,11 +50,14 @@ namespace Belsavo.Testes
                 throw new Exception("Erro na janela", erro);
         }
 
-        /// <summary>Closes every message box the window opens, keeping its caption.</summary>
+        /// <summary>
+        /// Closes every message box the window opens, keeping its caption, and keeps any error the
+        /// window's events raise; both stop when the window closes.
+        /// </summary>
         public static List<string> FecharDialogos(Form janela)
         {
             List<string> textos = new List<string>();
-            Application.Idle += (s, e) =>
+            EventHandler fechar = (s, e) =>
             {
                 foreach (Form aberta in new List<Form>(Application.OpenForms.Cast<Form>()))
                 {
@@ -65,13 +68,26 @@ namespace Belsavo.Testes
                     }
                 }
             };
+            System.Threading.ThreadExceptionEventHandler erro = (s, e) => textos.Add(e.Exception.ToString());
+            Application.Idle += fechar;
+            Application.ThreadException += erro;
+            janela.FormClosed += (s, e) =>
+            {
+                Application.Idle -= fechar;
+                Application.ThreadException -= erro;
+            };
             return textos;
         }
 
         /// <summary>A private field of a form, as its designer made it.</summary>
         public static T Campo<T>(object objecto, string nome)
         {
-            return (T)objecto.GetType().GetField(nome, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(objecto);
+            for (Type tipo = objecto.GetType(); tipo != null; tipo = tipo.BaseType)
+            {
+                System.Reflection.FieldInfo campo = tipo.GetField(nome, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+                if (campo != null) return (T)campo.GetValue(objecto);
+            }
+            throw new MissingFieldException(nome);
         }
     }
 }
