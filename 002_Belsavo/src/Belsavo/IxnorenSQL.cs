@@ -165,7 +165,7 @@ namespace Belsavo
                     }
                     else
                     {
-                        string _SQL = "Server=" + _server + ";Database=" + _basedados + ";Uid=" + _user + ";Pwd=" + _pass + ";Timeout=" + _timeout + ";";
+                        string _SQL = "Server=" + _server + ";Database=" + _basedados + ";Uid=" + _user + ";Pwd=" + _pass + ";Connection Timeout=" + _timeout + ";";
                         LigacaoDataReaderMY = new MySql.Data.MySqlClient.MySqlConnection(_SQL);
                         LigacaoDataReaderMY.Open();
 

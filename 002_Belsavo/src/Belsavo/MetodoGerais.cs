@@ -86,7 +86,7 @@ namespace Belsavo
         }
 
         /// <summary>
-        /// Copies each source column named by a key into the destination column named by its value.
+        /// Copies into each destination column named by a key the source column named by its value.
         /// A failure on one field is written to the console and the loop goes on, so the result is
         /// always true even when some fields were not copied.
         /// </summary>
@@ -96,8 +96,8 @@ namespace Belsavo
             
             for (int i = 0; i < camposAPassar_.Count; i++)
             {
-                string campoOrigem_ = camposAPassar_.ElementAt(i).Key.ToString();
-                string campoDestino_ = camposAPassar_.ElementAt(i).Value.ToString();
+                string campoDestino_ = camposAPassar_.ElementAt(i).Key.ToString();
+                string campoOrigem_ = camposAPassar_.ElementAt(i).Value.ToString();
                 object valor = recOrigem_[campoOrigem_];
                 try
                 {

@@ -254,8 +254,9 @@ namespace Belsavo
 
 			#region Colunas das tabelas
 			/// <summary>
-			/// Rebuilds the automatic column pairs from scratch. Only names that are exactly equal
-			/// are paired. When types are checked, a pair whose DataType differs is left out.
+			/// Rebuilds the automatic column pairs from scratch, keyed by destination column like
+			/// every pair. Only names that are exactly equal are paired. When types are checked, a
+			/// pair whose DataType differs is left out.
 			/// </summary>
 			public void ComparaColunas(bool validarTiposDados_)
 			{
@@ -273,7 +274,7 @@ namespace Belsavo
 							for (int col_d = 0; col_d < tabD.Columns.Count; col_d++)
 							{
 								if (tabO.Columns[col_o].ColumnName == tabD.Columns[col_d].ColumnName)
-								{ if (validarTiposDados_) { if (tabO.Columns[col_o].DataType == tabD.Columns[col_d].DataType) { _xColunas.Add(tabO.Columns[col_o].ColumnName, tabD.Columns[col_d].ColumnName); break; } } else { _xColunas.Add(tabO.Columns[col_o].ColumnName, tabD.Columns[col_d].ColumnName); break; } }
+								{ if (validarTiposDados_) { if (tabO.Columns[col_o].DataType == tabD.Columns[col_d].DataType) { _xColunas.Add(tabD.Columns[col_d].ColumnName, tabO.Columns[col_o].ColumnName); break; } } else { _xColunas.Add(tabD.Columns[col_d].ColumnName, tabO.Columns[col_o].ColumnName); break; } }
 							}
 						}
 					}
@@ -360,7 +361,7 @@ namespace Belsavo
 			public bool AdicionarCriterio(string colunaDeDestino_, string operacao = "=")
 			{
 				bool ret = false;
-				if (!(IndiceDaChave(_xCriterios, colunaDeDestino_) > 0 || !_xCols_O.Contains(colunaDeDestino_)))
+				if (!(IndiceDaChave(_xCriterios, colunaDeDestino_) > 0 || !_xCols_D.Contains(colunaDeDestino_)))
 				{
 					_xCriterios.Add(colunaDeDestino_, operacao);
 					ret = true;
@@ -562,12 +563,12 @@ namespace Belsavo
 					bool ret = true;
 					for (int nr = 0; nr < _xCriterios.Count; nr++)
 					{
-						string c_o = _xCriterios.ElementAt(nr).Key;
-						string op = _xCriterios[c_o];
-						string c_d = _xColunas[c_o];
+						string c_d = _xCriterios.ElementAt(nr).Key;
+						string op = _xCriterios[c_d];
+						string c_o = _xColunas[c_d];
 						if (c_d != "" && c_o != "" && op != "")
 						{
-							ret = ret && ComparaCriterio(ado_o_, ado_d_, c_d, c_o, op);
+							ret = ret && ComparaCriterio(ado_o_, ado_d_, c_o, c_d, op);
 						}
 					}
 					return ret;
@@ -577,8 +578,8 @@ namespace Belsavo
 				{
 					bool ret = false;
 					string o = ad_o_[c_o_].ToString();
-					string d = ad_o_[c_d_].ToString();
-					if (op_ == "")
+					string d = ad_d_[c_d_].ToString();
+					if (op_ == "=")
 					{
 						if (o == d)
 						{ ret = true; }
@@ -793,7 +794,7 @@ namespace Belsavo
 				{
 					for (int i = 0; i < _xIdentitis.Count; i++)
 					{
-						object valor = GetProximoNumero(_xTabelaD, _xIdentitis[i].ToString(), "", _jD, false);
+						object valor = GetProximoNumero(_xTabelaD, _xIdentitis[i].ToString(), "", _jD, true);
 						campo_[_xIdentitis[i].ToString()] = valor;
 					}
 				}
