@@ -384,10 +384,11 @@ namespace Belsavo
             // Backticks and line breaks are removed and int(11) becomes int, so the MySQL text can
             // run on the destination.
             retorno = retorno.Replace("`", "").Replace("int(11)", "int").Replace("\n", "");
-            // This keeps the text up to the first ")" of the first "))", where the key list closes
-            // the column list, and drops the table options after it. If "))" is absent, IndexOf
-            // gives -1, the result is an empty string and no CREATE is run.
-            retorno = retorno.Substring(0, retorno.IndexOf("))") +1); //talvez dê erro se tiver charset
+            // This keeps the text up to the first "))", where the key list closes the column list,
+            // and drops the table options after it. If "))" is absent, the result is an empty
+            // string and no CREATE is run.
+            int fim_ = retorno.IndexOf("))");
+            retorno = fim_ < 0 ? "" : retorno.Substring(0, fim_ + 2); //talvez dê erro se tiver charset
             return retorno;
         }
 

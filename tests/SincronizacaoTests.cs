@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Data;
+using Xunit;
+
+namespace Belsavo.Testes
+{
+    public class SincronizacaoTests
+    {
+        private static string Valor(IxnorenSQL ligacao, string sql)
+        {
+            DataTable tabela = ligacao.Execute(sql);
+            return tabela.Rows.Count == 0 ? null : tabela.Rows[0][0].ToString().Trim();
+        }
+
+        [Fact]
+        public void SincronizaInsereActualizaRemoveECriaODestino()
+        {
+            IxnorenSQL origem = MariaDB.NovaBase("origem");
+            IxnorenSQL destino = MariaDB.NovaBase("destino");
+            origem.Execute("create table artigos (id int not null, nome varchar(30), versao int, primary key (id))");
+            origem.Execute("insert into artigos values (1, 'A', 1), (2, 'B', 1), (3, 'C', 1)");
+            origem.Execute("create table clientes (cod char(4) not null, nome varchar(30), primary key (cod))");
+            origem.Execute("insert into clientes values ('C1', 'Ana'), ('C2', 'Rui')");
+            destino.Execute("create table terceiros (cod char(4) not null, designacao varchar(30), numero int, origem char(2), primary key (cod))");
+
+            List<string> estados = new List<string>();
+            GrupoDeSincs grupo = new GrupoDeSincs(origem, destino);
+            grupo._evEstadoSincronismo += (s, nome, descricao) => estados.Add(descricao);
+            Sincronizacao artigos = grupo.AdicionarSincronizacao("artigos");
+            artigos.SetValidaRemovidos(true);
+            Assert.False(grupo.Sincronizar());
+            Assert.Equal("Sincronismo finalizado com sucesso.", estados[estados.Count - 1]);
+            Assert.Equal("3", Valor(destino, "select count(*) from artigos"));
+
+            origem.Execute("update artigos set nome = 'A2', versao = 2 where id = 1");
+            origem.Execute("update artigos set nome = 'B0', versao = 0 where id = 2");
+            origem.Execute("delete from artigos where id = 3");
+            origem.Execute("insert into artigos values (4, 'D', 1)");
+
+            grupo = new GrupoDeSincs(origem, destino);
+            grupo._evEstadoSincronismo += (s, nome, descricao) => estados.Add(descricao);
+            artigos = grupo.AdicionarSincronizacao("artigos");
+            artigos.SetValidaRemovidos(true);
+            // Only rows whose version went up are taken.
+            Assert.True(artigos.AdicionarCriterio("versao", ">"));
+
+            grupo.SetChavesAuto(false);
+            Sincronizacao clientes = grupo.AdicionarSincronizacao("clientes", "terceiros");
+            Assert.True(clientes.AdicionarChave("cod"));
+            Assert.True(clientes.AdicionaRelacaoColunas("nome", "designacao"));
+            Assert.True(clientes.AdicinarIdentity("numero"));
+            Assert.True(clientes.AdicionarValorFixo("origem", "WS"));
+            Assert.False(grupo.Sincronizar());
+
+            Assert.Equal("A2", Valor(destino, "select nome from artigos where id = 1"));
+            Assert.Equal("B", Valor(destino, "select nome from artigos where id = 2"));
+            Assert.Null(Valor(destino, "select nome from artigos where id = 3"));
+            Assert.Equal("D", Valor(destino, "select nome from artigos where id = 4"));
+            Assert.Equal("Ana", Valor(destino, "select designacao from terceiros where cod = 'C1'"));
+            Assert.Equal("1,WS;2,WS", Valor(destino, "select group_concat(concat(numero, ',', origem) order by numero separator ';') from terceiros"));
+        }
+
+        [Fact]
+        public void TabelaSemChavesEhRecusada()
+        {
+            IxnorenSQL origem = MariaDB.NovaBase("semchaves_o");
+            IxnorenSQL destino = MariaDB.NovaBase("semchaves_d");
+            origem.Execute("create table notas (texto varchar(30))");
+            destino.Execute("create table notas (texto varchar(30))");
+            List<string> estados = new List<string>();
+            GrupoDeSincs grupo = new GrupoDeSincs(origem, destino);
+            grupo._evEstadoSincronismo += (s, nome, descricao) => estados.Add(descricao);
+            grupo.AdicionarSincronizacao("notas");
+            Assert.True(grupo.Sincronizar());
+            Assert.Contains(estados, e => e.Contains("não tem chaves primárias"));
+        }
+    }
+}
