@@ -113,9 +113,9 @@ namespace Belsavo
                     // for tables touched since the statistics were last reset. When there is no
                     // row, the lookup yields an empty string, which is stored as is and skipped
                     // for `atualizadoDB`.
-                    string ult_alt = _ligacao.GetDescricaoX("SELECT isnull(last_user_update,'1901-01-01 00:00:00') as last_user_update " +
+                    string ult_alt = Convert.ToString(_ligacao.GetDescricaoX("SELECT isnull(last_user_update,'1901-01-01 00:00:00') as last_user_update " +
                                                             " FROM sys.dm_db_index_usage_stats WHERE database_id = DB_ID( '" + TextoSQL(_ligacao._basedados) + "') " +
-                                                            "AND OBJECT_ID=OBJECT_ID('" + TextoSQL(_tabelas[i].ToString()) + "')", "last_user_update").ToString();
+                                                            "AND OBJECT_ID=OBJECT_ID('" + TextoSQL(_tabelas[i].ToString()) + "')", "last_user_update"));
                     if (ult_alt != "")
                     {
                         if (DateTime.Parse(ult_alt) > atualizadoDB)
