@@ -147,6 +147,7 @@ namespace Belsavo
 		public void SetBTFirst(BarBaseButtonItem value_)
 		{
 			this.btFirst = value_;
+			this.btFirst.ItemClick += new ItemClickEventHandler(this.MoveFirst);
 		}
 
 		public void SetBTLast(BarBaseButtonItem value_)
