@@ -29,7 +29,6 @@ namespace DevExpress.LookAndFeel
     public class DefaultLookAndFeel : Component
     {
         private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
-        public DefaultLookAndFeel() { }
         public DefaultLookAndFeel(IContainer container) { container.Add(this); }
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
     }
@@ -113,11 +112,6 @@ namespace DevExpress.XtraEditors
 
     public class CheckEdit : CheckBox
     {
-        public object EditValue
-        {
-            get { return Checked; }
-            set { Checked = value is bool ? (bool)value : value != null && value.ToString() == "1"; }
-        }
     }
 
     public class ComboBoxEdit : ComboBox
@@ -125,11 +119,6 @@ namespace DevExpress.XtraEditors
         private readonly RepositoryItemComboBox properties;
         public ComboBoxEdit() { properties = new RepositoryItemComboBox(this); }
         public RepositoryItemComboBox Properties { get { return properties; } }
-        public object EditValue
-        {
-            get { return SelectedItem ?? Text; }
-            set { Text = value == null ? "" : value.ToString(); }
-        }
     }
 
     /// <summary>Code list over a combo box: its items are the ValueMember of each row of the DataSource.</summary>
@@ -183,15 +172,13 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButton
     {
-        public EditorButton(ButtonPredefines tipo) { Kind = tipo; }
-        public ButtonPredefines Kind { get; private set; }
+        public EditorButton(ButtonPredefines tipo) { }
     }
 
     public class EditorButtonCollection : List<EditorButton> { }
 
     public class LookUpColumnInfo
     {
-        public LookUpColumnInfo() { }
         public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
         public string FieldName { get; set; }
         public string Caption { get; set; }

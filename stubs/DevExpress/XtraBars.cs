@@ -29,8 +29,6 @@ namespace DevExpress.XtraBars
 
         public string Caption { get { return botao.Text; } set { botao.Text = value; } }
         public string Name { get { return botao.Name; } set { botao.Name = value; } }
-        public int Id { get; set; }
-        public Image Glyph { get { return botao.Image; } set { botao.Image = value; } }
         public Image LargeGlyph { get { return botao.Image; } set { botao.Image = value; } }
 
         /// <summary>A disabled item raises no click.</summary>

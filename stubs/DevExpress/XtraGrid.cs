@@ -80,8 +80,6 @@ namespace DevExpress.XtraGrid
             PropertyDescriptor relacao = linha == null ? null : TypeDescriptor.GetProperties(linha)[levelTree.Nodes[0].RelationName];
             detalhe.DataSource = relacao == null ? null : relacao.GetValue(linha);
         }
-
-        public void ForceInitialize() { CreateControl(); }
     }
 
     public class GridLevelNode
@@ -107,14 +105,7 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Columns
 {
-    public class GridColumn
-    {
-        public string Caption { get; set; }
-        public string FieldName { get; set; }
-        public string Name { get; set; }
-        public bool Visible { get; set; }
-        public int VisibleIndex { get; set; }
-    }
+    public class GridColumn { }
 }
 
 namespace DevExpress.XtraGrid.Views.Base
@@ -198,12 +189,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public void MovePrevPage() { FocusedRowHandle = Math.Max(0, FocusedRowHandle - LinhasPorPagina); }
 
         public void RefreshData() { if (grid != null) grid.Refresh(); }
-
-        public object GetFocusedRow()
-        {
-            int linha = FocusedRowHandle;
-            return linha < 0 ? null : grid.Rows[linha].DataBoundItem;
-        }
     }
 }
 
@@ -211,7 +196,5 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class GridView : BaseView
     {
-        public GridView() { }
-        public GridView(IContainer container) { container.Add(this); }
     }
 }

@@ -6,14 +6,7 @@ namespace DevExpress.XtraTab
 {
     public class XtraTabPage : TabPage { }
 
-    public class XtraTabControl : TabControl
-    {
-        public XtraTabPage SelectedTabPage
-        {
-            get { return (XtraTabPage)SelectedTab; }
-            set { SelectedTab = value; }
-        }
-    }
+    public class XtraTabControl : TabControl { }
 }
 
 namespace DevExpress.XtraLayout
