@@ -12,10 +12,15 @@ namespace Belsavo.Testes
         public void OfereceOsDadosDoFicheiroEExigeSiglaEDados()
         {
             PastaDoPrograma.Preparar();
-            string caminho = Path.Combine(Path.GetTempPath(), "sem_fornecedores.xml");
+            // Accounting only: no products and no sales documents.
+            string caminho = Path.Combine(Path.GetTempPath(), "so_contabilidade.xml");
             string texto = File.ReadAllText(SaftTests.Dados("saft_1_03.xml"));
-            int inicio = texto.IndexOf("    <Supplier>"), fim = texto.IndexOf("</Supplier>") + "</Supplier>\n".Length;
-            File.WriteAllText(caminho, texto.Remove(inicio, fim - inicio));
+            foreach (string elemento in new[] { "Product", "SourceDocuments" })
+            {
+                int inicio = texto.IndexOf("  <" + elemento + ">"), fim = texto.IndexOf("</" + elemento + ">") + elemento.Length + 4;
+                texto = texto.Remove(inicio, fim - inicio);
+            }
+            File.WriteAllText(caminho, texto);
             SAFT_PT.v1_03.SAFT_PT saft = (SAFT_PT.v1_03.SAFT_PT)SAFT.GetSAFT(caminho);
             Assert.True(saft.CarregarDoFicheiro());
             FormaSAFT_1_03.Saft = saft;
@@ -30,10 +35,9 @@ namespace Belsavo.Testes
                 assistente.Shown += (s, e) =>
                 {
                     Assert.True(Ui.Campo<CheckBox>(assistente, "checkBoxCli").Checked);
-                    Assert.True(Ui.Campo<CheckBox>(assistente, "checkBoxProd").Checked);
-                    Assert.True(Ui.Campo<CheckBox>(assistente, "checkBoxDocs").Checked);
-                    Assert.False(Ui.Campo<CheckBox>(assistente, "checkBoxForn").Checked);
-                    Assert.False(Ui.Campo<CheckBox>(assistente, "checkBoxForn").Enabled);
+                    Assert.True(Ui.Campo<CheckBox>(assistente, "checkBoxForn").Checked);
+                    Assert.False(Ui.Campo<CheckBox>(assistente, "checkBoxProd").Checked || Ui.Campo<CheckBox>(assistente, "checkBoxProd").Enabled);
+                    Assert.False(Ui.Campo<CheckBox>(assistente, "checkBoxDocs").Checked || Ui.Campo<CheckBox>(assistente, "checkBoxDocs").Enabled);
 
                     Button seguinte = Ui.Campo<Button>(assistente, "BotaoSeguinte");
                     seguinte.PerformClick();
@@ -47,7 +51,7 @@ namespace Belsavo.Testes
                 };
                 resultado = assistente.ShowDialog();
                 Assert.Equal("EMP1", assistente.Sigla);
-                Assert.False(assistente.ImportaFornecedores);
+                Assert.False(assistente.ImportaProdutos || assistente.ImportaDocumentos);
             });
             Assert.Equal(DialogResult.OK, resultado);
         }

@@ -29,6 +29,7 @@ namespace Belsavo.Testes
             Assert.True(Linhas(janela, "gridControl3") == 1, "gridControl3");
             Assert.True(Linhas(janela, "gridControl4") == 1, "gridControl4");
             Assert.Equal(1, Ui.Campo<GridControl>(janela, "gridControl4").LevelTree.Nodes[0].LevelTemplate.RowCount);
+            Assert.Equal("N", Ui.Campo<DataGridView>(Ui.Campo<GridControl>(janela, "gridControl4"), "principal").Rows[0].Cells["EstadoDocumento"].FormattedValue);
             Assert.True(Linhas(janela, "gridControl6") == 1, "gridControl6");
             Assert.True(Linhas(janela, "gridControl5") == 1, "gridControl5");
             Assert.Equal(2, Ui.Campo<GridControl>(janela, "gridControl5").LevelTree.Nodes[0].LevelTemplate.RowCount);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using Xunit;
@@ -25,7 +26,7 @@ namespace Belsavo.Testes
             return saft;
         }
 
-        private static void VerificarConteudo(dynamic saft, string versao)
+        private static void VerificarConteudo(dynamic saft)
         {
             Assert.Equal("Empresa Exemplo Lda", (string)saft.Cabeçalho.NomeEmpresa);
             Assert.Single(saft.Ficheiros.Clientes);
@@ -36,7 +37,14 @@ namespace Belsavo.Testes
             Assert.Equal("P1", saft.Ficheiros.Produtos[0].ToString());
             Assert.Single(saft.Documentos.Facturas);
             Assert.Single(saft.Documentos.Facturas[0].Linhas);
-            Assert.Equal(2, (int)saft.Entradas.Diários[0].Transacções[0].Linhas.Count);
+            dynamic transaccao = saft.Entradas.Diários[0].Transacções[0];
+            Assert.Equal(2, (int)transaccao.Linhas.Count);
+            Assert.Equal("211", Convert.ToString(transaccao.Linhas[0].ContaDoMovimento));
+            Assert.Equal(123.45, Convert.ToDouble(transaccao.Linhas[0].Débito, CultureInfo.InvariantCulture));
+            Assert.Equal("C1", Convert.ToString(transaccao.Cliente));
+            Assert.Equal("F1", Convert.ToString(transaccao.Fornecedor));
+            Assert.Equal("2012-01-10 VD 1", Convert.ToString(saft.Documentos.Facturas[0].Movimento));
+            Assert.Equal(4.75, Convert.ToDouble(saft.Documentos.Facturas[0].Linhas[0].PreçoUnitario, CultureInfo.InvariantCulture));
         }
 
         [Theory]
@@ -44,14 +52,22 @@ namespace Belsavo.Testes
         [InlineData("1_01")]
         [InlineData("1_02")]
         [InlineData("1_03")]
-        public void LerValidarGravarEAbrirDeNovo(string versao)
+        public void LerValidarGravarEAbrirDeNovoComCulturaPortuguesa(string versao)
+        {
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-PT");
+            try { LerValidarGravarEAbrirDeNovo(versao); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
+        }
+
+        private static void LerValidarGravarEAbrirDeNovo(string versao)
         {
             List<string> mensagens = new List<string>();
             SAFT saft = Abrir(Dados("saft_" + versao + ".xml"), mensagens);
             Assert.Equal("SAFT_PT.v" + versao, saft.GetType().Namespace);
             Assert.True(saft.Validar(), string.Join("\n", mensagens));
             Assert.True(saft.CarregarDoFicheiro());
-            VerificarConteudo(saft, versao);
+            VerificarConteudo(saft);
 
             string gravado = Path.Combine(Path.GetTempPath(), "gravado_" + versao + ".xml");
             Assert.True(saft.GuardarFicheiroSAFT(gravado));
@@ -60,7 +76,7 @@ namespace Belsavo.Testes
             Assert.Equal(saft.GetType(), reaberto.GetType());
             Assert.True(reaberto.Validar(), string.Join("\n", mensagens2));
             Assert.True(reaberto.CarregarDoFicheiro());
-            VerificarConteudo(reaberto, versao);
+            VerificarConteudo(reaberto);
         }
 
         [Fact]

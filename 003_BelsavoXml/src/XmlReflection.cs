@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Reflection;
@@ -319,16 +320,11 @@ namespace Belsavo.Xml
                 }
                 else if (elemento.ElementSchemaType.BaseXmlSchemaType.QualifiedName.Name == "string")
                 {
-                    if (valor is string)
-                        resultado = ((string)valor).Trim();
-                    else
-                    {
-                        return null;
-                    }
+                    resultado = Convert.ToString(valor, CultureInfo.InvariantCulture).Trim();
                 }
                 else
                 {
-                    return valor.ToString();
+                    return Convert.ToString(valor, CultureInfo.InvariantCulture);
                 }
             }
             else
@@ -356,7 +352,7 @@ namespace Belsavo.Xml
                 {
                     if ((elemento.ElementSchemaType.BaseXmlSchemaType.Datatype.ValueType == valor.GetType()))
                     {
-                        resultado = valor.ToString();
+                        resultado = Convert.ToString(valor, CultureInfo.InvariantCulture);
                     }
                     else
                     {
@@ -383,12 +379,12 @@ namespace Belsavo.Xml
                             }
                             else
                             {
-                                resultado = valor.ToString();
+                                resultado = Convert.ToString(valor, CultureInfo.InvariantCulture);
                             }
                         }
                         else
                         {
-                            resultado = valor.ToString();
+                            resultado = Convert.ToString(valor, CultureInfo.InvariantCulture);
                         }
                     }
                 }

@@ -453,18 +453,18 @@ namespace Belsavo
                         {
                             if (Finfo.FieldType == typeof(DateTime))
                             {
-                                // Parsing uses the current culture. A value that cannot be parsed
-                                // is dropped in the catch below, and the field keeps its old
-                                // value.
-                                Finfo.SetValue(objecto_da_classe, DateTime.Parse(child.FirstChild.Value));
+                                // XML values are parsed with the invariant culture. A value that
+                                // cannot be parsed is dropped in the catch below, and the field
+                                // keeps its old value.
+                                Finfo.SetValue(objecto_da_classe, DateTime.Parse(child.FirstChild.Value, System.Globalization.CultureInfo.InvariantCulture));
                             }
                             else if (Finfo.FieldType == typeof(int))
                             {
-                                Finfo.SetValue(objecto_da_classe, int.Parse(child.FirstChild.Value));
+                                Finfo.SetValue(objecto_da_classe, int.Parse(child.FirstChild.Value, System.Globalization.CultureInfo.InvariantCulture));
                             }
                             else if (Finfo.FieldType == typeof(double))
                             {
-                                Finfo.SetValue(objecto_da_classe, double.Parse(child.FirstChild.Value));
+                                Finfo.SetValue(objecto_da_classe, double.Parse(child.FirstChild.Value, System.Globalization.CultureInfo.InvariantCulture));
                             }
                             else
                             {

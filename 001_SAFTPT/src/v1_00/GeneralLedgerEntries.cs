@@ -127,9 +127,9 @@ namespace SAFT_PT.v1_00
         private void CalcularTotais()
         {
             // Counts transactions, not lines. Example: two journals with 3 and 2 transactions give
-            // NumberOfEntries "5". Amounts are parsed with Double.Parse in the current culture and
-            // summed as double, so a comma or point decimal is read per that culture. A journal
-            // with a null transaction list or a transaction with null lines throws here.
+            // NumberOfEntries "5". Amounts are XML values, parsed with the invariant culture and
+            // summed as double. A journal with a null transaction list or a transaction with null
+            // lines throws here.
             double cred = 0.0;
             double debt = 0.0;
             int transac = 0;
@@ -143,17 +143,16 @@ namespace SAFT_PT.v1_00
                     {
                         foreach (Line ln in tr.Linhas)
                         {
-                            cred += Double.Parse(ln.Crédito);
-                            debt += Double.Parse(ln.Débito);
+                            cred += Double.Parse(ln.Crédito, System.Globalization.CultureInfo.InvariantCulture);
+                            debt += Double.Parse(ln.Débito, System.Globalization.CultureInfo.InvariantCulture);
                         }
                     }
                 }
             }
             NumberOfEntries = transac.ToString();
-            // Written with double.ToString in the current culture, for example 1234.5 may become
-            // "1234,5".
-            TotalCredit = cred.ToString();
-            TotalDebit = debt.ToString();
+            // Written with the invariant culture, for example 1234.5 becomes "1234.5".
+            TotalCredit = cred.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            TotalDebit = debt.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

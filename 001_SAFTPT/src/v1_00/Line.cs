@@ -85,6 +85,8 @@ namespace SAFT_PT.v1_00
             if (linha.Name == "Line")
             {
                 Belsavo.SAFT.PreencherNode(linha, this, false);
+                // The account is looked up by its code in the chart of accounts.
+                if (linha["AccountID"] != null) AccountID = saft.Ficheiros.PlanoDeContas.Find(p => p.CodigoDaConta == linha["AccountID"].InnerText);
             }
             else
                 throw new XmlException("Nodulo Line Fornecido não é válido. Nome = " + linha.Name);

@@ -47,14 +47,17 @@ namespace SAFT_PT.v1_00
         /// </summary>
         private List<Produto> Product;
         /// <summary>
-        /// Construtor privado que cria as listas de clientes e fornecedores
+        /// Construtor privado que cria as listas vazias
         /// e guarda a referência ao ficheiro SAFT
         /// </summary>
         /// <param name="saft">Referência para o ficheiro SAFT original</param>
         private MasterFiles(SAFT_PT saft)
         {
+            GeneralLedger = new List<POC>();
             Customer = new List<Cliente>();
             Supplier = new List<Fornecedor>();
+            TaxTable = new List<TabelaDeTaxas>();
+            Product = new List<Produto>();
             this.saft = saft;
         }
 
@@ -68,14 +71,11 @@ namespace SAFT_PT.v1_00
             : this(saft)
         {
             // Child nodes are matched by exact element name; any other element, including text or
-            // comment nodes, is ignored. Customer and Supplier lists always exist, while
-            // GeneralLedger, TaxTable and Product lists stay null when the node has no such child.
+            // comment nodes, is ignored. Every list already exists, though it may stay empty.
             foreach (XmlNode item in masterFiles.ChildNodes)
             {
                 if (item.Name == "GeneralLedger")
                 {
-                    if (GeneralLedger == null)
-                        GeneralLedger = new List<POC>();
                     GeneralLedger.Add(new POC(item, saft));
                 }
                 if (item.Name == "Customer")
@@ -88,14 +88,10 @@ namespace SAFT_PT.v1_00
                 }
                 if (item.Name == "TaxTable")
                 {
-                    if (TaxTable == null)
-                        TaxTable = new List<TabelaDeTaxas>();
                     TaxTable.Add(new TabelaDeTaxas(item, saft));
                 }
                 if (item.Name == "Product")
                 {
-                    if (Product == null)
-                        Product = new List<Produto>();
                     Product.Add(new Produto(item, saft));
                 }
 
@@ -121,21 +117,13 @@ namespace SAFT_PT.v1_00
                 Customer.Add(temp);
             }
 
-            // The account list is created only when rows exist, so an empty table leaves
-            // PlanoDeContas null, unlike the customer and supplier lists which are empty but never
-            // null.
             tempDados = dados.Tables["GeneralLedger"];
-            if (tempDados.Rows.Count > 0 && GeneralLedger == null)
-                GeneralLedger = new List<POC>();
             for (int i = 0; i < tempDados.Rows.Count; i++)
             {
                 POC temp = new POC(tempDados.Rows[i], saft);
                 GeneralLedger.Add(temp);
             }
-            // Same rule as the accounts: no product rows leaves Produtos null.
             tempDados = dados.Tables["Product"];
-            if (tempDados.Rows.Count > 0 && Product == null)
-                Product = new List<Produto>();
             for (int i = 0; i < tempDados.Rows.Count; i++)
             {
                 Produto temp = new Produto(tempDados.Rows[i], saft);
@@ -148,11 +136,9 @@ namespace SAFT_PT.v1_00
                 Supplier.Add(temp);
             }
 
-            // Same rule: no tax table rows leaves Taxas null. Each TabelaDeTaxas reads its tax
-            // types from the shared dadosSAFT set, not from this one.
+            // Each TabelaDeTaxas reads its tax types from the shared dadosSAFT set, not from
+            // this one.
             tempDados = dados.Tables["TaxTable"];
-            if (tempDados.Rows.Count > 0 && this.TaxTable == null)
-                TaxTable = new List<TabelaDeTaxas>();
             for (int i = 0; i < tempDados.Rows.Count; i++)
             {
                 TabelaDeTaxas temp = new TabelaDeTaxas(tempDados.Rows[i], saft);
@@ -164,8 +150,6 @@ namespace SAFT_PT.v1_00
         /// </summary>
         public List<POC> PlanoDeContas
         {
-            // May return null when the source had no accounts; callers such as Line iterate it
-            // without a check.
             get { return GeneralLedger; }
             set { GeneralLedger = value; }
         }
@@ -193,7 +177,6 @@ namespace SAFT_PT.v1_00
         /// </summary>
         public List<TabelaDeTaxas> Taxas
         {
-            // May return null when the source had no tax tables.
             get { return TaxTable; }
             set { TaxTable = value; }
         }
@@ -203,7 +186,6 @@ namespace SAFT_PT.v1_00
         /// </summary>
         public List<Produto> Produtos
         {
-            // May return null when the source had no products.
             get { return Product; }
             set { Product = value; }
         }

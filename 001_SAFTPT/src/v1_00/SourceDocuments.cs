@@ -192,11 +192,11 @@ namespace SAFT_PT.v1_00
             float total = 0;
             foreach (InvoiceFAC f in Invoice)
             {
-                // Each invoice's TotalAPagar is parsed with the current culture. The sum is held
+                // Each invoice's TotalAPagar is parsed with the invariant culture. The sum is held
                 // in a float, so large totals can lose cents before the "F2" rounding.
-                total += float.Parse(f.Totais.TotalAPagar);
+                total += float.Parse(f.Totais.TotalAPagar, System.Globalization.CultureInfo.InvariantCulture);
             }
-            TotalDebit = total.ToString("F2");
+            TotalDebit = total.ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -386,7 +386,7 @@ namespace SAFT_PT.v1_00
                                 if (j.Transacções != null)
                                     foreach (Transaction t in j.Transacções)
                                     {
-                                        if (n.InnerText == t.ID.ToString())
+                                        if (n.InnerText == t.NumeroDoMovimento)
                                         {
                                             TransactionID = t;
                                             ok = true;

@@ -110,6 +110,9 @@ namespace SAFT_PT.v1_00
                         }
                         Line.Add(new Line(item, saft));
                     }
+                    // Customer and supplier are looked up by their codes in the master files.
+                    if (item.Name == "CustomerID") CustomerID = saft.Ficheiros.Clientes.Find(c => c.NumeroDeCliente == item.InnerText);
+                    if (item.Name == "SupplierID") SupplierID = saft.Ficheiros.Fornecedores.Find(f => f.NumeroDeFornecedor == item.InnerText);
                 }
             }
             else

@@ -271,6 +271,9 @@ namespace SAFT_PT.v1_01
 
                         Line.Add(new Line(no, saft));
                     }
+                    // Customer and supplier are looked up by their codes in the master files.
+                    if (no.Name == "CustomerID") { CustomerID = saft.Ficheiros.Clientes.Find(c => c.NumeroDeCliente == no.InnerText); }
+                    if (no.Name == "SupplierID") { SupplierID = saft.Ficheiros.Fornecedores.Find(f => f.NumeroDeFornecedor == no.InnerText); }
                 }
             }
             else
@@ -346,6 +349,8 @@ namespace SAFT_PT.v1_01
             if (linha.Name == "Line")
             {
                 Belsavo.SAFT.PreencherNode(linha, this, false);
+                // The account is looked up by its code in the chart of accounts.
+                if (linha["AccountID"] != null) { AccountID = saft.Ficheiros.PlanoDeContas.Find(p => p.CodigoDaConta == linha["AccountID"].InnerText); }
             }
             else
             {

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace SAFT_PT.v1_01
 {
     /// <summary>
-    /// Master data of the file. The customer, supplier, product and tax lists start empty. The
-    /// chart of accounts stays null until a GeneralLedger node is read.
+    /// Master data of the file. Every list starts empty.
     /// </summary>
     public class MasterFiles
     {
@@ -29,6 +28,7 @@ namespace SAFT_PT.v1_01
 
         public MasterFiles(SAFT_PT saft)
         {
+            GeneralLedger = new List<POC>();
             Customer = new List<Cliente>();
             Supplier = new List<Fornecedor>();
             Product = new List<Produto>();
@@ -46,11 +46,6 @@ namespace SAFT_PT.v1_01
             {
                 if (no.Name == "GeneralLedger")
                 {
-                    if (GeneralLedger == null)
-                    {
-                        GeneralLedger = new List<POC>();
-                    }
-
                     GeneralLedger.Add(new POC(no, saft));
                 }
 

@@ -121,10 +121,10 @@ namespace SAFT_PT.v1_01
             foreach (InvoiceFAC invoice in Invoice)
                 foreach (LineFAC line in invoice.Linhas)
                 {
-                    // Each line's Débito and Crédito text is parsed with the current culture;
+                    // Each line's Débito and Crédito text is parsed with the invariant culture;
                     // empty or non-numeric text throws here and stops the whole block.
-                    D += double.Parse(line.Débito);
-                    C += double.Parse(line.Crédito);
+                    D += double.Parse(line.Débito, System.Globalization.CultureInfo.InvariantCulture);
+                    C += double.Parse(line.Crédito, System.Globalization.CultureInfo.InvariantCulture);
                 }
             // The double passes through its string form with the same culture; for example, 1234.5
             // becomes "1234.5" or "1234,5" and is read back as 1234.5 in either case.
@@ -258,7 +258,7 @@ namespace SAFT_PT.v1_01
                             {
                                 if (j.Transacções != null)
                                     foreach (Transaction t in j.Transacções)
-                                        if (nodulo.InnerText == t.ID.ToString())
+                                        if (nodulo.InnerText == t.NumeroDoMovimento)
                                         {
                                             this.TransactionID = t;
                                             encontrado = true;

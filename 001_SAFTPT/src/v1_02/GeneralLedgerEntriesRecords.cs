@@ -300,6 +300,9 @@ namespace SAFT_PT.v1_02
                         if (this.Line == null) this.Line = new List<Line>();
                         this.Line.Add(new Line(node, saft));
                     }
+                    // Customer and supplier are looked up by their codes in the master files.
+                    if (node.Name == "CustomerID") this.CustomerID = saft.Ficheiros.Clientes.Find(c => c.NumeroDeCliente == node.InnerText);
+                    if (node.Name == "SupplierID") this.SupplierID = saft.Ficheiros.Fornecedores.Find(f => f.NumeroDeFornecedor == node.InnerText);
                 }
             }
             else
@@ -472,7 +475,8 @@ namespace SAFT_PT.v1_02
             if (linha.Name == "Line")
             {
                 SAFT.PreencherNode(linha, this, false);
-                
+                // The account is looked up by its code in the chart of accounts.
+                if (linha["AccountID"] != null) this.AccountID = saft.Ficheiros.PlanoDeContas.Find(p => p.CodigoDaConta == linha["AccountID"].InnerText);
             }
             else
                 throw new XmlException("Nodulo Line Fornecido não é válido. Nome = " + linha.Name);

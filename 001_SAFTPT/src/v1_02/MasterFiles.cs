@@ -45,11 +45,6 @@ namespace SAFT_PT.v1_02
             {
                 if (nodulo.Name == "GeneralLedger")
                 {
-                    // Created on first use, so an export with no GeneralLedger element leaves
-                    // PlanoDeContas null rather than empty; callers must check for null.
-                    if (GeneralLedger == null)
-                        GeneralLedger = new List<POC>();
-
                     GeneralLedger.Add(new POC(nodulo, saft));
                 }
                 // Customers go straight into the list made by the other constructor, so Clientes
@@ -67,18 +62,10 @@ namespace SAFT_PT.v1_02
                 // tables rather than one merged table.
                 if (nodulo.Name == "TaxTable")
                 {
-                    if (TaxTable == null)
-                        TaxTable = new List<TabelaDeTaxas>();
-
                     TaxTable.Add(new TabelaDeTaxas(nodulo, saft));
                 }
-                // Like the ledger list, Produtos stays null when the export has no Product
-                // element.
                 if (nodulo.Name == "Product")
                 {
-                    if (Product == null)
-                        Product = new List<Produto>();
-
                     Product.Add(new Produto(nodulo, saft));
                 }
             }

@@ -837,6 +837,11 @@ namespace SAFT_PT.v1_03
                 SourceID = value;
             }
         }
+
+        public override string ToString()
+        {
+            return InvoiceStatus;
+        }
     }
 
     /// <summary>

@@ -80,7 +80,7 @@ namespace SAFT_PT.v1_03
 
         /// <summary>
         /// Counts transactions as entries and sums line amounts across all journals. A journal with
-        /// no transactions or a Transaction with no lines is skipped rather than treated as an
+        /// no transactions or a transaction with no lines is skipped rather than treated as an
         /// error. Example: two journals with 3 and 2 transactions give 5 entries.
         /// </summary>
         private void CalcularTotais()
@@ -100,7 +100,7 @@ namespace SAFT_PT.v1_03
                         continue;
                     }
 
-                    // Each Transaction counts as one entry, however many lines it holds.
+                    // Each transaction counts as one entry, however many lines it holds.
                     NoOfEntries += j.Transacções.Count;
 
                     foreach (Transaction t in j.Transacções)
@@ -134,7 +134,7 @@ namespace SAFT_PT.v1_03
     }
 
     /// <summary>
-    /// One journal and its transactions. The Transaction list stays null when the node has no
+    /// One journal and its transactions. The transaction list stays null when the node has no
     /// Transaction children.
     /// </summary>
     public class Journal
@@ -207,7 +207,7 @@ namespace SAFT_PT.v1_03
 
 
     /// <summary>
-    /// One ledger Transaction. The Line list stays null when the node has no Line children, and the
+    /// One ledger transaction. The Line list stays null when the node has no Line children, and the
     /// totals code skips it in that case.
     /// </summary>
     public class Transaction
@@ -271,6 +271,9 @@ namespace SAFT_PT.v1_03
 
                         Line.Add(new Line(no, saft));
                     }
+                    // Customer and supplier are looked up by their codes in the master files.
+                    if (no.Name == "CustomerID") { CustomerID = saft.Ficheiros.Clientes.Find(c => c.NumeroDeCliente == no.InnerText); }
+                    if (no.Name == "SupplierID") { SupplierID = saft.Ficheiros.Fornecedores.Find(f => f.NumeroDeFornecedor == no.InnerText); }
                 }
             }
             else
@@ -346,6 +349,8 @@ namespace SAFT_PT.v1_03
             if (linha.Name == "Line")
             {
                 Belsavo.SAFT.PreencherNode(linha, this, false);
+                // The account is looked up by its code in the chart of accounts.
+                if (linha["AccountID"] != null) { AccountID = saft.Ficheiros.PlanoDeContas.Find(p => p.CodigoDaConta == linha["AccountID"].InnerText); }
             }
             else
             {
@@ -379,7 +384,7 @@ namespace SAFT_PT.v1_03
         public POC ContaDoMovimento { get { return AccountID; } set { AccountID = value; } }
         public string Documento { get { return SourceDocumentID; } set { SourceDocumentID = value; } }
         /// <summary>
-        /// Formatted with the time part kept, unlike the Transaction dates.
+        /// Formatted with the time part kept, unlike the transaction dates.
         /// </summary>
         public string Data { get { return SystemEntryDate.ToString("yyyy-MM-ddTHH:mm:ss"); } set { SystemEntryDate = DateTime.Parse(value); } }
         public string Descrição { get { return Description; } set { Description = value; } }

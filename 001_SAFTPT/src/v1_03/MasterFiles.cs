@@ -22,12 +22,14 @@ namespace SAFT_PT.v1_03
         public SAFT_PT FicheiroSaft { get { return saft; } }
 
         /// <summary>
-        /// Only the customer and supplier lists are created here, so the ledger, product and tax
-        /// lists stay null until a matching element is read.
+        /// Every list is created here, so CarregarDeSigla can add to them straight away.
         /// </summary>
         public MasterFiles(SAFT_PT saft)
         {
+            this.GeneralLedger = new List<POC>();
             this.Customer = new List<Cliente>();
+            this.Product = new List<Produto>();
+            this.TaxTable = new List<TabelaDeTaxas>();
             this.Supplier = new List<Fornecedor>();
             this.saft = saft;
         }
@@ -43,11 +45,6 @@ namespace SAFT_PT.v1_03
             {
                 if (nodulo.Name == "GeneralLedger")
                 {
-                    // Created on first use, so an export with no GeneralLedger element leaves
-                    // PlanoDeContas null rather than empty; callers must check for null.
-                    if (GeneralLedger == null)
-                        GeneralLedger = new List<POC>();
-
                     GeneralLedger.Add(new POC(nodulo, saft));
                 }
                 // Customers go straight into the list made by the other constructor, so Clientes
@@ -65,18 +62,10 @@ namespace SAFT_PT.v1_03
                 // tables rather than one merged table.
                 if (nodulo.Name == "TaxTable")
                 {
-                    if (TaxTable == null)
-                        TaxTable = new List<TabelaDeTaxas>();
-
                     TaxTable.Add(new TabelaDeTaxas(nodulo, saft));
                 }
-                // Like the ledger list, Produtos stays null when the export has no Product
-                // element.
                 if (nodulo.Name == "Product")
                 {
-                    if (Product == null)
-                        Product = new List<Produto>();
-
                     Product.Add(new Produto(nodulo, saft));
                 }
             }

@@ -116,7 +116,8 @@ namespace SAFT_PT.v1_03
                         }
                     }
 
-                    SourceDocuments = null;
+                    // A file without documents keeps them empty, not null.
+                    SourceDocuments = new SourceDocuments(this);
                     //Carrega os Documentos do SAFT
                     foreach (XmlNode n in DocumentoXML.DocumentElement.ChildNodes)
                     {

@@ -93,11 +93,11 @@ namespace Belsavo
             clienteBindingSource.DataSource = Lista(ficheiros_ == null ? null : ficheiros_.Clientes);
             fornecedorBindingSource.DataSource = Lista(ficheiros_ == null ? null : ficheiros_.Fornecedores);
             produtoBindingSource.DataSource = Lista(ficheiros_ == null ? null : ficheiros_.Produtos);
-            tiposDeTaxasBindingSource.DataSource = ficheiros_ == null || ficheiros_.Taxas == null
+            tiposDeTaxasBindingSource.DataSource = ficheiros_ == null
                 ? new List<SAFT_PT.v1_03.TiposDeTaxas>()
                 : ficheiros_.Taxas.Where(t => t.TipoDeTaxa != null).SelectMany(t => t.TipoDeTaxa).ToList();
 
-            facturasBindingSource.DataSource = Lista(Saft.Documentos == null ? null : Saft.Documentos.Facturas);
+            facturasBindingSource.DataSource = Saft.Documentos.Facturas;
             generalLedgerEntriesBindingSource.DataSource = Saft.Entradas;
             diáriosBindingSource.DataSource = Lista(Saft.Entradas == null ? null : Saft.Entradas.Diários);
 
@@ -105,7 +105,7 @@ namespace Belsavo
             txtqtdContas.Text = pOCBindingSource.Count.ToString();
             txtqtdArtigos.Text = produtoBindingSource.Count.ToString();
             txtqtdDocumentosVenda.Text = facturasBindingSource.Count.ToString();
-            List<SAFT_PT.v1_03.SalesInvoices> vendas_ = Saft.Documentos == null || Saft.Documentos.Vendas == null ? new List<SAFT_PT.v1_03.SalesInvoices>() : Saft.Documentos.Vendas;
+            List<SAFT_PT.v1_03.SalesInvoices> vendas_ = Saft.Documentos.Vendas;
             txtdebDocumentosVenda.Text = vendas_.Sum(v => v.DébitoTotal).ToString("N2");
             txtcredDocumentosVenda.Text = vendas_.Sum(v => v.CréditoTotal).ToString("N2");
         }
