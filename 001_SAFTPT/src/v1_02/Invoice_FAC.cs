@@ -569,6 +569,7 @@ namespace SAFT_PT.v1_02
             SettlementAmount = "";
             CreditAmount = 0;
             DebitAmount = 0;
+            Tax = new TaxFAC(saft);
         }
 
         public LineFAC(XmlNode linha_fac, SAFT_PT saft, InvoiceFAC invoice)
@@ -1005,6 +1006,7 @@ namespace SAFT_PT.v1_02
             TaxPayable = 0;
             NetTotal = 0;
             GrossTotal = 0;
+            Settlement = new SettlementFAC(saft);
         }
 
         public DocumentTotalsFAC(XmlNode doctot, SAFT_PT saft)

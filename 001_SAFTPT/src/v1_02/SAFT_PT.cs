@@ -303,7 +303,7 @@ namespace SAFT_PT.v1_02
                 {
                     // This version string is set as it stands, independent of the namespace
                     // written in GuardarFicheiroSAFT.
-                    this.Header.VersaoSAFT = "1.01_01";
+                    this.Header.VersaoSAFT = "1.02_01";
                     this.Header.RegistoEmpresa = dt.Rows[0]["NIF"].ToString().Trim();
                     this.Header.NIF = dt.Rows[0]["NIF"].ToString().Trim();
                     this.Header.TipoDeSistema = dt.Rows[0]["TaxAccountingBasis"].ToString().Trim();
@@ -485,9 +485,7 @@ namespace SAFT_PT.v1_02
                 }
 
 
-                // The CONTAB query is built only when loading suppliers. For CONTAB clients, sql
-                // stays empty and the Execute call then fails inside the try.
-                if ((_software == Belsavo.SAFT.TipoSoftware._CONTAB) && (fornecedores_ == true))
+                if (_software == Belsavo.SAFT.TipoSoftware._CONTAB)
                 {
                     sql += "select ";
                     sql += "codigo_trc as Codigo, ";
@@ -806,13 +804,13 @@ namespace SAFT_PT.v1_02
                 this.GeneralLedgerEntries.NumeroDeEntradas = contagem;
 
                 System.Data.DataTable diarios = this._ligacao.Execute("select distinct cod_dir,des_dir from diarios inner join movimentos on cod_dir = diario_mov where tipo_mov = 'POC' and  mes_mov >= '" + DateTime.Parse(_inicio).Month + "' and mes_mov <= '" + DateTime.Parse(_fim).Month + "'" + " order by cod_dir");
-                // Each Journal is built from row 0 and never added to any collection, so no
-                // journal data reaches the file.
+                this.GeneralLedgerEntries.Diários = new System.Collections.Generic.List<Journal>();
                 for (int i = 0; i < diarios.Rows.Count; i++)
                 {
                     Journal journal = new Journal(this);
-                    journal.Descrição = diarios.Rows[0]["des_dir"].ToString().Trim();
-                    journal.Numero = diarios.Rows[0]["cod_dir"].ToString().Trim();
+                    journal.Descrição = diarios.Rows[i]["des_dir"].ToString().Trim();
+                    journal.Numero = diarios.Rows[i]["cod_dir"].ToString().Trim();
+                    this.GeneralLedgerEntries.Diários.Add(journal);
                 }
             }
             catch (Exception e)
@@ -1101,6 +1099,7 @@ namespace SAFT_PT.v1_02
             // The sale number is the type without slashes, a space, the counter, a slash and the
             // number. For example, type "F/A", counter 1 and number 42 give "FA 1/42".
             fac.NumeroVenda = dt.Rows[0]["Tdoc"].ToString().Trim().Replace("/", "") + " " + dt.Rows[0]["Balcao"].ToString().Trim() + "/" + dt.Rows[0]["Numero"].ToString().Trim();
+            documento_.Cliente = MasterFiles.Clientes.Find(c => c.NumeroDeCliente == dt.Rows[0]["Conta"].ToString().Replace(".", "").Trim());
             documento_.CodigoHash = dt.Rows[0]["Hash"].ToString().Trim();
             documento_.HashControlo = dt.Rows[0]["HashControl"].ToString().Trim();
 
@@ -1149,10 +1148,10 @@ namespace SAFT_PT.v1_02
             this.LoadLinhasDoc(documento_, id_, debito_credito);
 
             documento_.Totais.IVA = IVA;
-            documento_.Totais.Total = Total;
+            documento_.Totais.TotalAPagar = Total;
 
-            // The amount to pay is the net amount (Liq), not Total.
-            documento_.Totais.TotalAPagar = double.Parse(Liq + "");
+            // The net total is the net amount (Liq).
+            documento_.Totais.Total = double.Parse(Liq + "");
 
             // montar as condicoes de venda
             documento_.Totais.Pagamento.Desconto = double.Parse(dt.Rows[0]["Desconto"].ToString().Trim() ?? "");
@@ -1225,10 +1224,10 @@ namespace SAFT_PT.v1_02
 
                     for (int y = 0; y < dt1.Rows.Count; y++) // the implementation of the existing orderreferences system in saft involves places a lot of number limitation on some fields, which often insures the truncature of the data to fit into those fields. it was a colective decision that this was not the way to go and that the effort to make the code work independently w/o so many data restrictions was to sinuous and the clients are aware of this and have accepted the given solution.
                     {
-                        // Each reference is built but not attached to the line.
                         OrderReferencesFAC orderReferencesFAC = new OrderReferencesFAC(this);
                         orderReferencesFAC.Origem = dt1.Rows[y]["tdoc_cdoc"].ToString().Trim().Replace("/", "") + " " + dt1.Rows[y]["balcao_cdoc"].ToString().Trim() + "/" + dt1.Rows[y]["nume_cdoc"].ToString().Trim(); // we use the the standard tdoc filling logic (lower than 15 alphanumeric characters)
                         orderReferencesFAC.Data = dt1.Rows[y]["data_cdoc"].ToString().Trim();
+                        line.Encomenda = orderReferencesFAC;
                     }
                 }
 
@@ -1263,6 +1262,7 @@ namespace SAFT_PT.v1_02
                 }
 
                 line.Taxa.TipoDeTaxa = "IVA";
+                line.Taxa.Percentagem = Double.Parse(dt.Rows[i]["Percentagem"].ToString());
 
                 switch (dt.Rows[i]["Escalao"].ToString().Trim())
                 {

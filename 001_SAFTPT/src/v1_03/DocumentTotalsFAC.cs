@@ -6,8 +6,8 @@ using Belsavo;
 namespace SAFT_PT.v1_03
 {
     /// <summary>
-    /// Holds the invoice totals. Currency and Settlement are not created here, so Moeda and
-    /// Pagamento are null until they are filled or assigned.
+    /// Holds the invoice totals. Currency is not created here, so Moeda is null until it is
+    /// filled or assigned.
     /// </summary>
     public class DocumentTotalsFAC
     {
@@ -33,6 +33,7 @@ namespace SAFT_PT.v1_03
             TaxPayable = 0;
             NetTotal = 0;
             GrossTotal = 0;
+            Settlement = new SettlementFAC(saft);
         }
 
         /// <summary>

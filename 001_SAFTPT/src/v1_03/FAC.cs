@@ -1056,8 +1056,9 @@ namespace SAFT_PT.v1_03
             // to the section totals.
             this.CreditAmount = 0;
             // References is not created here, so Documentos is null until assigned. The same holds
-            // for Tax and OrderReferences.
+            // for OrderReferences.
             this.DebitAmount = 0;
+            this.Tax = new TaxFAC(saft);
         }
 
         /// <summary>

@@ -264,7 +264,7 @@ namespace SAFT_PT.v1_03
 
                 try
                 {
-                    this.Header.VersaoSAFT = "1.01_01"; //Código da versão do SAFT (Versão/Submversão/Revisão)
+                    this.Header.VersaoSAFT = "1.03_01"; //Código da versão do SAFT (Versão/Submversão/Revisão)
                     this.Header.RegistoEmpresa = table.Rows[0]["NIF"].ToString().Trim(); //Registo único no país de origem
                     this.Header.NIF = table.Rows[0]["NIF"].ToString().Trim(); //NIF(Número de Identificação Fiscal)
                     this.Header.TipoDeSistema = table.Rows[0]["TaxAccountingBasis"].ToString().Trim(); // Documentos de faturação(F)
@@ -729,10 +729,10 @@ namespace SAFT_PT.v1_03
                 int entr = int.Parse( this._ligacao.GetDescricaoX(@"select count(*) as contagem from movimentos where mes_mov >= '" + DateTime.Parse(this._inicio).Month
                     + "' and mes_mov <= '" + DateTime.Parse(this._fim).Month + "' and tipo_mov = 'POC'", "contagem").ToString());
 
-                double deb = double.Parse(this._ligacao.GetDescricaoX(@"select isnull(sum(valor_mov),0) as soma from movimentos where dbc_mov = 'D' and mes_mov > '" + DateTime.Parse(this._inicio).Month
+                double deb = double.Parse(this._ligacao.GetDescricaoX(@"select isnull(sum(valor_mov),0) as soma from movimentos where dbc_mov = 'D' and mes_mov >= '" + DateTime.Parse(this._inicio).Month
                     + "' and mes_mov <= '" + DateTime.Parse(this._fim).Month + "' and tipo_mov = 'POC'", "soma").ToString());
 
-                double crd = double.Parse(this._ligacao.GetDescricaoX(@"select isnull(sum(valor_mov),0) as soma from movimentos where dbc_mov = 'C' and mes_mov > '" + DateTime.Parse(this._inicio).Month
+                double crd = double.Parse(this._ligacao.GetDescricaoX(@"select isnull(sum(valor_mov),0) as soma from movimentos where dbc_mov = 'C' and mes_mov >= '" + DateTime.Parse(this._inicio).Month
                     + "' and mes_mov <= '" + DateTime.Parse(this._fim).Month + "' and tipo_mov = 'POC'", "soma").ToString());
 
                 this.GeneralLedgerEntries.CréditoTotal = crd;
@@ -744,11 +744,13 @@ namespace SAFT_PT.v1_03
                 System.Data.DataTable table = this._ligacao.Execute(@"select distinct cod_dir,des_dir from diarios inner join movimentos on cod_dir = diario_mov where tipo_mov = 'POC' and  mes_mov >= '" + DateTime.Parse(this._inicio).Month
                     + "' and mes_mov <= '" + DateTime.Parse(this._fim).Month + "' order by cod_dir");
 
+                this.GeneralLedgerEntries.Diários = new System.Collections.Generic.List<Journal>();
                 for (int i = 0; i < table.Rows.Count; i++)
                 {
                     Journal j = new Journal(this);
-                    j.Descrição = table.Rows[0]["des_dir"].ToString().Trim();
-                    j.Numero = table.Rows[0]["cod_dir"].ToString().Trim();
+                    j.Descrição = table.Rows[i]["des_dir"].ToString().Trim();
+                    j.Numero = table.Rows[i]["cod_dir"].ToString().Trim();
+                    this.GeneralLedgerEntries.Diários.Add(j);
                 }
 
 
@@ -1037,6 +1039,7 @@ namespace SAFT_PT.v1_03
             // The sale number is built from the type code with slashes removed, then the counter
             // and number. For example Tdoc "F/A", Balcao "1" and Numero "25" give "FA 1/25".
             documento_.NumeroVenda = conteudo.Rows[0]["Tdoc"].ToString().Trim().Replace("/", "") + " " + conteudo.Rows[0]["Balcao"].ToString().Trim() + "/" + conteudo.Rows[0]["Numero"].ToString().Trim(); //Número da venda.
+            documento_.Cliente = MasterFiles.Clientes.Find(c => c.NumeroDeCliente == conteudo.Rows[0]["Conta"].ToString().Replace(".", "").Trim()); //Cliente da factura.
             documento_.CodigoHash = conteudo.Rows[0]["Hash"].ToString().Trim(); //Código do hash da factura.
             documento_.HashControlo = conteudo.Rows[0]["HashControl"].ToString().Trim(); //Código do hash de controle da factura.
             // The accounting period is the month of the document date, from 1 to 12. The date is
@@ -1086,9 +1089,9 @@ namespace SAFT_PT.v1_03
             LoadLinhasDoc(documento_, id_, dc);
 
             documento_.Totais.IVA = iva; //Total do IVA sobre o documento.
-            documento_.Totais.Total = total; //Total do documento(inclue o IVA).
+            documento_.Totais.TotalAPagar = total; //Total do documento(inclue o IVA).
 
-            documento_.Totais.TotalAPagar = double.Parse("" + liq); //Total liquidez da venda.
+            documento_.Totais.Total = double.Parse("" + liq); //Total liquidez da venda.
             // An empty discount is treated as zero so that double.Parse does not throw.
             documento_.Totais.Pagamento.Desconto = double.Parse(conteudo.Rows[0]["Desconto"].ToString().Trim() == "" ? "0" : conteudo.Rows[0]["Desconto"].ToString().Trim()); //Total dos descontos aplicados em todas as linhas das faturas.
             documento_.Totais.Pagamento.Data = conteudo.Rows[0]["Vencimento"].ToString().Trim(); //Data de Vencimento
@@ -1178,6 +1181,7 @@ namespace SAFT_PT.v1_03
                         // NumeroVenda, so the two can be matched.
                         or.Origem = consultaac.Rows[ac]["tdoc_cdoc"].ToString().Trim().Replace("/", "") + " " + consultaac.Rows[ac]["balcao_cdoc"].ToString().Trim() + "/" + consultaac.Rows[ac]["nume_cdoc"].ToString().Trim();
                         or.Data = consultaac.Rows[ac]["data_cdoc"].ToString().Trim();
+                        l.Encomenda = or;
                     }
                 }
             
@@ -1221,6 +1225,7 @@ namespace SAFT_PT.v1_03
 
 
                 l.Taxa.TipoDeTaxa = "IVA";
+                l.Taxa.Percentagem = double.Parse(conteudo.Rows[i]["Percentagem"].ToString());
                 // This uses the same bracket-to-code mapping as LoadTaxTable, so the line codes
                 // match the tax table.
                 switch (conteudo.Rows[i]["Escalao"].ToString().Trim())
