@@ -16,7 +16,7 @@ namespace Belsavo.Testes
         [Fact]
         public void ExecuteExecuteUpdateERecordSet()
         {
-            IxnorenSQL ligacao = MariaDB.NovaBase("j8");
+            IxnorenSQL ligacao = MariaDB.NovaBase("artigos");
             Assert.True(ligacao.GetEstado());
             ligacao.Execute("create table artigos (cod char(6) not null, nome varchar(40), preco decimal(10,2), primary key (cod))");
             ligacao.Execute("insert into artigos values ('A1', 'Lapis', 1.50), ('A2', 'Caneta', 2.00)");
@@ -60,8 +60,8 @@ namespace Belsavo.Testes
             Assert.True(ligacao.GetMYDataReader.Read());
             Assert.Equal(4L, Convert.ToInt64(ligacao.GetMYDataReader["n"]));
             ligacao.FecharDataReader();
-
-            Assert.IsType<MySql.Data.MySqlClient.MySqlDataAdapter>(ligacao.GetAdapter("artigos", IxnorenSQL.ServerType._MYSQL));
+            Assert.True(ligacao.GetEstado());
+            Assert.Equal("Borracha", ligacao.GetDescricao("artigos", "cod", "A4", "nome"));
         }
 
         [Fact]

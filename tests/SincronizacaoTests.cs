@@ -17,8 +17,8 @@ namespace Belsavo.Testes
         {
             IxnorenSQL origem = MariaDB.NovaBase("origem");
             IxnorenSQL destino = MariaDB.NovaBase("destino");
-            origem.Execute("create table artigos (id int not null, nome varchar(30), versao int, primary key (id))");
-            origem.Execute("insert into artigos values (1, 'A', 1), (2, 'B', 1), (3, 'C', 1)");
+            origem.Execute("create table artigos (id int not null, nome varchar(30), versao int, data datetime, primary key (id), key idx_nome (nome))");
+            origem.Execute("insert into artigos values (1, 'A', 1, '2012-03-05 14:30:00'), (2, 'B', 1, '2012-03-06'), (3, 'C', 1, '2012-03-07'), (4, 'D', 1, '2012-03-08')");
             origem.Execute("create table clientes (cod char(4) not null, nome varchar(30), primary key (cod))");
             origem.Execute("insert into clientes values ('C1', 'Ana'), ('C2', 'Rui')");
             destino.Execute("create table terceiros (cod char(4) not null, designacao varchar(30), numero int, origem char(2), primary key (cod))");
@@ -28,14 +28,18 @@ namespace Belsavo.Testes
             grupo._evEstadoSincronismo += (s, nome, descricao) => estados.Add(descricao);
             Sincronizacao artigos = grupo.AdicionarSincronizacao("artigos");
             artigos.SetValidaRemovidos(true);
+            List<double> progresso = new List<double>();
+            artigos._evProgressoMudado += (s, valor, posicao, total) => progresso.Add(valor);
             Assert.False(grupo.Sincronizar());
             Assert.Equal("Sincronismo finalizado com sucesso.", estados[estados.Count - 1]);
-            Assert.Equal("3", Valor(destino, "select count(*) from artigos"));
+            Assert.Equal(new double[] { 25, 50, 75, 100, 100 }, progresso);
+            Assert.Equal("4", Valor(destino, "select count(*) from artigos"));
+            Assert.Equal("2012-03-05 14:30:00", Valor(destino, "select date_format(data, '%Y-%m-%d %H:%i:%s') from artigos where id = 1"));
 
             origem.Execute("update artigos set nome = 'A2', versao = 2 where id = 1");
             origem.Execute("update artigos set nome = 'B0', versao = 0 where id = 2");
-            origem.Execute("delete from artigos where id = 3");
-            origem.Execute("insert into artigos values (4, 'D', 1)");
+            origem.Execute("delete from artigos where id in (3, 4)");
+            origem.Execute("insert into artigos values (5, 'E', 1, '2012-03-09')");
 
             grupo = new GrupoDeSincs(origem, destino);
             grupo._evEstadoSincronismo += (s, nome, descricao) => estados.Add(descricao);
@@ -43,19 +47,21 @@ namespace Belsavo.Testes
             artigos.SetValidaRemovidos(true);
             // Only rows whose version went up are taken.
             Assert.True(artigos.AdicionarCriterio("versao", ">"));
+            Assert.False(artigos.AdicionarCriterio("versao", "<"));
 
-            grupo.SetChavesAuto(false);
+            // The keys are read from the destination table, under its own name.
             Sincronizacao clientes = grupo.AdicionarSincronizacao("clientes", "terceiros");
-            Assert.True(clientes.AdicionarChave("cod"));
+            Assert.True(clientes.RemoverChave("cod") && clientes.AdicionarChave("cod"));
             Assert.True(clientes.AdicionaRelacaoColunas("nome", "designacao"));
+            Assert.True(clientes.AdicinarIdentity("origem") && clientes.RemoverIdentity("origem"));
             Assert.True(clientes.AdicinarIdentity("numero"));
             Assert.True(clientes.AdicionarValorFixo("origem", "WS"));
             Assert.False(grupo.Sincronizar());
 
             Assert.Equal("A2", Valor(destino, "select nome from artigos where id = 1"));
             Assert.Equal("B", Valor(destino, "select nome from artigos where id = 2"));
-            Assert.Null(Valor(destino, "select nome from artigos where id = 3"));
-            Assert.Equal("D", Valor(destino, "select nome from artigos where id = 4"));
+            Assert.Equal("0", Valor(destino, "select count(*) from artigos where id in (3, 4)"));
+            Assert.Equal("E", Valor(destino, "select nome from artigos where id = 5"));
             Assert.Equal("Ana", Valor(destino, "select designacao from terceiros where cod = 'C1'"));
             Assert.Equal("1,WS;2,WS", Valor(destino, "select group_concat(concat(numero, ',', origem) order by numero separator ';') from terceiros"));
         }

@@ -395,11 +395,11 @@ namespace Belsavo
         private void AddChavesAuto(Sincronizacao sincro_, String tabela_)
         {
             DataTable tabeladachaves;
-            if (_origem._tipoServer == IxnorenSQL.ServerType._SQLServer)
+            if (_destino._tipoServer == IxnorenSQL.ServerType._SQLServer)
             {
                 // Key columns come back in ordinal order, so compound keys are added in their
                 // declared sequence.
-                tabeladachaves = _origem.Execute("SELECT KU.table_name as tablename,column_name as chave FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS AS TC INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS KU ON TC.CONSTRAINT_TYPE = 'PRIMARY KEY' AND TC.CONSTRAINT_NAME = KU.CONSTRAINT_NAME and ku.table_name='" + (tabela_ ?? "").Replace("'", "''") + "' ORDER BY KU.TABLE_NAME, KU.ORDINAL_POSITION;");
+                tabeladachaves = _destino.Execute("SELECT KU.table_name as tablename,column_name as chave FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS AS TC INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS KU ON TC.CONSTRAINT_TYPE = 'PRIMARY KEY' AND TC.CONSTRAINT_NAME = KU.CONSTRAINT_NAME and ku.table_name='" + (tabela_ ?? "").Replace("'", "''") + "' ORDER BY KU.TABLE_NAME, KU.ORDINAL_POSITION;");
                 if (tabeladachaves.Rows.Count > 0)
                 {
                     for (int i = 0; i < tabeladachaves.Rows.Count; i++)
@@ -409,11 +409,11 @@ namespace Belsavo
 
                 }
             }
-            else if (_origem._tipoServer == IxnorenSQL.ServerType._MYSQL)
+            else if (_destino._tipoServer == IxnorenSQL.ServerType._MYSQL)
             {
-                // SHOW KEYS returns one row per column of every index on the table, and each of
-                // those columns is added as a key.
-                tabeladachaves = _origem.Execute("SHOW KEYS FROM " + tabela_);
+                // SHOW KEYS returns one row per column of the primary key, in its declared
+                // sequence, and each of those columns is added as a key.
+                tabeladachaves = _destino.Execute("SHOW KEYS FROM " + tabela_ + " WHERE Key_name = 'PRIMARY'");
                 if (tabeladachaves.Rows.Count > 0)
                 {
                     for (int i = 0; i < tabeladachaves.Rows.Count; i++)

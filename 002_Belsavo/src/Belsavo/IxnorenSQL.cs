@@ -58,7 +58,7 @@ namespace Belsavo
                 }
                 else
                 {
-                    _SQL = "Server=" + _server + ";Database=" + _basedados + ";Uid=" + _user + ";Pwd=" + _pass + ";Allow Zero Datetime=True;Connection Timeout=" + _timeout + ";";
+                    _SQL = "Server=" + _server + ";Database=" + _basedados + ";Uid=" + _user + ";Pwd=" + _pass + ";Convert Zero Datetime=True;Connection Timeout=" + _timeout + ";";
                     LigacaoMY = new MySql.Data.MySqlClient.MySqlConnection(_SQL);
                     LigacaoMY.Open();
                 }
@@ -104,9 +104,7 @@ namespace Belsavo
                 }
                 else
                 {
-                    // Convert Zero Datetime is set only in this overload, so zero MySQL dates come
-                    // back converted here but not through the parameterless conectar.
-                    _SQL = "Server=" + servidor_ + ";Database=" + basedados_ + ";Uid=" + user_ + ";Pwd=" + pass_ + ";Allow Zero Datetime=True;Convert Zero Datetime=True;Connection Timeout="+_timeout+";";
+                    _SQL = "Server=" + servidor_ + ";Database=" + basedados_ + ";Uid=" + user_ + ";Pwd=" + pass_ + ";Convert Zero Datetime=True;Connection Timeout="+_timeout+";";
                     LigacaoMY = new MySql.Data.MySqlClient.MySqlConnection(_SQL);
                     LigacaoMY.Open();
                 }
@@ -190,12 +188,12 @@ namespace Belsavo
                 if (_tipoServer == ServerType._SQLServer)
                 {
                     _DataReader.Close();
-                    Ligacao.Close();
+                    LigacaoDataReader.Close();
                 }
                 else // mysql
                 {
                     _DataReaderMY.Close();
-                    LigacaoMY.Close();
+                    LigacaoDataReaderMY.Close();
                 }
                
             }

@@ -116,9 +116,9 @@ namespace Belsavo
 	
 	                if (recDestino_.Table.Columns[campoDestino_].DataType.FullName == "MySql.Data.Types.MySqlDateTime")
 	                {
-	                    // A MySqlDateTime column is filled from a formatted text. This expects the
-	                    // source value to be a boxed DateTime; any other type fails the cast and
-	                    // that field is skipped.
+	                    // A MySqlDateTime column is filled from a formatted text. IxnorenSQL's MySQL
+	                    // connections return DateTime, so only a table built elsewhere reaches this;
+	                    // a source value that is not a boxed DateTime fails the cast and is skipped.
 	                    recDestino_[campoDestino_] = new MySqlDateTime(((DateTime)valor).ToString("yyyy-MM-dd HH:mm:ss"));
 	                }
 	                else

@@ -152,7 +152,7 @@ namespace Belsavo
 			{
 				bool ret = false;
 				int indice = _xIdentitis.IndexOf(colunaDestino_);
-				if (indice > 0)
+				if (indice >= 0)
 				{
 					_xIdentitis.RemoveAt(indice);
 					ret = true;
@@ -254,9 +254,8 @@ namespace Belsavo
 
 			#region Colunas das tabelas
 			/// <summary>
-			/// Rebuilds the automatic column pairs from scratch, keyed by destination column like
-			/// every pair. Only names that are exactly equal are paired. When types are checked, a
-			/// pair whose DataType differs is left out.
+			/// Rebuilds the automatic column pairs from scratch. Only names that are exactly equal
+			/// are paired. When types are checked, a pair whose DataType differs is left out.
 			/// </summary>
 			public void ComparaColunas(bool validarTiposDados_)
 			{
@@ -274,7 +273,7 @@ namespace Belsavo
 							for (int col_d = 0; col_d < tabD.Columns.Count; col_d++)
 							{
 								if (tabO.Columns[col_o].ColumnName == tabD.Columns[col_d].ColumnName)
-								{ if (validarTiposDados_) { if (tabO.Columns[col_o].DataType == tabD.Columns[col_d].DataType) { _xColunas.Add(tabD.Columns[col_d].ColumnName, tabO.Columns[col_o].ColumnName); break; } } else { _xColunas.Add(tabD.Columns[col_d].ColumnName, tabO.Columns[col_o].ColumnName); break; } }
+								{ if (validarTiposDados_) { if (tabO.Columns[col_o].DataType == tabD.Columns[col_d].DataType) { _xColunas.Add(tabO.Columns[col_o].ColumnName, tabD.Columns[col_d].ColumnName); break; } } else { _xColunas.Add(tabO.Columns[col_o].ColumnName, tabD.Columns[col_d].ColumnName); break; } }
 							}
 						}
 					}
@@ -329,7 +328,7 @@ namespace Belsavo
 			{
 				bool ret = false;
 				int indice_ = _xChaves.IndexOf(colunaDeDestino_);
-				if (indice_ > 0)
+				if (indice_ >= 0)
 				{
 					_xChaves.RemoveAt(indice_);
 					ret = true;
@@ -361,7 +360,7 @@ namespace Belsavo
 			public bool AdicionarCriterio(string colunaDeDestino_, string operacao = "=")
 			{
 				bool ret = false;
-				if (!(IndiceDaChave(_xCriterios, colunaDeDestino_) > 0 || !_xCols_D.Contains(colunaDeDestino_)))
+				if (!(IndiceDaChave(_xCriterios, colunaDeDestino_) >= 0 || !_xCols_D.Contains(colunaDeDestino_)))
 				{
 					_xCriterios.Add(colunaDeDestino_, operacao);
 					ret = true;
@@ -370,13 +369,13 @@ namespace Belsavo
 			}
 
 			/// <summary>
-			/// The scan starts at index 1 and returns the last matching index, or 0 when none
+			/// The scan starts at index 0 and returns the last matching index, or -1 when none
 			/// matches.
 			/// </summary>
 			public int IndiceDaChave(Dictionary<string, string> xColunas_, string chave_)
 			{
-				int ret = 0;
-				int i = 1;
+				int ret = -1;
+				int i = 0;
 				while (i < xColunas_.Count)
 				{
 					KeyValuePair<string, string> kvp = xColunas_.ElementAt(i);
@@ -498,7 +497,7 @@ namespace Belsavo
 										{ _evRegistoSincronizado(this, tabelaOrigem.Rows[cntO], novo); }
 
 										if (_evProgressoMudado != null)
-										{ _evProgressoMudado(this, (cntO + (100 / _xRegistos)), cntO + 1, _xRegistos); }
+										{ _evProgressoMudado(this, (cntO + 1) * 100 / _xRegistos, cntO + 1, _xRegistos); }
 									}
 								}
 								tmpC++;
@@ -529,6 +528,7 @@ namespace Belsavo
 									{
 										tmpDest.Rows[cntD].Delete();
 										ActualizaOregistoDeDestino(tmpDest, adapt);
+										cntD--;
 									}
 								}
 							}
