@@ -17,8 +17,8 @@ namespace Belsavo.Testes
             IxnorenSQL ligacao = MariaDB.NovaBase(nome);
             ligacao.Execute("create table familias (cod_fam char(4) not null primary key, desc_fam varchar(30))");
             ligacao.Execute("insert into familias values ('F1', 'Escrita'), ('F2', 'Papel')");
-            ligacao.Execute("create table artigos (cod char(6) not null primary key, nome varchar(30), activo int, preco decimal(10,2), data datetime, familia char(4))");
-            ligacao.Execute("insert into artigos values ('A1', 'Lapis', 1, 1.50, '2012-01-10', 'F1'), ('A2', 'Caderno', 0, 3.00, '2012-02-01', 'F2'), ('A3', 'Borracha', 1, 0.50, '2012-03-01', 'F1')");
+            ligacao.Execute("create table artigos (cod char(6) not null primary key, nome varchar(30), activo int, preco decimal(10,2), data datetime, familia char(4), tipo char(1) not null)");
+            ligacao.Execute("insert into artigos values ('A1', 'Lapis', 1, 1.50, '2012-01-10', 'F1', 'E'), ('A2', 'Caderno', 0, 3.00, '2012-02-01', 'F2', 'P'), ('A3', 'Borracha', 1, 0.50, '2012-03-01', 'F1', 'E')");
             return ligacao;
         }
 
@@ -28,16 +28,15 @@ namespace Belsavo.Testes
             return tabela.Rows.Count == 0 ? null : tabela.Rows[0][0].ToString().Trim();
         }
 
-        /// <summary>
-        /// A data-entry form: one control named after each column but the date, which MySQL
-        /// returns as MySqlDateTime (the connection allows zero dates) and a DateEdit cannot take.
-        /// </summary>
+        /// <summary>A data-entry form: one control named after each column.</summary>
         private class FormArtigos : Form
         {
             public TextEdit cod = new TextEdit { Name = "cod" };
             public TextEdit nome = new TextEdit { Name = "nome" };
             public CheckEdit activo = new CheckEdit { Name = "activo" };
             public CalcEdit preco = new CalcEdit { Name = "preco" };
+            public DateEdit data = new DateEdit { Name = "data" };
+            public ComboBoxEdit tipo = new ComboBoxEdit { Name = "tipo" };
             public CampoControlo familia = new CampoControlo { Name = "familia" };
 
             public FormArtigos(IxnorenSQL ligacao)
@@ -47,9 +46,18 @@ namespace Belsavo.Testes
                 familia._Codigo = "cod_fam";
                 familia._Descricao = "desc_fam";
                 Panel painel = new Panel { Dock = DockStyle.Fill };
-                painel.Controls.AddRange(new Control[] { cod, nome, activo, preco, familia });
+                painel.Controls.AddRange(new Control[] { cod, nome, activo, preco, data, tipo, familia });
                 Controls.Add(painel);
             }
+        }
+
+        private static IxnorenTabela Tabela(IxnorenSQL ligacao, Form janela, GridControl grelha = null)
+        {
+            IxnorenTabela tabela = new IxnorenTabela("artigos", ligacao, janela, grelha);
+            tabela.AddChave("cod");
+            tabela.GetCampo("tipo").AddValor("E", "Empresa");
+            tabela.GetCampo("tipo").AddValor("P", "Particular");
+            return tabela;
         }
 
         private static void NaJanela(Form janela, Action<List<string>> accao)
@@ -73,14 +81,15 @@ namespace Belsavo.Testes
             FormArtigos janela = new FormArtigos(ligacao);
             NaJanela(janela, dialogos =>
             {
-                IxnorenTabela tabela = new IxnorenTabela("artigos", ligacao, janela);
-                tabela.AddChave("cod");
+                IxnorenTabela tabela = Tabela(ligacao, janela);
                 tabela.Inicializar();
                 Assert.Equal("A1", janela.cod.Text);
                 Assert.False(janela.cod.Enabled);
                 Assert.Equal("Lapis", janela.nome.Text);
                 Assert.True(janela.activo.Checked);
                 Assert.Equal(1.50m, janela.preco.Value);
+                Assert.Equal(new DateTime(2012, 1, 10), janela.data.DateTime);
+                Assert.Equal("Empresa", janela.tipo.Text);
                 Assert.Equal("Escrita", Ui.Campo<Label>(janela.familia, "label").Text);
 
                 janela.nome.Text = "Lapis HB";
@@ -106,6 +115,7 @@ namespace Belsavo.Testes
                 tabela.PerformCancelar();
 
                 tabela.PerformNovo();
+                Assert.Equal("Empresa", janela.tipo.Text);
                 janela.cod.Text = "A4";
                 janela.nome.Text = "Regua";
                 janela.activo.Checked = true;
@@ -113,11 +123,15 @@ namespace Belsavo.Testes
                 janela.familia.Text = "F2";
                 tabela.PerformGravar();
                 Assert.Equal("Regua|1|2.25|F2", Valor(ligacao, "select concat_ws('|', nome, activo, preco, familia) from artigos where cod = 'A4'"));
+                Assert.Equal("E", Valor(ligacao, "select tipo from artigos where cod = 'A4'"));
+                Assert.Equal("1901-01-01", Valor(ligacao, "select date_format(data, '%Y-%m-%d') from artigos where cod = 'A4'"));
 
                 string eliminado = janela.cod.Text;
                 tabela.PerformEliminar();
                 Assert.Null(Valor(ligacao, "select nome from artigos where cod = '" + eliminado + "'"));
                 Assert.Equal("3", Valor(ligacao, "select count(*) from artigos"));
+                // The record shown after the delete is one that the table holds.
+                Assert.Equal(Valor(ligacao, "select nome from artigos where cod = '" + janela.cod.Text + "'"), janela.nome.Text);
             });
         }
 
@@ -137,8 +151,7 @@ namespace Belsavo.Testes
                 }
                 NaJanela(janela, dialogos =>
                 {
-                    IxnorenTabela tabela = new IxnorenTabela("artigos", ligacao, janela, grelha);
-                    tabela.AddChave("cod");
+                    IxnorenTabela tabela = Tabela(ligacao, janela, grelha);
                     BarButtonItem primeiro = new BarButtonItem(), anterior = new BarButtonItem(), seguinte = new BarButtonItem(), ultimo = new BarButtonItem();
                     tabela.SetBTFirst(primeiro);
                     tabela.SetBTPrevious(anterior);
@@ -161,6 +174,14 @@ namespace Belsavo.Testes
 
                     janela.nome.Text = "Em edicao";
                     Assert.False(seguinte.Enabled);
+                    if (comGrelha)
+                    {
+                        tabela.PerformCancelar();
+                        tabela.PerformDuplicar();
+                        janela.cod.Text = "A9";
+                        tabela.PerformGravar();
+                        Assert.Equal("Caderno|P|2012-02-01", Valor(ligacao, "select concat_ws('|', nome, tipo, date_format(data, '%Y-%m-%d')) from artigos where cod = 'A9'"));
+                    }
                 });
             }
         }

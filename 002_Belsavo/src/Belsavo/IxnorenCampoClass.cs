@@ -102,19 +102,20 @@ namespace Belsavo
                     // ToString is called on them.
                     if (_Valores.ElementAt(a).Key.ToString().Trim().ToLower() == nvalor_.ToString().ToLower().Trim())
                     {
-                        _Valor = _Valores.ElementAt(a).Value;
+                        nvalor_ = _Valores.ElementAt(a).Value;
                         v = true; break;
                     }
                 }
 
-                // A value not in the map becomes an empty string, not the input.
+                // A value not in the map becomes an empty string, not the input. _Valor keeps
+                // the stored value.
                 if (!v)
-                    _Valor = "";
+                    nvalor_ = "";
             }
             else
                 _Valor = nvalor_;
 
-            return _Valor;
+            return nvalor_;
         }
 
         public object GetChaveDefinido(object nvalor_)
@@ -179,12 +180,11 @@ namespace Belsavo
                     if (_Valor.ToString() == "") _Valor = 0;
                     ((DevExpress.XtraEditors.CalcEdit)this._Controlo).EditValue = decimal.Parse(_Valor.ToString());break;
                 case "dateedit":
-                    // An empty value becomes a string here, so the DateTime cast that follows
-                    // throws and the catch leaves the control as it was.
+                    // An empty value becomes 1901-01-01, which is converted like any other value.
                     if (_Valor.ToString() == "") _Valor = "1901-01-01 00:00:00";
                     try
                     {
-                        ((DevExpress.XtraEditors.DateEdit)this._Controlo).DateTime =(DateTime)_Valor;
+                        ((DevExpress.XtraEditors.DateEdit)this._Controlo).DateTime = Convert.ToDateTime(_Valor);
                     }
                     catch (Exception)
                     {

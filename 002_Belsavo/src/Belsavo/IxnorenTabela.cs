@@ -371,7 +371,6 @@ namespace Belsavo
 				this.Edicao(true);
 				for (int i = 0; i < this._Campos.Count; i++)
 				{
-					((IxnorenCampoClass)this._Campos[i]).ClassToForm();
 					// Fields with a defined value list get the first entry as their default.
 					// During a duplicate they keep the copied value unless the grid has no rows.
 					// This line reads _Grelha.MainView, so it needs a grid whenever _Limpa is
@@ -380,6 +379,7 @@ namespace Belsavo
 					{
 						((IxnorenCampoClass)this._Campos[i])._Valor = ((IxnorenCampoClass)this._Campos[i]).GetValoresValor(0);
 					}
+					((IxnorenCampoClass)this._Campos[i]).ClassToForm();
 					if (!flag1 && ((IxnorenCampoClass)this._Campos[i])._Chave)
 					{
 						((IxnorenCampoClass)this._Campos[i])._Controlo.Focus();
@@ -566,6 +566,7 @@ namespace Belsavo
 						this._GrelhaView.FocusedRowHandle = _FocusedRowHandle;
 						this._GrelhaView.TopRowIndex = num;
 					}
+					this.RefreshDataForm();
 					if (this._evDepoisPerformEliminar != null)
 					{
 						this._evDepoisPerformEliminar();
