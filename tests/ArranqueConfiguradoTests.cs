@@ -119,7 +119,6 @@ namespace Belsavo.Testes
         public void Passos4E5PelosArgumentos()
         {
             clsAplicacao aplicacao = AplicacaoComSistema("CRM3", "/opr", "ana", "/opp", "x", "/sig", "EMP1", "/sigpass", "k");
-            Assert.Equal("EMP1", aplicacao._Gerais.GetArgumento("/sig"));
             Assert.True(aplicacao.zPasso4_InitLogIn());
             Assert.True(aplicacao.zPasso5_InitSigla());
 

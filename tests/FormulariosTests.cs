@@ -88,7 +88,7 @@ namespace Belsavo.Testes
                 Assert.Equal("Lapis", janela.nome.Text);
                 Assert.True(janela.activo.Checked);
                 Assert.Equal(1.50m, janela.preco.Value);
-                Assert.Equal(new DateTime(2012, 1, 10), janela.data.DateTime);
+                Assert.Equal(new DateTime(2012, 1, 10).ToString(), janela.data.Text);
                 Assert.Equal("Empresa", janela.tipo.Text);
                 Assert.Equal("Escrita", Ui.Campo<Label>(janela.familia, "label").Text);
 

@@ -142,10 +142,14 @@ namespace Belsavo.Testes
         }
 
         [Fact]
-        public void NovoSaftEhDaVersao101()
+        public void NovoSaftGravaUmFicheiroDaVersao101()
         {
             PastaDoPrograma.Preparar();
-            Assert.IsType<SAFT_PT.v1_01.SAFT_PT>(SAFT.NewtSAFT());
+            string caminho = Path.Combine(Path.GetTempPath(), "novo.xml");
+            Assert.True(SAFT.NewtSAFT().GuardarFicheiroSAFT(caminho));
+            SAFT novo = SAFT.GetSAFT(caminho);
+            Assert.IsType<SAFT_PT.v1_01.SAFT_PT>(novo);
+            Assert.True(novo.CarregarDoFicheiro());
         }
     }
 }

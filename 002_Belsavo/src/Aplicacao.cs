@@ -45,7 +45,7 @@ namespace Belsavo
         public clsAplicacaoGerais(string nomeAplicacao_, string[] argumentos_)
         {
             _aplicacao = new clsWFAP(nomeAplicacao_);
-            _Argumentos = new List<string>(argumentos_ ?? new string[0]);
+            _Argumentos = new List<string>(argumentos_);
         }
 
         //devolve o valor que segue a flag nos argumentos (ex.: "/opr utilizador"), ou "" se não houver

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress WinForms suite, which cannot be had on these machines.
+// Stand-in for the DevExpress WinForms suite, which the project builds against but does not ship.
 // Each type keeps the namespace and name the code writes and stands on the matching
 // WinForms control, with only the members the project calls, each doing its real work.
 using System;
@@ -51,11 +51,10 @@ namespace DevExpress.XtraEditors
 
     public enum HighlightStyle { Default, Skinned }
 
-    /// <summary>Text editor; EditValue is the text, or the value given to it.</summary>
+    /// <summary>Text editor; a value given to EditValue is shown as its text.</summary>
     public class TextEdit : TextBox
     {
         private RepositoryItemTextEdit properties;
-        private object editValue;
 
         public TextEdit()
         {
@@ -64,21 +63,9 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemTextEdit Properties { get { return properties; } }
 
-        public event EventHandler EditValueChanged;
-
-        public virtual object EditValue
+        public object EditValue
         {
-            get { return editValue ?? Text; }
-            set { editValue = value; Text = value == null ? "" : value.ToString(); }
-        }
-
-        protected override void OnTextChanged(EventArgs e)
-        {
-            if (editValue != null && Text != editValue.ToString())
-                editValue = null;
-            base.OnTextChanged(e);
-            if (EditValueChanged != null)
-                EditValueChanged(this, e);
+            set { Text = value == null ? "" : value.ToString(); }
         }
     }
 
@@ -92,20 +79,14 @@ namespace DevExpress.XtraEditors
                 decimal valor;
                 return decimal.TryParse(Text, out valor) ? valor : 0m;
             }
-            set { EditValue = value; }
         }
     }
 
-    /// <summary>Date editor over a text box; DateTime parses and writes the text.</summary>
+    /// <summary>Date editor over a text box; DateTime writes the text.</summary>
     public class DateEdit : TextEdit
     {
         public DateTime DateTime
         {
-            get
-            {
-                DateTime valor;
-                return DateTime.TryParse(Text, out valor) ? valor : DateTime.MinValue;
-            }
             set { EditValue = value; }
         }
     }
@@ -138,7 +119,6 @@ namespace DevExpress.XtraEditors
 
         public object EditValue
         {
-            get { return Text; }
             set { Text = value == null ? "" : value.ToString(); }
         }
 
@@ -269,20 +249,13 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    /// <summary>Validation provider: a control fails when a rule set for it says its value is invalid.</summary>
+    /// <summary>Validation provider: no rules are set through it, so every control is valid.</summary>
     public class DXValidationProvider : Component
     {
-        private readonly Dictionary<Control, Predicate<Control>> regras = new Dictionary<Control, Predicate<Control>>();
         private readonly List<Control> invalidos = new List<Control>();
-
-        public void SetValidationRule(Control controlo, Predicate<Control> regra) { regras[controlo] = regra; }
 
         public bool Validate()
         {
-            invalidos.Clear();
-            foreach (KeyValuePair<Control, Predicate<Control>> regra in regras)
-                if (!regra.Value(regra.Key))
-                    invalidos.Add(regra.Key);
             return invalidos.Count == 0;
         }
 

@@ -112,9 +112,6 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int anterior, int actual) { PrevFocusedRowHandle = anterior; FocusedRowHandle = actual; }
-        public int PrevFocusedRowHandle { get; private set; }
-        public int FocusedRowHandle { get; private set; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -122,22 +119,14 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>The view of a grid: rows are the grid's rows, in the order shown.</summary>
     public class BaseView : Component
     {
-        private GridControl gridControl;
         private DataGridView grid;
         private int anterior = -1;
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
 
-        public GridControl GridControl
-        {
-            get { return gridControl; }
-            set { if (value != null) value.MainView = this; }
-        }
-
         internal void Ligar(GridControl dono, DataGridView grelha)
         {
             if (grid != null) grid.CurrentCellChanged -= MudouCelula;
-            gridControl = dono;
             grid = grelha;
             grid.CurrentCellChanged += MudouCelula;
         }
@@ -146,9 +135,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             int actual = FocusedRowHandle;
             if (actual == anterior) return;
-            int antes = anterior;
             anterior = actual;
-            if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(antes, actual));
+            if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs());
         }
 
         public int RowCount { get { return grid == null ? 0 : grid.Rows.Count; } }

@@ -253,8 +253,4 @@ namespace SAFT_PT.v1_02
             }
         }
     }
-
-    /// <summary>
-    /// Cada documento emitido, include também autofacturas e facturas de bens resultantes de produção própria;
-    /// </summary>
 }
