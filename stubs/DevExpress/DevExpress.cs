@@ -252,15 +252,10 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     /// <summary>Validation provider: no rules are set through it, so every control is valid.</summary>
     public class DXValidationProvider : Component
     {
-        private readonly List<Control> invalidos = new List<Control>();
+        public bool Validate() { return true; }
 
-        public bool Validate()
-        {
-            return invalidos.Count == 0;
-        }
+        public IList<Control> GetInvalidControls() { return new List<Control>(); }
 
-        public IList<Control> GetInvalidControls() { return new List<Control>(invalidos); }
-
-        public void RemoveControlError(Control controlo) { invalidos.Remove(controlo); }
+        public void RemoveControlError(Control controlo) { }
     }
 }
