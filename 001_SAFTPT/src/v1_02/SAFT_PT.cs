@@ -904,8 +904,8 @@ namespace SAFT_PT.v1_02
             // criar o objecto SalesInvoice
             SalesInvoices invoice = new SalesInvoices(this);
             // The credit total is taken from debitos and the debit total from creditos.
-            invoice.CréditoTotal = float.Parse(debitos.ToString());
-            invoice.DébitoTotal = float.Parse(creditos.ToString());
+            invoice.CréditoTotal = double.Parse(debitos.ToString());
+            invoice.DébitoTotal = double.Parse(creditos.ToString());
             // The count passes through a string to reach int, so a count above Int32.MaxValue
             // throws.
             invoice.NumeroDeRegistos = int.Parse(contagem.ToString());
@@ -1126,6 +1126,9 @@ namespace SAFT_PT.v1_02
 
             documento_.AutoFacturacao = 0;
             documento_.DataSistema = dt.Rows[0]["Dtact"].ToString().Trim();
+            documento_.EstadoDocumento.EstadoDocumento = dt.Rows[0]["Estado"].ToString().Trim();
+            documento_.EstadoDocumento.RazaoMudancaStatus = dt.Rows[0]["DesEstado"].ToString().Trim();
+            documento_.Operador = dt.Rows[0]["Operador"].ToString().Trim();
 
             ShippingPointStructure ShippingPointPara = new ShippingPointStructure(this);
 
@@ -1154,7 +1157,7 @@ namespace SAFT_PT.v1_02
             documento_.Totais.Total = double.Parse(Liq + "");
 
             // montar as condicoes de venda
-            documento_.Totais.Pagamento.Desconto = double.Parse(dt.Rows[0]["Desconto"].ToString().Trim() ?? "");
+            documento_.Totais.Pagamento.Desconto = double.Parse(dt.Rows[0]["Desconto"].ToString().Trim() == "" ? "0" : dt.Rows[0]["Desconto"].ToString().Trim());
 
             String d = dt.Rows[0]["Vencimento"].ToString().Trim();
 

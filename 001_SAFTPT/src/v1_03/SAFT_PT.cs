@@ -838,8 +838,8 @@ namespace SAFT_PT.v1_03
 
 
             SalesInvoices sinvs = new SalesInvoices(this);
-            sinvs.CréditoTotal = float.Parse(Tdeb.ToString());
-            sinvs.DébitoTotal = float.Parse(Tcrd.ToString());
+            sinvs.CréditoTotal = double.Parse(Tdeb.ToString());
+            sinvs.DébitoTotal = double.Parse(Tcrd.ToString());
             sinvs.NumeroDeRegistos = int.Parse(contador.ToString());
             
             this.SourceDocuments.Vendas.Add(sinvs);
@@ -1066,6 +1066,9 @@ namespace SAFT_PT.v1_03
             }//Tipo de documento
             documento_.AutoFacturacao = 0;//Se é uma factura de autofacturação(0 ou 1) //CampoObrigatorio
             documento_.DataSistema = conteudo.Rows[0]["Dtact"].ToString().Trim(); //Data atualização do documento(yyyy-MM-dd).
+            documento_.EstadoDocumento.EstadoDocumento = conteudo.Rows[0]["Estado"].ToString().Trim();
+            documento_.EstadoDocumento.RazaoMudancaStatus = conteudo.Rows[0]["DesEstado"].ToString().Trim();
+            documento_.Operador = conteudo.Rows[0]["Operador"].ToString().Trim();
 
             //Conta do armazem
             ShippingPointStructure shipping = new ShippingPointStructure(this);
