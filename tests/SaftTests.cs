@@ -79,6 +79,86 @@ namespace Belsavo.Testes
             VerificarConteudo(reaberto);
         }
 
+        [Theory]
+        [InlineData("1_00")]
+        [InlineData("1_01")]
+        [InlineData("1_02")]
+        [InlineData("1_03")]
+        public void ClienteDesconhecidoFicaVazioEORegistoDaEmpresaSeCompoe(string versao)
+        {
+            string texto = File.ReadAllText(Dados("saft_" + versao + ".xml"));
+            int ultimo = texto.LastIndexOf("<CustomerID>C1</CustomerID>");
+            string caminho = Path.Combine(Path.GetTempPath(), "cliente_" + versao + ".xml");
+            File.WriteAllText(caminho, texto.Substring(0, ultimo) + "<CustomerID>C9</CustomerID>" + texto.Substring(ultimo + 27));
+            dynamic saft = SAFT.GetSAFT(caminho);
+            Assert.True(saft.CarregarDoFicheiro());
+            Assert.Null(saft.Documentos.Facturas[0].Cliente);
+
+            dynamic cabecalho = saft.Cabeçalho;
+            cabecalho.RegistoEmpresa = null;
+            cabecalho.Conservatoria = "Lisboa";
+            cabecalho.NumeroRegisto = "12/3";
+            Assert.Equal("Lisboa", (string)cabecalho.Conservatoria);
+            Assert.Equal("12/3", (string)cabecalho.NumeroRegisto);
+        }
+
+        [Fact]
+        public void Versao100SomaOsTotaisEmDecimalEEscreveDecimaisInvariantes()
+        {
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-PT");
+            try
+            {
+                string caminho = Path.Combine(Path.GetTempPath(), "total_1_00.xml");
+                File.WriteAllText(caminho, File.ReadAllText(Dados("saft_1_00.xml")).Replace("<GrossTotal>123</GrossTotal>", "<GrossTotal>1234567.89</GrossTotal>"));
+                SAFT_PT.v1_00.SAFT_PT saft = (SAFT_PT.v1_00.SAFT_PT)SAFT.GetSAFT(caminho);
+                Assert.True(saft.CarregarDoFicheiro());
+                Assert.Equal("1234567.89", saft.Documentos.Vendas[0].DébitoTotal);
+
+                System.Data.DataTable tabela = new System.Data.DataTable();
+                tabela.Columns.Add("GrossTotal", typeof(decimal));
+                tabela.Rows.Add(12.5m);
+                SAFT_PT.v1_00.DocumentTotalsFAC totais = new SAFT_PT.v1_00.DocumentTotalsFAC(saft);
+                SAFT.PreencherNode(tabela.Rows[0], totais, false);
+                Assert.Equal("12.50", totais.TotalAPagar);
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
+        }
+
+        [Fact]
+        public void ElementoComUmSoFilhoCriaOObjecto()
+        {
+            string caminho = Path.Combine(Path.GetTempPath(), "pagamento.xml");
+            File.WriteAllText(caminho, File.ReadAllText(Dados("saft_1_03.xml")).Replace("<GrossTotal>123</GrossTotal>", "<GrossTotal>123</GrossTotal><Settlement><SettlementAmount>1.5</SettlementAmount></Settlement>"));
+            List<string> mensagens = new List<string>();
+            SAFT_PT.v1_03.SAFT_PT saft = (SAFT_PT.v1_03.SAFT_PT)Abrir(caminho, mensagens);
+            Assert.True(saft.Validar(), string.Join("\n", mensagens));
+            Assert.True(saft.CarregarDoFicheiro());
+            Assert.Equal(1.5, saft.Documentos.Facturas[0].Totais.Pagamento.Desconto);
+        }
+
+        /// <summary>A record as XmlReflection writes it: private fields named as the schema's elements.</summary>
+        private class Ficha
+        {
+            private string a = "x";
+            private string b = null;
+            private DateTime data = new DateTime(2012, 1, 10);
+            private string nota = "n";
+        }
+
+        [Fact]
+        public void XmlReflectionSegueAOrdemEOsTiposDoEsquema()
+        {
+            string xsd = Path.Combine(Path.GetTempPath(), "ficha.xsd");
+            File.WriteAllText(xsd, "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"ficha\"><xs:complexType><xs:sequence>"
+                + "<xs:choice><xs:element name=\"a\" type=\"xs:string\"/><xs:element name=\"b\" type=\"xs:string\"/></xs:choice>"
+                + "<xs:element name=\"data\" type=\"xs:date\"/><xs:sequence minOccurs=\"0\"><xs:element name=\"nota\" type=\"xs:string\"/></xs:sequence>"
+                + "<xs:any namespace=\"##other\" minOccurs=\"0\" processContents=\"skip\"/></xs:sequence></xs:complexType></xs:element></xs:schema>");
+            Belsavo.Xml.XmlReflection.SetCaminhoEsquema("", xsd);
+            Belsavo.Xml.XmlReflection.Documento = new XmlDocument();
+            Assert.Equal("<ficha><a>x</a><data>2012-01-10</data><nota>n</nota></ficha>", Belsavo.Xml.XmlReflection.CriarXmlElement("ficha", new Ficha()).OuterXml);
+        }
+
         [Fact]
         public void FicheiroQueNaoESaftEhRecusado()
         {
@@ -128,11 +208,27 @@ namespace Belsavo.Testes
             string xsd = Path.Combine(pasta, "nota.xsd");
             File.WriteAllText(xsd, "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"nota\" type=\"xs:int\"/></xs:schema>");
             string xml = Path.Combine(pasta, "nota.xml");
-            File.WriteAllText(xml, "<nota xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:noNamespaceSchemaLocation=\"" + xsd + "\">abc</nota>");
-
+            // The schema is named relative to the XML file's folder.
+            File.WriteAllText(xml, "<nota xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:noNamespaceSchemaLocation=\"nota.xsd\">5</nota>");
             Belsavo.Xml.XmlBelsavo documento = new Belsavo.Xml.XmlBelsavo(xml);
             Assert.Equal(1, documento.Schemas.Count);
-            Assert.ThrowsAny<System.Xml.Schema.XmlSchemaValidationException>(() => documento.Validate(null));
+
+            File.WriteAllText(xml, "<nota xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:noNamespaceSchemaLocation=\"" + xsd + "\">abc</nota>");
+            Assert.ThrowsAny<System.Xml.Schema.XmlSchemaValidationException>(() => new Belsavo.Xml.XmlBelsavo(xml));
+        }
+
+        [Fact]
+        public void SemLocalDoEsquemaUsaOEsquemaDaPastaDoPrograma()
+        {
+            string pasta = Path.Combine(Path.GetTempPath(), "xmlbelsavo");
+            Directory.CreateDirectory(pasta);
+            File.WriteAllText(Path.Combine(System.Windows.Forms.Application.StartupPath, "nota.xsd"), "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"nota\" type=\"xs:int\"/></xs:schema>");
+            File.WriteAllText(Path.Combine(System.Windows.Forms.Application.StartupPath, "ficha.xsd"), "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\" targetNamespace=\"urn:ficha\"><xs:element name=\"ficha\" type=\"xs:int\"/></xs:schema>");
+            string xml = Path.Combine(pasta, "sem_local.xml");
+            File.WriteAllText(xml, "<nota>7</nota>");
+            Assert.Equal(1, new Belsavo.Xml.XmlBelsavo(xml).Schemas.Count);
+            File.WriteAllText(xml, "<ficha xmlns=\"urn:ficha\">abc</ficha>");
+            Assert.ThrowsAny<System.Xml.Schema.XmlSchemaValidationException>(() => new Belsavo.Xml.XmlBelsavo(xml));
         }
 
         [Fact]

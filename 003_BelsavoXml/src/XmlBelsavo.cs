@@ -60,7 +60,7 @@ namespace Belsavo.Xml
                     this.LoadXml(xmldoc);
                     //Obtem o Nome Espaço (Namespace)
                     nspace = this.DocumentElement.NamespaceURI;
-                    if (nspace != "")
+                    if (nspace != "" && this.DocumentElement.HasAttribute("xsi:schemaLocation"))
                     {
                         //Obtem o caminho do ficheiro XSD
                         string schemaPath = this.DocumentElement.Attributes["xsi:schemaLocation"].Value;
@@ -68,7 +68,7 @@ namespace Belsavo.Xml
                     }
                     else
                     {
-                        if (nspace == "")
+                        if (this.DocumentElement.HasAttribute("xsi:noNamespaceSchemaLocation"))
                         {
                             //Obtem o caminho do ficheiro XSD
                             xsd = this.DocumentElement.Attributes["xsi:noNamespaceSchemaLocation"].Value;
@@ -78,8 +78,8 @@ namespace Belsavo.Xml
                             xsd = this.pasta + "\\" + this.DocumentElement.Name + ".xsd";
                         }
                     }
-                    //Valida o ficheiro Xml
-                    Validar();
+                    //Valida o ficheiro Xml, quando há esquema
+                    if (Validar()) this.Validate(null);
                 }
                 catch (Exception err)
                 {
@@ -111,13 +111,16 @@ namespace Belsavo.Xml
                     try
                     {
                         caminho = new Uri(xsd, UriKind.Absolute);
-                        ficheiroURL = true;
+                        //um caminho de ficheiro no disco não é um URL
+                        ficheiroURL = !caminho.IsFile;
+                        if (caminho.IsFile) xsd = caminho.LocalPath;
                     }
                     catch (Exception) { }
                 //Verifica se o caminho é um URL
                 if (!ficheiroURL)
                 {
-                    //Verifica se o caminho de ficheiro de XSD existe
+                    //Verifica se o caminho de ficheiro de XSD existe (relativo à pasta do XML)
+                    xsd = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(this.caminho)), xsd);
                     if (!File.Exists(xsd))
                     {
                         DialogResult pesquisa = System.Windows.Forms.MessageBox.Show("O Documento Xml não tem um esquema de validação definido!\r\n Deseja procurar um esquema de validação?", "XSD não definido!", MessageBoxButtons.YesNo, MessageBoxIcon.Question);

@@ -52,6 +52,7 @@ namespace Belsavo.Xml
         {
             if (args.Severity == XmlSeverityType.Error)
             {
+                throw args.Exception;
             }
         }
 
@@ -119,7 +120,7 @@ namespace Belsavo.Xml
         private static List<XmlSchemaObject> ProcurarElementos(string nome, IEnumerable elementos)
         {
             List<XmlSchemaObject> campos = new List<XmlSchemaObject>();
-            foreach (XmlSchemaElement element in elementos)
+            foreach (XmlSchemaElement element in elementos.OfType<XmlSchemaElement>())
             {
                 if (!element.QualifiedName.IsEmpty)
                 {
@@ -135,7 +136,11 @@ namespace Belsavo.Xml
                                 XmlSchemaGroupBase sequencia = tipo.ContentTypeParticle as XmlSchemaGroupBase;
                                 foreach (XmlSchemaObject xso in sequencia.Items)
                                 {
-                                    campos.Add(xso);
+                                    //Uma sequencia dentro da sequencia junta os seus elementos
+                                    if (xso is XmlSchemaSequence)
+                                        campos.AddRange((xso as XmlSchemaSequence).Items.Cast<XmlSchemaObject>());
+                                    else
+                                        campos.Add(xso);
                                 }
                             } 
                         }
@@ -183,6 +188,8 @@ namespace Belsavo.Xml
                 {
                     //Procura o elemento pelo nome
                     XmlSchemaElement elem = campo as XmlSchemaElement;
+                    //Um item que não é elemento (xs:any) não tem campo
+                    if (elem == null) continue;
                     System.Reflection.FieldInfo valor =null;
                     valor = tipo.GetField(elem.QualifiedName.Name, BindingFlags.NonPublic | BindingFlags.Instance);
                     if (valor != null)
@@ -296,7 +303,7 @@ namespace Belsavo.Xml
                 {
                     return null;
                 }
-                else if (elemento.ElementSchemaType.BaseXmlSchemaType.QualifiedName.Name == "date")
+                else if (elemento.ElementSchemaType.TypeCode == XmlTypeCode.Date)
                 {
                     if (valor.GetType() == typeof(DateTime))
                     {
@@ -307,7 +314,7 @@ namespace Belsavo.Xml
                         return null;
                     }
                 }
-                else if (elemento.ElementSchemaType.BaseXmlSchemaType.QualifiedName.Name == "dateTime")
+                else if (elemento.ElementSchemaType.TypeCode == XmlTypeCode.DateTime)
                 {
                     if (valor.GetType() == typeof(DateTime))
                     {
@@ -334,14 +341,14 @@ namespace Belsavo.Xml
                     valor = "";
                 }
 
-                if (elemento.ElementSchemaType.BaseXmlSchemaType.QualifiedName.Name == "date")
+                if (elemento.ElementSchemaType.TypeCode == XmlTypeCode.Date)
                 {
                     if (valor.GetType() == typeof(DateTime))
                         resultado = ((DateTime)valor).ToString("yyyy-MM-dd");
                     else
                         resultado = DateTime.Now.ToString("yyyy-MM-dd");
                 }
-                else if (elemento.ElementSchemaType.BaseXmlSchemaType.QualifiedName.Name == "dateTime")
+                else if (elemento.ElementSchemaType.TypeCode == XmlTypeCode.DateTime)
                 {
                     if (valor.GetType() == typeof(DateTime))
                         resultado = ((DateTime)valor).ToString("yyyy-MM-ddTHH:mm:ss");
@@ -426,7 +433,8 @@ namespace Belsavo.Xml
 
             if (campos.Contains(escolha))
             {
-                campos.Remove(escolha);
+                //A escolha fica no lugar da Escolha, para manter a ordem da sequencia
+                int posicao = campos.IndexOf(escolha);
                 foreach (XmlSchemaElement filho in escolha.Items)
                 {
                     System.Reflection.FieldInfo campo = objecto.GetType().GetField(filho.QualifiedName.Name, BindingFlags.NonPublic | BindingFlags.Instance);
@@ -442,7 +450,7 @@ namespace Belsavo.Xml
                         }
                     }
                 }
-                campos.Add(esc);
+                campos[posicao] = esc;
             }
             return esc as XmlSchemaElement;
         }

@@ -441,10 +441,10 @@ namespace Belsavo
             object saft_ = Finfosaft.GetValue(objecto_da_classe);
             foreach (XmlNode child in NODE)
             {
-                // An element with exactly one child is treated as a simple value, normally its
-                // text node. The value goes to the private field with the same name as the
-                // element.
-                if (child.HasChildNodes && child.ChildNodes.Count == 1)//se contém um único filho
+                // An element whose only child is not an element is treated as a simple value,
+                // normally its text node. The value goes to the private field with the same name
+                // as the element.
+                if (child.HasChildNodes && child.ChildNodes.Count == 1 && !(child.FirstChild is XmlElement))//se contém um único filho
                 {
                     FieldInfo Finfo = T.GetField(child.Name, BindingFlags.NonPublic | BindingFlags.Instance);
                     if (Finfo != null)
@@ -477,7 +477,7 @@ namespace Belsavo
                         }
                     }
                 }
-                else if (child.HasChildNodes && child.ChildNodes.Count > 1 && preenche_filhos)//se contém vários filhos
+                else if (child.HasChildNodes && preenche_filhos)//se contém elementos filhos
                 {
                     FieldInfo Finfo = T.GetField(child.Name, BindingFlags.NonPublic | BindingFlags.Instance);
                     if (Finfo != null)
@@ -520,10 +520,10 @@ namespace Belsavo
                             // The cast needs a non-null value. A DBNull in a decimal column throws
                             // here.
                             decimal dectmp = (decimal)linha[col];
-                            // A decimal is stored as text with two places in the current culture,
-                            // e.g. 12.5 gives "12.50", or "12,50" under Portuguese. The field must
-                            // be a string.
-                            Finfo.SetValue(objecto_da_classe, dectmp.ToString("F2"));
+                            // A decimal is stored as text with two places in the invariant
+                            // culture, e.g. 12.5 gives "12.50", also under Portuguese. The field
+                            // must be a string.
+                            Finfo.SetValue(objecto_da_classe, dectmp.ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
                         }
                         else if (col.DataType == typeof(DateTime))
                         {

@@ -149,7 +149,8 @@ namespace Belsavo
                     {
                         string Conectionstring = "Network Library=DBMSSOCN;Data Source=" + _server + ";database=" + _basedados + ";User id=" + _user +
                               ";Password=" + _pass + ";";
-                        // Any earlier LigacaoDataReader is replaced without being closed.
+                        // Any earlier LigacaoDataReader is closed before it is replaced.
+                        if (LigacaoDataReader != null) LigacaoDataReader.Close();
                         LigacaoDataReader = new SqlConnection(Conectionstring);
                         LigacaoDataReader.Open();
                         SqlCommand myCommand = new SqlCommand(myQueryString, LigacaoDataReader);
@@ -182,9 +183,7 @@ namespace Belsavo
                 if (_tipoServer == ServerType._SQLServer)
                 {
                     _DataReader.Close();
-                    // This closes Ligacao, not LigacaoDataReader, which the reader actually used;
-                    // the main connection ends up closed afterwards.
-                    Ligacao.Close();
+                    LigacaoDataReader.Close();
                 }
             }
             catch (Exception e)
@@ -201,6 +200,7 @@ namespace Belsavo
         public DataTable Execute(string myQueryString)
         {
             _MensagemErro = "";
+            _DataTable = new DataTable();
             // A null query throws NullReferenceException here. Exceptions from Fill are not caught
             // in this method, unlike the others.
             if (myQueryString.Length > 0)
@@ -211,13 +211,11 @@ namespace Belsavo
                     SqlCommand myCommand = new SqlCommand(myQueryString, Ligacao);
                     _Adapter = new SqlDataAdapter(myCommand);
 
-                    _DataTable = new DataTable();
                     _Adapter.Fill(_DataTable);
                 }
                 _ComandoExecutado = true;
             }
-            // For an empty query, or the MYSQL type, this returns whatever table the previous call
-            // left, possibly null.
+            // For an empty query, or the MYSQL type, this returns an empty table.
             return _DataTable;
         }
 
@@ -345,7 +343,7 @@ namespace Belsavo
             {
                 if (Ligacao.State == System.Data.ConnectionState.Open)
                 {
-                    // Execute may throw here. On an empty SQL string, the previous _DataTable is
+                    // Execute may throw here. On an empty SQL string, an empty _DataTable is
                     // read.
                     Execute(SQL);
                     foreach (DataRow row in _DataTable.Rows)
@@ -437,8 +435,8 @@ namespace Belsavo
         public DataTable GetTabelas()
         {
             DataTable result = null;
-            // Execute runs nothing for the MYSQL type and returns the previous table, which may be
-            // null, so renaming its first column can throw.
+            // Execute runs nothing for the MYSQL type and returns an empty table with no columns,
+            // so renaming its first column throws.
             if (_tipoServer == ServerType._MYSQL)
             {
                 result = Execute("show tables");
@@ -472,27 +470,28 @@ namespace Belsavo
 
         public RecordSet(SqlDataAdapter Adapter_, SqlCommand sqlCommand_)
         {
+            _Adapter = Adapter_;
+            _SqlCommand = sqlCommand_;
+
+            // The builder must be attached before the insert and update commands are
+            // requested. Commands are generated only when the query has a single base table
+            // and a key.
+            SqlCommandBuilder cb = new SqlCommandBuilder(Adapter_);
+
+            // A failing query throws here, and Execute2 records its error.
+            _Adapter.Fill(_DataTable);
+            rows = _DataTable.Rows.Count;
+            AbsolutePosition = 0;
+
             try
             {
-                _Adapter = Adapter_;
-                _SqlCommand = sqlCommand_;
-            
-                // The builder must be attached before the insert and update commands are
-                // requested. Commands are generated only when the query has a single base table
-                // and a key.
-                SqlCommandBuilder cb = new SqlCommandBuilder(Adapter_);
-
-                _Adapter.Fill(_DataTable);
-                rows = _DataTable.Rows.Count;
-                AbsolutePosition = 0;
-
                 _Adapter.InsertCommand = cb.GetInsertCommand();
                 _Adapter.UpdateCommand = cb.GetUpdateCommand();
             }
             catch (Exception e)
             {
-                // A failure here is silently discarded; the RecordSet then holds an empty table
-                // with rows = 0.
+                // A query the commands cannot be built for is still read; the RecordSet then
+                // cannot be saved.
                 e.Message.ToString();
                 e.GetHashCode();
             }
@@ -533,20 +532,20 @@ namespace Belsavo
         public void MoveNext()
         {
             AbsolutePosition++;
-            // The position stops at the last row rather than moving past it, so EOF becomes true
-            // on the last row, not after it.
+            ValidarEOF();
+            // The position stops at the last row rather than moving past it, while EOF becomes
+            // true for the move past the last row.
             if (AbsolutePosition == rows)
             {
                 AbsolutePosition = rows - 1;
             }
-            ValidarEOF();
         }
 
         public void ValidarEOF()
         {
-            // EOF means "positioned on the last row" or "no rows", so a loop that stops at EOF
-            // before reading skips the final row.
-            if ((AbsolutePosition == rows - 1) || (rows == 0))
+            // EOF means "moved past the last row" or "no rows", so a loop that stops at EOF
+            // before reading reads every row.
+            if ((AbsolutePosition >= rows) || (rows == 0))
                 EOF = true;
             else
                 EOF = false;

@@ -84,9 +84,9 @@ namespace SAFT_PT.v1_00
             // the XML path.
             Belsavo.SAFT.PreencherNode(linha, this, false);
             // The filter text is built by concatenating the raw TaxTypeID, so the id must render
-            // as a plain number. For example, id 3 gives "ID = 3". A DBNull id renders as "" and
-            // yields the filter "ID = ".
-            DataRow[] linhas = SAFT_PT.dadosSAFT.Tables["TaxType"].Select("ID = " + linha["TaxTypeID"].ToString());
+            // as a plain number. For example, id 3 gives "ID = 3". A DBNull id skips the lookup,
+            // as in the totals constructor.
+            DataRow[] linhas = linha["TaxTypeID"] == System.DBNull.Value ? new DataRow[0] : SAFT_PT.dadosSAFT.Tables["TaxType"].Select("ID = " + linha["TaxTypeID"].ToString());
             if (linhas.Length > 0)
             {
             }

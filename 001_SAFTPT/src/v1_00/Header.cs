@@ -102,8 +102,8 @@ namespace SAFT_PT.v1_00
         public String Conservatoria
         {
             // Company ID in the form "conservatória/número"; the part before the first '/' is the
-            // registry, for example "Lisboa/123" gives "Lisboa". Throws if CompanyID is null.
-            get { return CompanyID.Split('/')[0]; }
+            // registry, for example "Lisboa/123" gives "Lisboa". A null CompanyID gives "".
+            get { return (CompanyID ?? "").Split('/')[0]; }
             // Keeps the current number, so setting "Porto" on "Lisboa/123" gives "Porto/123".
             set { CompanyID = value + "/" + NumeroRegisto; }
         }
@@ -112,11 +112,11 @@ namespace SAFT_PT.v1_00
         /// </summary>
         public String NumeroRegisto
         {
-            // Without a '/' the number is "", and anything after a second '/' is dropped.
-            get { return (CompanyID.Contains("/")) ? CompanyID.Split('/')[1] : ""; }
+            // Without a '/' the number is "", and a second '/' stays part of the number.
+            get { return ((CompanyID ?? "").Contains("/")) ? CompanyID.Split(new char[] { '/' }, 2)[1] : ""; }
             // Replaces everything after the first '/', for example "Lisboa/1/2" with "9" gives
             // "Lisboa/9".
-            set { CompanyID = CompanyID.Split('/')[0] + "/" + value; }
+            set { CompanyID = Conservatoria + "/" + value; }
         }
         /// <summary>
         /// NIF da Empresa

@@ -189,12 +189,12 @@ namespace SAFT_PT.v1_00
             NumberOfEntries = Invoice.Count.ToString();
             // With no invoices the total stays 0, giving TotalDebit "0.00". TotalCredit is never
             // computed and keeps whatever PreencherNode copied.
-            float total = 0;
+            decimal total = 0;
             foreach (InvoiceFAC f in Invoice)
             {
                 // Each invoice's TotalAPagar is parsed with the invariant culture. The sum is held
-                // in a float, so large totals can lose cents before the "F2" rounding.
-                total += float.Parse(f.Totais.TotalAPagar, System.Globalization.CultureInfo.InvariantCulture);
+                // in a decimal, so no cents are lost before the "F2" rounding.
+                total += decimal.Parse(f.Totais.TotalAPagar, System.Globalization.CultureInfo.InvariantCulture);
             }
             TotalDebit = total.ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
         }
@@ -220,12 +220,12 @@ namespace SAFT_PT.v1_00
             // This repeats the XML constructor's derivation, so both load paths yield the same
             // count and debit total.
             NumberOfEntries = Invoice.Count.ToString();
-            float total = 0;
+            decimal total = 0;
             foreach (InvoiceFAC f in Invoice)
             {
-                total += float.Parse(f.Totais.TotalAPagar);
+                total += decimal.Parse(f.Totais.TotalAPagar, System.Globalization.CultureInfo.InvariantCulture);
             }
-            TotalDebit = total.ToString("F2");
+            TotalDebit = total.ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         #endregion
@@ -372,8 +372,8 @@ namespace SAFT_PT.v1_00
                             }
                         }
                         //caso a pesquisa não tenha dado frutos
-                        //vai buscar o primeito da lista
-                        if (!ok) CustomerID=this.saft.Ficheiros.Clientes[0];
+                        //a referência fica vazia
+                        if (!ok) CustomerID=null;
                     }
                     if (n.Name == "TransactionID")
                     {

@@ -129,13 +129,12 @@ namespace SAFT_PT.v1_00
         {
             // Customer and supplier are resolved by matching row columns to the loaded master file
             // IDs, so MasterFiles must be loaded first. The column is read as "CustumerID" as
-            // spelled; both casts throw when the value is DBNull, and no match leaves the
-            // reference null.
+            // spelled; a DBNull value matches no ID, and no match leaves the reference null.
             Belsavo.SAFT.PreencherNode(linha, this, false);
 
             foreach (Cliente cli in this.saft.Ficheiros.Clientes)
             {
-                if (cli.ID == (int)linha["CustumerID"])
+                if (cli.ID.Equals(linha["CustumerID"]))
                 {
                     CustomerID = cli;
                     break;
@@ -144,7 +143,7 @@ namespace SAFT_PT.v1_00
 
             foreach (Fornecedor fo in this.saft.Ficheiros.Fornecedores)
             {
-                if (fo.ID == (int)linha["SupplierID"])
+                if (fo.ID.Equals(linha["SupplierID"]))
                 {
                     SupplierID = fo;
                     break;

@@ -104,28 +104,26 @@ namespace SAFT_PT.v1_01
         {
             get
             {
-                return (CompanyID.Split('/')[0]);
+                return ((CompanyID ?? "").Split('/')[0]);
             }
-            // Needs CompanyID to already contain "/"; otherwise Split gives one element and [1]
-            // throws IndexOutOfRangeException. A null CompanyID throws NullReferenceException.
+            // Keeps the current number, which is "" when CompanyID is null or has no "/".
             set
             {
                 String NrRegisto;
-                NrRegisto = CompanyID.Split('/')[1];
+                NrRegisto = NumeroRegisto;
                 CompanyID = value + "/" + NrRegisto;
             }
         }
         /// <summary>
-        /// Returns an empty string when there is no "/" part, but the getter still throws if
-        /// CompanyID is null.
+        /// Returns an empty string when there is no "/" part or CompanyID is null.
         /// </summary>
         public string NumeroRegisto
         {
             get
             {
-                if (CompanyID.Contains("/"))
+                if ((CompanyID ?? "").Contains("/"))
                 {
-                    return (CompanyID.Split('/')[1]);
+                    return (CompanyID.Split(new char[] { '/' }, 2)[1]);
                 }
                 else
                 {
@@ -137,7 +135,7 @@ namespace SAFT_PT.v1_01
             set
             {
                 string codConservatoria;
-                codConservatoria = CompanyID.Split('/')[0];
+                codConservatoria = Conservatoria;
                 CompanyID = codConservatoria + "/" + value;
             }
         }

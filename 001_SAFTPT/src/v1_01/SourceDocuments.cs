@@ -243,10 +243,9 @@ namespace SAFT_PT.v1_01
                                 encontrado = true;
                                 break;
                             }
-                        // An unknown customer ID falls back to the first customer, and an empty
-                        // list throws ArgumentOutOfRangeException.
+                        // An unknown customer ID leaves the reference empty.
                         if (!encontrado)
-                            CustomerID = this.saft.Ficheiros.Clientes[0];
+                            CustomerID = null;
                     }
                     if (nodulo.Name == "TransactionID")
                     {

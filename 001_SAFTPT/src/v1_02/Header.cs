@@ -94,13 +94,13 @@ namespace SAFT_PT.v1_02
         /// </summary>
         public String Conservatoria
         {
-            get { return CompanyID.Split('/')[0]; }
+            get { return (CompanyID ?? "").Split('/')[0]; }
             set
             {
                 // Keeps the existing number and replaces the part before it. For example,
                 // "ABC/123" with value "XYZ" becomes "XYZ/123". A CompanyID with no "/" becomes
                 // "XYZ/".
-                String NumeroRegisto = CompanyID.Contains("/") ? CompanyID.Split('/')[1] : "";
+                String NumeroRegisto = this.NumeroRegisto;
                 CompanyID = value + "/" + NumeroRegisto;
             }
         }
@@ -113,8 +113,8 @@ namespace SAFT_PT.v1_02
         {
             get
             {
-                if (CompanyID.Contains("/"))
-                    return CompanyID.Split('/')[1];
+                if ((CompanyID ?? "").Contains("/"))
+                    return CompanyID.Split(new char[] { '/' }, 2)[1];
                 else
                     return "";
             }
@@ -123,7 +123,7 @@ namespace SAFT_PT.v1_02
                 // Keeps the part before the first "/" and replaces the rest. For example,
                 // "ABC/123" with value "9" becomes "ABC/9". A CompanyID of "ABC" also becomes
                 // "ABC/9".
-                String Conservatoria = CompanyID.Split('/')[0];
+                String Conservatoria = this.Conservatoria;
                 CompanyID = Conservatoria + "/" + value;
             }
         }

@@ -130,10 +130,8 @@ namespace SAFT_PT.v1_02
                         }
                         if(existe ==false)
                         {
-                            // When no customer number matches, the first loaded customer is used
-                            // instead of leaving the reference empty; this indexer throws if the
-                            // customer list is empty.
-                            this.CustomerID = this.saft.Ficheiros.Clientes[0];
+                            // When no customer number matches, the reference is left empty.
+                            this.CustomerID = null;
                         }
                     }                    
                     // TransactionID is kept only when a loaded journal holds a transaction with

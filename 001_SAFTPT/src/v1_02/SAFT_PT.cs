@@ -405,7 +405,7 @@ namespace SAFT_PT.v1_02
             Boolean resultado = true;
 
             // The left join keeps accounts with no accumulated row. For those, the deb/crd columns
-            // are DBNull, ToString gives "", and double.Parse throws out of this method.
+            // are DBNull, ToString gives "", and that is read as zero.
             System.Data.DataTable dt = _ligacao.Execute("select * from plano left join acumulados on con_pln = key_acm order by con_pln");
 
             if (dt.Rows.Count > 0)
@@ -423,8 +423,8 @@ namespace SAFT_PT.v1_02
                     int mesinicio = 0;
                     while (mesinicio < DateTime.Parse(_inicio).Month)
                     {
-                        debitos += double.Parse(dt.Rows[i]["deb_acm_" + mesinicio].ToString().Trim());
-                        creditos += double.Parse(dt.Rows[i]["crd_acm_" + mesinicio].ToString().Trim());
+                        debitos += double.Parse(dt.Rows[i]["deb_acm_" + mesinicio].ToString().Trim() == "" ? "0" : dt.Rows[i]["deb_acm_" + mesinicio].ToString().Trim());
+                        creditos += double.Parse(dt.Rows[i]["crd_acm_" + mesinicio].ToString().Trim() == "" ? "0" : dt.Rows[i]["crd_acm_" + mesinicio].ToString().Trim());
                         mesinicio += 1;
                     }
 
@@ -633,11 +633,10 @@ namespace SAFT_PT.v1_02
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                // Errors are only written to the console, and the method still returns true. Rows
-                // added before the failure stay in the list.
-                Console.WriteLine(e.InnerException);
+                // The error goes up to CarregarDeSigla, which reports it and returns false.
+                throw;
             }
 
 
@@ -693,9 +692,9 @@ namespace SAFT_PT.v1_02
                     MasterFiles.Produtos.Add(produto);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-
+                throw;
             }
 
             return resultado;
@@ -778,8 +777,9 @@ namespace SAFT_PT.v1_02
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
+                throw;
             }
 
             return resultado;
@@ -813,9 +813,9 @@ namespace SAFT_PT.v1_02
                     this.GeneralLedgerEntries.Diários.Add(journal);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-
+                throw;
             }
 
 
@@ -1207,7 +1207,7 @@ namespace SAFT_PT.v1_02
                 sql += "'0' as Desconto, ";
                 sql += "'' as Motivo, ";
                 sql += "'IVA' as TipoTaxa ";
-                sql += "from vpagamentos where idreg_pag = " + IDDoc_ + " order by rubr_pag asc ";
+                sql += "from vpagamentos where idrec_pag = " + IDDoc_ + " order by rubr_pag asc ";
             }
 
             System.Data.DataTable dt = _ligacao.Execute(sql);

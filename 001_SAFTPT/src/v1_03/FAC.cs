@@ -370,9 +370,8 @@ namespace SAFT_PT.v1_03
                         }
                         if (!existe)
                         {
-                            // When no customer matches, the first entry of Clientes is used. This
-                            // requires the customer list to hold at least one entry.
-                            this.CustomerID = this.saft.Ficheiros.Clientes[0];
+                            // When no customer matches, the reference is left empty.
+                            this.CustomerID = null;
                         }
                     }
                     //</CustomerID>

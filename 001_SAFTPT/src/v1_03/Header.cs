@@ -69,18 +69,18 @@ namespace SAFT_PT.v1_03
         }
         public String Conservatoria
         {
-            // The part before the first '/', for example "Lisboa/123" gives "Lisboa"; throws when
+            // The part before the first '/', for example "Lisboa/123" gives "Lisboa"; "" while
             // CompanyID is still null.
-            get { return CompanyID.Split('/')[0]; }
+            get { return (CompanyID ?? "").Split('/')[0]; }
             // Keeps the existing number: "Lisboa/123" with "Porto" becomes "Porto/123".
             set { CompanyID = value + "/" + NumeroRegisto; }
         }
         public String NumeroRegisto
         {
-            // "" when there is no '/'; text after a second '/' is lost.
-            get { return (CompanyID.Contains("/"))?CompanyID.Split('/')[1]:""; }
-            // Replaces everything after the first '/'; setting this on a null CompanyID throws.
-            set { CompanyID = CompanyID.Split('/')[0] + "/" + value; }
+            // "" when there is no '/'; text after a second '/' is kept.
+            get { return ((CompanyID ?? "").Contains("/"))?CompanyID.Split(new char[] { '/' }, 2)[1]:""; }
+            // Replaces everything after the first '/'; on a null CompanyID this gives "/number".
+            set { CompanyID = Conservatoria + "/" + value; }
         }
         /// <summary>
         /// NIF da Empresa

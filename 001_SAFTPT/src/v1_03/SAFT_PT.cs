@@ -364,9 +364,9 @@ namespace SAFT_PT.v1_03
                     for (int j = 0; j < DateTime.Parse(this._inicio).Month; j++)
                     {
                         // A null accumulator column gives an empty string when no matching
-                        // acumulados row exists for the left join, and double.Parse then throws.
-                        deb += double.Parse(table.Rows[i]["deb_acm_" + j].ToString().Trim());
-                        crd += double.Parse(table.Rows[i]["crd_acm_" + j].ToString().Trim());
+                        // acumulados row exists for the left join, and that is read as zero.
+                        deb += double.Parse(table.Rows[i]["deb_acm_" + j].ToString().Trim() == "" ? "0" : table.Rows[i]["deb_acm_" + j].ToString().Trim());
+                        crd += double.Parse(table.Rows[i]["crd_acm_" + j].ToString().Trim() == "" ? "0" : table.Rows[i]["crd_acm_" + j].ToString().Trim());
                     }
 
                     p.SaldoDeDébitosInicial = deb;
@@ -573,9 +573,10 @@ namespace SAFT_PT.v1_03
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                Console.WriteLine(ex.InnerException);
+                // The error goes up to CarregarDeSigla, which reports it and returns false.
+                throw;
             }
 
             return result;
@@ -627,6 +628,7 @@ namespace SAFT_PT.v1_03
             }
             catch (Exception)
             {
+                throw;
             }
             return result;
         }
@@ -711,6 +713,7 @@ namespace SAFT_PT.v1_03
             }
             catch (Exception)
             {
+                throw;
             }
             return result;
         }
@@ -724,8 +727,8 @@ namespace SAFT_PT.v1_03
             String sConSQL = "";
             try
             {
-                // The entry count is read as text and parsed, so an empty result throws and ends
-                // up in the empty catch.
+                // The entry count is read as text and parsed, so an empty result throws and goes
+                // up from the catch to CarregarDeSigla.
                 int entr = int.Parse( this._ligacao.GetDescricaoX(@"select count(*) as contagem from movimentos where mes_mov >= '" + DateTime.Parse(this._inicio).Month
                     + "' and mes_mov <= '" + DateTime.Parse(this._fim).Month + "' and tipo_mov = 'POC'", "contagem").ToString());
 
@@ -757,6 +760,7 @@ namespace SAFT_PT.v1_03
             }
             catch (Exception)
             {
+                throw;
             }
             return result;
         }
@@ -1155,7 +1159,7 @@ namespace SAFT_PT.v1_03
                     sConSQL += "'0' as Desconto, ";
                     sConSQL += "'' as Motivo, ";
                     sConSQL += "'IVA' as TipoTaxa ";
-                    sConSQL += "from vpagamentos where idreg_pag = " + IDDoc_ + " order by rubr_pag asc ";             
+                    sConSQL += "from vpagamentos where idrec_pag = " + IDDoc_ + " order by rubr_pag asc ";             
 
 
                 }
