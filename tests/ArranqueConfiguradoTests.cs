@@ -75,11 +75,18 @@ namespace Belsavo.Testes
             Assert.Equal("a.xml", convertido.DocumentElement.Name);
             Assert.Equal("<server>srv1</server><user>ana</user><pass>p</pass><timeout>30</timeout><encript>0</encript>", convertido.DocumentElement["definicao"].InnerXml);
 
-            File.WriteAllText(Path.Combine(pasta, "servidores.cfg"), "Sede".PadRight(40) + "sede.ini\n" + "Filial".PadRight(40) + "filial.ini\n");
+            File.WriteAllText(Path.Combine(pasta, "servidores.cfg"), "Sede".PadRight(40) + "sede.ini\n" + "Filial".PadRight(40) + "filial.ini\nCentral\n");
             aplicacao.ServidoresToXML(Path.Combine(pasta, "servidores.cfg"));
             XmlDocument servidores = new XmlDocument();
             servidores.Load(Path.Combine(pasta, "servidores.xml"));
-            Assert.Equal("<ficheiro><nome>Sede</nome><xml>sede.xml</xml></ficheiro><ficheiro><nome>Filial</nome><xml>filial.xml</xml></ficheiro>", servidores.DocumentElement.InnerXml);
+            Assert.Equal("<ficheiro><nome>Sede</nome><xml>sede.xml</xml></ficheiro><ficheiro><nome>Filial</nome><xml>filial.xml</xml></ficheiro><ficheiro><nome>Central</nome><xml /></ficheiro>", servidores.DocumentElement.InnerXml);
+
+            File.WriteAllText(Path.Combine(pasta, "um.xml"), "<dados><linha><v>1</v></linha></dados>");
+            File.WriteAllText(Path.Combine(pasta, "dois.xml"), "<dados><linha><v>2</v></linha></dados>");
+            new IxnorenXML().juntarXML(Path.Combine(pasta, "um.xml"), Path.Combine(pasta, "dois.xml"));
+            XmlDocument junto = new XmlDocument();
+            junto.Load(Path.Combine(pasta, "dois.xml"));
+            Assert.Equal("2;1", string.Join(";", new[] { junto.DocumentElement.ChildNodes[0].InnerText, junto.DocumentElement.ChildNodes[1].InnerText }));
         }
 
         private static clsAplicacao AplicacaoComSistema(string nome, params string[] argumentos)

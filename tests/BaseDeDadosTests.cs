@@ -34,14 +34,22 @@ namespace Belsavo.Testes
             Assert.Equal("0.00", ligacao.GetDescricaoX("select preco from artigos where cod = 'A3'", "preco"));
             Assert.Null(ligacao.GetDescricaoX("select preco from artigos where cod = 'ZZ'", "preco"));
 
+            Assert.Equal(0, ligacao.Execute("").Rows.Count);
+            Assert.Null(ligacao.Execute2("select * from nao_existe"));
+            Assert.NotEqual("", ligacao.GetErrorDescription);
+
             var registos = ligacao.Execute2("select * from artigos order by cod");
             Assert.Equal(3, registos.rows);
-            Assert.False(registos.EOF);
+            int lidos = 0;
+            for (registos.MoveFirst(); !registos.EOF; registos.MoveNext()) lidos++;
+            Assert.Equal(3, lidos);
+            registos.MoveFirst();
             registos.MoveNext();
             Assert.Equal("Caneta", registos.Fields("nome"));
             registos.MoveLast();
-            Assert.True(registos.EOF);
+            Assert.False(registos.EOF);
             registos.MoveNext();
+            Assert.True(registos.EOF);
             Assert.Equal("A3", registos.Fields("cod"));
             registos.MoveFirst();
             registos.MovePrevious();
@@ -111,6 +119,10 @@ namespace Belsavo.Testes
             Assert.True(MetodoGerais.GetBooleano("Sim", false));
             Assert.False(MetodoGerais.GetBooleano("0", false));
             Assert.True(MetodoGerais.GetBooleano("ss", true));
+            System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-PT");
+            try { Assert.True(MetodoGerais.GetBooleano(1.00m, false)); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
         }
     }
 }

@@ -174,14 +174,13 @@ namespace Belsavo.Testes
 
                     janela.nome.Text = "Em edicao";
                     Assert.False(seguinte.Enabled);
-                    if (comGrelha)
-                    {
-                        tabela.PerformCancelar();
-                        tabela.PerformDuplicar();
-                        janela.cod.Text = "A9";
-                        tabela.PerformGravar();
-                        Assert.Equal("Caderno|P|2012-02-01", Valor(ligacao, "select concat_ws('|', nome, tipo, date_format(data, '%Y-%m-%d')) from artigos where cod = 'A9'"));
-                    }
+                    tabela.PerformCancelar();
+                    tabela.PerformDuplicar();
+                    string copia = comGrelha ? "A9" : "A8";
+                    janela.cod.Text = copia;
+                    tabela.PerformGravar();
+                    Assert.Equal("Caderno|P|2012-02-01", Valor(ligacao, "select concat_ws('|', nome, tipo, date_format(data, '%Y-%m-%d')) from artigos where cod = '" + copia + "'"));
+                    ligacao.Execute("delete from artigos where cod = '" + copia + "'");
                 });
             }
         }
@@ -195,6 +194,15 @@ namespace Belsavo.Testes
             janela.Controls.Add(campo);
             NaJanela(janela, dialogos =>
             {
+                // Without a table nothing is bound and there is no description.
+                campo.Text = "F1";
+                Assert.Equal("", Ui.Campo<Label>(campo, "label").Text);
+                DevExpress.XtraEditors.Controls.LookUpColumnInfoCollection colunas = new DevExpress.XtraEditors.Controls.LookUpColumnInfoCollection();
+                colunas.Add(new DevExpress.XtraEditors.Controls.LookUpColumnInfo("Codigo", "Código"));
+                colunas.Add(new DevExpress.XtraEditors.Controls.LookUpColumnInfo("Descricao", "Descrição"));
+                campo._ColunasConfig = colunas;
+                Assert.Equal(2, campo._ColunasConfig.Count);
+
                 campo.setLigacao(ligacao);
                 campo._Tabela = "familias";
                 campo._Codigo = "cod_fam";

@@ -20,8 +20,12 @@ namespace Belsavo.Testes
             origem.Execute("create table artigos (id int not null, nome varchar(30), versao int, data datetime, primary key (id), key idx_nome (nome))");
             origem.Execute("insert into artigos values (1, 'A', 1, '2012-03-05 14:30:00'), (2, 'B', 1, '2012-03-06'), (3, 'C', 1, '2012-03-07'), (4, 'D', 1, '2012-03-08')");
             origem.Execute("create table clientes (cod char(4) not null, nome varchar(30), primary key (cod))");
-            origem.Execute("insert into clientes values ('C1', 'Ana'), ('C2', 'Rui')");
+            origem.Execute("insert into clientes values ('C1', 'Ana'), ('C2', 'Rui'), ('D''1', 'Ze')");
+            origem.Execute("create table familias (codigo char(4) not null, nome varchar(30), primary key (codigo))");
+            origem.Execute("insert into familias values ('G1', 'Um'), ('G2', 'Dois'), ('G3', 'Tres')");
             destino.Execute("create table terceiros (cod char(4) not null, designacao varchar(30), numero int, origem char(2), primary key (cod))");
+            destino.Execute("create table grupos (cod char(4) not null, nome varchar(30), primary key (cod))");
+            destino.Execute("insert into grupos values ('G2', 'Velho'), ('G3', 'Velho')");
 
             List<string> estados = new List<string>();
             GrupoDeSincs grupo = new GrupoDeSincs(origem, destino);
@@ -56,6 +60,10 @@ namespace Belsavo.Testes
             Assert.True(clientes.AdicinarIdentity("origem") && clientes.RemoverIdentity("origem"));
             Assert.True(clientes.AdicinarIdentity("numero"));
             Assert.True(clientes.AdicionarValorFixo("origem", "WS"));
+            // The key is paired with a source column of another name, and new rows are not copied.
+            Sincronizacao familias = grupo.AdicionarSincronizacao("familias", "grupos");
+            Assert.True(familias.AdicionaRelacaoColunas("codigo", "cod"));
+            familias.SetCopiaNovos(false);
             Assert.False(grupo.Sincronizar());
 
             Assert.Equal("A2", Valor(destino, "select nome from artigos where id = 1"));
@@ -63,7 +71,9 @@ namespace Belsavo.Testes
             Assert.Equal("0", Valor(destino, "select count(*) from artigos where id in (3, 4)"));
             Assert.Equal("E", Valor(destino, "select nome from artigos where id = 5"));
             Assert.Equal("Ana", Valor(destino, "select designacao from terceiros where cod = 'C1'"));
-            Assert.Equal("1,WS;2,WS", Valor(destino, "select group_concat(concat(numero, ',', origem) order by numero separator ';') from terceiros"));
+            Assert.Equal("Ze", Valor(destino, "select designacao from terceiros where cod = 'D''1'"));
+            Assert.Equal("1,WS;2,WS;3,WS", Valor(destino, "select group_concat(concat(numero, ',', origem) order by numero separator ';') from terceiros"));
+            Assert.Equal("G2,Dois;G3,Tres", Valor(destino, "select group_concat(concat(cod, ',', nome) order by cod separator ';') from grupos"));
         }
 
         [Fact]

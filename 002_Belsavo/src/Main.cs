@@ -247,7 +247,7 @@ namespace Belsavo
         /// Converts servidores.cfg into servidores.xml, writing one "ficheiro" entry per
         /// non-comment line. Each line is fixed-width: the first 40 characters are the display name
         /// and the rest is the file name, with ".ini" turned into ".xml". A non-empty line shorter
-        /// than 40 characters throws. The exception is caught, so servidores.xml is not written.
+        /// than 40 characters is all name, with an empty file name.
         /// </summary>
         public void ServidoresToXML(string endereco)
         {
@@ -267,8 +267,8 @@ namespace Belsavo
                          // "xml". descerNivel then returns to the root, so the next entry is added
                          // beside this one.
                          ixnorenXML_.subirNivel();
-                         ixnorenXML_.adicionarNO("nome",linha_.Substring(0,40).ToString().Trim());
-                         ixnorenXML_.adicionarNO("xml", linha_.Substring(40).ToString().Trim().Replace(".ini", ".xml"));
+                         ixnorenXML_.adicionarNO("nome",linha_.PadRight(40).Substring(0,40).ToString().Trim());
+                         ixnorenXML_.adicionarNO("xml", linha_.PadRight(40).Substring(40).ToString().Trim().Replace(".ini", ".xml"));
                         
                          ixnorenXML_.descerNivel();
                     }
@@ -532,8 +532,8 @@ namespace Belsavo
            string versao, string encoding,
            string standalone)
         {
-            documento.CreateXmlDeclaration(
-               versao, encoding, standalone);
+            documento.InsertBefore(documento.CreateXmlDeclaration(
+               versao, encoding, standalone), documento.DocumentElement);
         }
         public void adicionarNO(string tag)
         {
@@ -585,7 +585,8 @@ namespace Belsavo
             System.Data.DataSet dataset = new System.Data.DataSet();
             dataset.ReadXml(paraDocumento2);
 
-            populationDataSet.WriteXml(paraDocumento2);
+            dataset.Merge(populationDataSet);
+            dataset.WriteXml(paraDocumento2);
 
 
         }

@@ -180,9 +180,7 @@ namespace Belsavo
             set
             {
                 combo.Properties.Columns.Clear();
-                // The loop runs over the collection that was just cleared, so its count is zero
-                // and nothing from value gets added.
-                for (int i = 0; i < combo.Properties.Columns.Count; i++)
+                for (int i = 0; i < value.Count; i++)
                 {
                     combo.Properties.Columns.Add(value[i]);
                 }
@@ -258,22 +256,21 @@ namespace Belsavo
         #region Funções e Procedimentos
         private void AjustaControlos()
         {
-            // Stops the dropdown from growing wider than the control. The stored width is
-            // overwritten, so a later resize to a wider control keeps the smaller value.
-            if (_xSpliterWidth > Width) _xSpliterWidth = Width;
+            // Stops the dropdown from growing wider than the control. The stored width is kept,
+            // so a later resize to a wider control gets it back.
+            int largura_ = (_xSpliterWidth > Width) ? Width : _xSpliterWidth;
             if (_local == Localizacao.esquerda)
             {
                 combo.Left = 3;
-                combo.Width = _SpliterWidth;
+                combo.Width = largura_;
                 label.Left = combo.Left + combo.Width + 5;
-                // The label begins 5 pixels after the dropdown but only the dropdown width is
-                // taken off. With Width 342, combo at 3 and 108 wide, the label starts at 116, is
-                // 234 wide and ends at 350, past the right edge.
-                label.Width = Width - combo.Width;
+                // As on the right layout, 10 pixels are kept for the two gaps. With Width 342,
+                // combo at 3 and 108 wide, the label starts at 116, is 224 wide and ends at 340.
+                label.Width = Width - combo.Width - 10;
             }
             else
             {
-                combo.Width = _SpliterWidth;
+                combo.Width = largura_;
                 label.Left = 3;
                 // On the right layout, 10 pixels are kept for the two gaps. With Width 342 and
                 // combo 108, the label spans 3 to 227 and the combo begins at 232.
@@ -389,11 +386,14 @@ namespace Belsavo
                     newTable = (System.Data.DataTable)combo.Properties.DataSource;
                 }
 
-                if (newTable.Rows.Count > 0)
+                // With table, code or description not configured, nothing is bound and there is
+                // no description to show.
+                if (newTable != null && newTable.Rows.Count > 0)
                 {
-                    // Single quotes are doubled so the typed code cannot break the filter
-                    // expression. With no wildcard, LIKE matches the trimmed text exactly.
-                    DataRow[] result = newTable.Select(string.Format("{0} LIKE '{1}'", "Codigo", combo.Text.Trim().Replace("'", "''")));
+                    // Single quotes are doubled and the LIKE wildcards and brackets are bracketed,
+                    // so the typed code cannot break the filter expression. LIKE then matches the
+                    // trimmed text exactly.
+                    DataRow[] result = newTable.Select(string.Format("{0} LIKE '{1}'", "Codigo", System.Text.RegularExpressions.Regex.Replace(combo.Text.Trim().Replace("'", "''"), @"[\[\]\*%]", "[$0]")));
                     if (result.Length > 0)
                     {
                         label.Text = result[0].ItemArray[1].ToString();

@@ -86,6 +86,7 @@ namespace Belsavo
             }
             catch (Exception)
             {
+                liga.Close();
                 MessageBox.Show("Erro ao ligar à base de dados!\r\n Verifique se o servidor de base de dados está disponível\r\n ou as configurações do programa!", "Erro!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             }

@@ -212,7 +212,7 @@ namespace Belsavo
                         xmlBackup.subirNivel();
                         xmlBackup.adicionarNO("tabela", _erros.Keys.ElementAt(k));
                         xmlBackup.adicionarNO("erro", _erros.Values.ElementAt(k));
-                        xmlBackup.subirNivel();
+                        xmlBackup.descerNivel();
                     }
                 }
 
@@ -303,10 +303,6 @@ namespace Belsavo
                 {
                     try
                     {
-                        // The table is emptied before its file is read. If reading or inserting
-                        // fails afterwards, the table stays empty.
-                        _ligacao.Execute("delete from " + NomeSQL(_tabelas[i].ToString().Trim()));
-
                         ds = new DataSet();
                         if (_evReportProgresso != null)
                         {
@@ -315,6 +311,9 @@ namespace Belsavo
                         // `origem` already ends with a backslash, so the file name is appended
                         // directly.
                         ds.ReadXml(origem + _tabelas[i].ToString().Trim() + ".xml");
+                        // The table is emptied only once its file has been read. If inserting
+                        // fails afterwards, the table stays empty.
+                        _ligacao.Execute("delete from " + NomeSQL(_tabelas[i].ToString().Trim()));
                         // A file with no rows may yield no table here. In that case nothing is
                         // inserted and the table is left empty.
                         if (ds.Tables.Count > 0)

@@ -156,6 +156,8 @@ namespace Belsavo
                         string _SQL = "Network Library=DBMSSOCN;Data Source=" + _server + ";database=" + _basedados + ";User id=" + _user + ";Password=" + _pass + ";"
                         + "Timeout=" + _timeout + ";";
 
+                        // A reader connection left open by an earlier call is closed first.
+                        if (LigacaoDataReader != null) LigacaoDataReader.Close();
                         LigacaoDataReader = new System.Data.SqlClient.SqlConnection(_SQL);
                         LigacaoDataReader.Open();
                         System.Data.SqlClient.SqlCommand myCommand = new System.Data.SqlClient.SqlCommand(myQueryString, LigacaoDataReader);
@@ -164,6 +166,7 @@ namespace Belsavo
                     else
                     {
                         string _SQL = "Server=" + _server + ";Database=" + _basedados + ";Uid=" + _user + ";Pwd=" + _pass + ";Connection Timeout=" + _timeout + ";";
+                        if (LigacaoDataReaderMY != null) LigacaoDataReaderMY.Close();
                         LigacaoDataReaderMY = new MySql.Data.MySqlClient.MySqlConnection(_SQL);
                         LigacaoDataReaderMY.Open();
 
@@ -206,8 +209,9 @@ namespace Belsavo
         public System.Data.DataTable Execute(string myQueryString)
         {
             _MensagemErro = "";
-            // An empty query returns whatever _DataTable held before, which may be null. Any error
-            // reaches the caller, since there is no try here.
+            _DataTable = new System.Data.DataTable();
+            // An empty query returns an empty table. Any error reaches the caller, since there is
+            // no try here.
             if (myQueryString.Length > 0)
             {
                 if (_tipoServer == ServerType._SQLServer)
@@ -215,7 +219,6 @@ namespace Belsavo
                     SqlCommand myCommand = new SqlCommand(myQueryString, Ligacao);
                     myCommand.CommandTimeout = _timeout;
                     _Adapter = new System.Data.SqlClient.SqlDataAdapter(myCommand);
-                    _DataTable = new System.Data.DataTable();
                     _Adapter.Fill(_DataTable);
                 }
                 else
@@ -223,7 +226,6 @@ namespace Belsavo
                     MySql.Data.MySqlClient.MySqlCommand myCommand = new MySql.Data.MySqlClient.MySqlCommand(myQueryString, LigacaoMY);
                     myCommand.CommandTimeout = _timeout;
                     _AdapterMY = new MySql.Data.MySqlClient.MySqlDataAdapter(myCommand);
-                    _DataTable = new System.Data.DataTable();
 
                    // https://dev.mysql.com/doc/connector-net/en/connector-net-programming-direct-multiple-resultsets-close.html
                    LigacaoMY.Close();
@@ -301,9 +303,8 @@ namespace Belsavo
 
                         _Adapter = new System.Data.SqlClient.SqlDataAdapter(myCommand);
 
-                        // The RecordSet fills itself in its constructor and swallows its own
-                        // errors, so a failed query yields a recordset with an empty table rather
-                        // than null.
+                        // The RecordSet fills itself in its constructor. A failed query throws
+                        // there, so its error is recorded below and null is returned.
                         record = new RecordSet(_Adapter, myCommand);
                     }
                     else
@@ -629,16 +630,16 @@ namespace Belsavo
 
         public RecordSet(System.Data.SqlClient.SqlDataAdapter Adapter_, System.Data.SqlClient.SqlCommand sqlCommand_)
         {
+            _Adapter = Adapter_;
+            _SqlCommand = sqlCommand_;
+            // The builder is created before Fill but generates its commands afterwards, from
+            // the schema of the select. Only the commands' errors are kept here.
+            System.Data.SqlClient.SqlCommandBuilder cb = new System.Data.SqlClient.SqlCommandBuilder(Adapter_);
+            _Adapter.Fill(_DataTable);
+            rows = _DataTable.Rows.Count;
+            AbsolutePosition = 0;
             try
             {
-                _Adapter = Adapter_;
-                _SqlCommand = sqlCommand_;
-                // The builder is created before Fill but generates its commands afterwards, from
-                // the schema of the select.
-                System.Data.SqlClient.SqlCommandBuilder cb = new System.Data.SqlClient.SqlCommandBuilder(Adapter_);
-                _Adapter.Fill(_DataTable);
-                rows = _DataTable.Rows.Count;
-                AbsolutePosition = 0;
                 _Adapter.InsertCommand = cb.GetInsertCommand();
                 _Adapter.UpdateCommand = cb.GetUpdateCommand();
             }
@@ -650,18 +651,18 @@ namespace Belsavo
         }
         public RecordSet(MySql.Data.MySqlClient.MySqlDataAdapter Adapter_, MySql.Data.MySqlClient.MySqlCommand sqlCommand_)
         {
+            _AdapterMY = Adapter_;
+            // A null _Adapter marks the MySQL mode. GetSQLCommand and Update choose the
+            // provider from it.
+            _Adapter = null;
+            _SqlCommandMY = sqlCommand_;
+            MySql.Data.MySqlClient.MySqlCommandBuilder cb = new MySql.Data.MySqlClient.MySqlCommandBuilder(Adapter_);
+            _AdapterMY.Fill(_DataTable);
+            rows = _DataTable.Rows.Count;
+            AbsolutePosition = 0;
+
             try
             {
-                _AdapterMY = Adapter_;
-                // A null _Adapter marks the MySQL mode. GetSQLCommand and Update choose the
-                // provider from it.
-                _Adapter = null;
-                _SqlCommandMY = sqlCommand_;
-                MySql.Data.MySqlClient.MySqlCommandBuilder cb = new MySql.Data.MySqlClient.MySqlCommandBuilder(Adapter_);
-                _AdapterMY.Fill(_DataTable);
-                rows = _DataTable.Rows.Count;
-                AbsolutePosition = 0;
-
                 _AdapterMY.InsertCommand = cb.GetInsertCommand();
                 _AdapterMY.UpdateCommand = cb.GetUpdateCommand();
             }
@@ -697,18 +698,19 @@ namespace Belsavo
         {
             
             // The position is clamped at the last row, so repeated MoveNext calls stay there.
+            // EOF is taken before the clamp, so it turns true on the move past the last row.
             AbsolutePosition += 1;
+            ValidarEOF();
             if (AbsolutePosition == rows)
             {
                 AbsolutePosition = rows-1;
             }
-            ValidarEOF();
         }
         public void ValidarEOF()
         {
-            // EOF means the cursor is on the last row, not past it, or that the table is empty.
-            // For example, with 3 rows EOF turns true at position 2.
-            if (AbsolutePosition == rows - 1 || rows == 0)
+            // EOF means the cursor has moved past the last row, or that the table is empty.
+            // For example, with 3 rows EOF turns true on the MoveNext from position 2.
+            if (AbsolutePosition >= rows || rows == 0)
             {
                 EOF = true;
             }

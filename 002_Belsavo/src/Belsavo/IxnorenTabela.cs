@@ -373,9 +373,8 @@ namespace Belsavo
 				{
 					// Fields with a defined value list get the first entry as their default.
 					// During a duplicate they keep the copied value unless the grid has no rows.
-					// This line reads _Grelha.MainView, so it needs a grid whenever _Limpa is
-					// false and a field has defined values.
-					if (((IxnorenCampoClass)this._Campos[i])._ValoresDefinidos && (this._Limpa || this._Grelha.MainView.RowCount == 0))
+					// A form without a grid always keeps the copied value.
+					if (((IxnorenCampoClass)this._Campos[i])._ValoresDefinidos && (this._Limpa || (this._Grelha != null && this._Grelha.MainView.RowCount == 0)))
 					{
 						((IxnorenCampoClass)this._Campos[i])._Valor = ((IxnorenCampoClass)this._Campos[i]).GetValoresValor(0);
 					}

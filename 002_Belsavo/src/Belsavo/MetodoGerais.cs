@@ -190,9 +190,10 @@ namespace Belsavo
                     //vamos buscar a parte da frente do ponto
                     try
                     {
-                    // Keeps only the part before a dot, so "1.0" becomes "1". With no dot, IndexOf
+                    // Keeps only the part before the current culture's decimal separator, so
+                    // "1.0" becomes "1" (or "1,00" under Portuguese). With no separator, IndexOf
                     // returns -1, Substring throws, and the text is left as it is.
-                    texto_ = texto_.Substring(0, texto_.IndexOf('.'));
+                    texto_ = texto_.Substring(0, texto_.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
                     }catch (Exception)
                     {}
 

@@ -466,7 +466,7 @@ namespace Belsavo
 										temp = 1;
 									}
 									else
-									{ tmpC++; break; }
+									{ tmpC++; continue; }
 								}
 								else
 								{
@@ -476,7 +476,7 @@ namespace Belsavo
 										temp = 0;
 									}
 									else
-									{ tmpC++; break; }
+									{ tmpC++; continue; }
 								}
 
 								if (VerificarCriterios(tabelaOrigem.Rows[cntO], novo))
@@ -668,14 +668,14 @@ namespace Belsavo
 										// DateTime keys are compared through the CONVERT function
 										// of DataColumn expressions, not plain text.
 										// DateTime.Parse throws when the value is not a readable
-										// date.
-										if (ad_.Table.Columns[c_d].DataType.Name == "DateTime")
+										// date. The type is read from the row's own column.
+										if (ad_.Table.Columns[c_o].DataType.Name == "DateTime")
 										{
 											DateTime date = DateTime.Parse(valor.ToString());
-											ret += "and " + string.Format("CONVERT(" + c_d + ", 'System.DateTime')  " + Formata(val, c_d, valor, null).Trim(), "");
+											ret += "and " + string.Format("CONVERT(" + c_d + ", 'System.DateTime')  " + Formata(val, c_o, valor, null).Trim(), "");
 										}
 										else
-										{ ret += " and " + c_d + Formata(val, c_d, valor, null).Trim() + " "; }
+										{ ret += " and " + c_d + Formata(val, c_o, valor, null).Trim() + " "; }
 									}
 								}
 							}
@@ -758,7 +758,8 @@ namespace Belsavo
 						else
 						{ ap = "'"; }
                         
-						string aux = val.ToString();
+						// Quotes inside the value are doubled, as the filter expression needs.
+						string aux = val.ToString().Replace("'", "''");
 						ret = " = " + ap + aux + ap;
 					}
 					return ret;
