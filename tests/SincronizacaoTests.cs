@@ -65,6 +65,8 @@ namespace Belsavo.Testes
             Assert.True(familias.AdicionaRelacaoColunas("codigo", "cod"));
             familias.SetCopiaNovos(false);
             Assert.False(grupo.Sincronizar());
+            // With connections of its own, the keys are read on its own destination.
+            Assert.Equal(1, new GrupoDeSincs(origem, origem).AdicionarSincronizacao("familias", "grupos", origem, destino).GetNumeroChaves());
 
             Assert.Equal("A2", Valor(destino, "select nome from artigos where id = 1"));
             Assert.Equal("B", Valor(destino, "select nome from artigos where id = 2"));

@@ -395,11 +395,14 @@ namespace Belsavo
         private void AddChavesAuto(Sincronizacao sincro_, String tabela_)
         {
             DataTable tabeladachaves;
-            if (_destino._tipoServer == IxnorenSQL.ServerType._SQLServer)
+            // The keys are read on the synchronisation's own destination, which may be a
+            // connection passed to AdicionarSincronizacao.
+            IxnorenSQL destino_ = sincro_.GetLigacaoDestino();
+            if (destino_._tipoServer == IxnorenSQL.ServerType._SQLServer)
             {
                 // Key columns come back in ordinal order, so compound keys are added in their
                 // declared sequence.
-                tabeladachaves = _destino.Execute("SELECT KU.table_name as tablename,column_name as chave FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS AS TC INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS KU ON TC.CONSTRAINT_TYPE = 'PRIMARY KEY' AND TC.CONSTRAINT_NAME = KU.CONSTRAINT_NAME and ku.table_name='" + (tabela_ ?? "").Replace("'", "''") + "' ORDER BY KU.TABLE_NAME, KU.ORDINAL_POSITION;");
+                tabeladachaves = destino_.Execute("SELECT KU.table_name as tablename,column_name as chave FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS AS TC INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS KU ON TC.CONSTRAINT_TYPE = 'PRIMARY KEY' AND TC.CONSTRAINT_NAME = KU.CONSTRAINT_NAME and ku.table_name='" + (tabela_ ?? "").Replace("'", "''") + "' ORDER BY KU.TABLE_NAME, KU.ORDINAL_POSITION;");
                 if (tabeladachaves.Rows.Count > 0)
                 {
                     for (int i = 0; i < tabeladachaves.Rows.Count; i++)
@@ -409,11 +412,11 @@ namespace Belsavo
 
                 }
             }
-            else if (_destino._tipoServer == IxnorenSQL.ServerType._MYSQL)
+            else if (destino_._tipoServer == IxnorenSQL.ServerType._MYSQL)
             {
                 // SHOW KEYS returns one row per column of the primary key, in its declared
                 // sequence, and each of those columns is added as a key.
-                tabeladachaves = _destino.Execute("SHOW KEYS FROM " + tabela_ + " WHERE Key_name = 'PRIMARY'");
+                tabeladachaves = destino_.Execute("SHOW KEYS FROM " + tabela_ + " WHERE Key_name = 'PRIMARY'");
                 if (tabeladachaves.Rows.Count > 0)
                 {
                     for (int i = 0; i < tabeladachaves.Rows.Count; i++)
