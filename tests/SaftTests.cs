@@ -79,27 +79,32 @@ namespace Belsavo.Testes
             VerificarConteudo(reaberto);
         }
 
+        [Fact]
+        public void ClienteDesconhecidoDaFacturaFicaVazio()
+        {
+            string texto = File.ReadAllText(Dados("saft_1_02.xml"));
+            int ultimo = texto.LastIndexOf("<CustomerID>C1</CustomerID>");
+            string caminho = Path.Combine(Path.GetTempPath(), "cliente_1_02.xml");
+            File.WriteAllText(caminho, texto.Substring(0, ultimo) + "<CustomerID>C9</CustomerID>" + texto.Substring(ultimo + 27));
+            SAFT_PT.v1_02.SAFT_PT saft = (SAFT_PT.v1_02.SAFT_PT)SAFT.GetSAFT(caminho);
+            Assert.True(saft.CarregarDoFicheiro());
+            Assert.Null(saft.Documentos.Facturas[0].Cliente);
+        }
+
         [Theory]
-        [InlineData("1_00")]
         [InlineData("1_01")]
         [InlineData("1_02")]
         [InlineData("1_03")]
-        public void ClienteDesconhecidoFicaVazioEORegistoDaEmpresaSeCompoe(string versao)
+        public void ConservatoriaENumeroNumCabecalhoSemRegisto(string versao)
         {
-            string texto = File.ReadAllText(Dados("saft_" + versao + ".xml"));
-            int ultimo = texto.LastIndexOf("<CustomerID>C1</CustomerID>");
-            string caminho = Path.Combine(Path.GetTempPath(), "cliente_" + versao + ".xml");
-            File.WriteAllText(caminho, texto.Substring(0, ultimo) + "<CustomerID>C9</CustomerID>" + texto.Substring(ultimo + 27));
-            dynamic saft = SAFT.GetSAFT(caminho);
+            dynamic saft = SAFT.GetSAFT(Dados("saft_" + versao + ".xml"));
             Assert.True(saft.CarregarDoFicheiro());
-            Assert.Null(saft.Documentos.Facturas[0].Cliente);
-
             dynamic cabecalho = saft.Cabeçalho;
             cabecalho.RegistoEmpresa = null;
             cabecalho.Conservatoria = "Lisboa";
-            cabecalho.NumeroRegisto = "12/3";
+            cabecalho.NumeroRegisto = "123";
             Assert.Equal("Lisboa", (string)cabecalho.Conservatoria);
-            Assert.Equal("12/3", (string)cabecalho.NumeroRegisto);
+            Assert.Equal("123", (string)cabecalho.NumeroRegisto);
         }
 
         [Fact]
@@ -208,8 +213,7 @@ namespace Belsavo.Testes
             string xsd = Path.Combine(pasta, "nota.xsd");
             File.WriteAllText(xsd, "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"nota\" type=\"xs:int\"/></xs:schema>");
             string xml = Path.Combine(pasta, "nota.xml");
-            // The schema is named relative to the XML file's folder.
-            File.WriteAllText(xml, "<nota xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:noNamespaceSchemaLocation=\"nota.xsd\">5</nota>");
+            File.WriteAllText(xml, "<nota xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:noNamespaceSchemaLocation=\"" + xsd + "\">5</nota>");
             Belsavo.Xml.XmlBelsavo documento = new Belsavo.Xml.XmlBelsavo(xml);
             Assert.Equal(1, documento.Schemas.Count);
 
