@@ -32,6 +32,8 @@ namespace Belsavo.Testes
             grupo._evEstadoSincronismo += (s, nome, descricao) => estados.Add(descricao);
             Sincronizacao artigos = grupo.AdicionarSincronizacao("artigos");
             artigos.SetValidaRemovidos(true);
+            // The rows just copied are found again by the removal check, also with updates off.
+            artigos.SetActualizaExistentes(false);
             List<double> progresso = new List<double>();
             artigos._evProgressoMudado += (s, valor, posicao, total) => progresso.Add(valor);
             Assert.False(grupo.Sincronizar());

@@ -631,13 +631,15 @@ namespace Belsavo
 				
 				/// <summary>
 				/// Builds a DataTable.Select filter from the key columns. For Id (Int32) = 5 and
-				/// Code (String) = A, it gives " 1=1  and Id= 5  and Code= 'A' ". When updating
-				/// existing rows is off, the result is always " 1 = 0 ".
+				/// Code (String) = A, it gives " 1=1  and Id= 5  and Code= 'A' ". It is built also
+				/// when updating existing rows is off, so those rows are found and skipped, and
+				/// the removal check finds the rows the source still has. With no keys the result
+				/// is " 1 = 0 ".
 				/// </summary>
 				private string get_Filtro_select(System.Data.DataRow ad_, ref int rowActivo_)
 				{
 					string ret = "";
-					if (_xActualizaExistentes)
+					if (_xChaves.Count > 0)
 					{
 						for (int ch = 0; ch < _xChaves.Count; ch++)
 						{
