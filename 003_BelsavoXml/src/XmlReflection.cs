@@ -433,7 +433,7 @@ namespace Belsavo.Xml
 
             if (campos.Contains(escolha))
             {
-                //A escolha fica no lugar da Escolha, para manter a ordem da sequencia
+                //O campo escolhido fica no lugar da Escolha, para manter a ordem da sequencia
                 int posicao = campos.IndexOf(escolha);
                 foreach (XmlSchemaElement filho in escolha.Items)
                 {

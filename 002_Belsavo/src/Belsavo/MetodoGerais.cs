@@ -191,8 +191,8 @@ namespace Belsavo
                     try
                     {
                     // Keeps only the part before the current culture's decimal separator, so
-                    // "1.0" becomes "1" (or "1,00" under Portuguese). With no separator, IndexOf
-                    // returns -1, Substring throws, and the text is left as it is.
+                    // "1.0" becomes "1", and so does "1,00" under Portuguese. With no separator,
+                    // IndexOf returns -1, Substring throws, and the text is left as it is.
                     texto_ = texto_.Substring(0, texto_.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
                     }catch (Exception)
                     {}
