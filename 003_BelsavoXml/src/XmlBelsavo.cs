@@ -107,13 +107,13 @@ namespace Belsavo.Xml
             {
                 //Tenta saber se o documento XML possui um link para o documento XSD
                 
-                    Uri caminho;
+                    Uri endereco;
                     try
                     {
-                        caminho = new Uri(xsd, UriKind.Absolute);
+                        endereco = new Uri(xsd, UriKind.Absolute);
                         //um caminho de ficheiro no disco não é um URL
-                        ficheiroURL = !caminho.IsFile;
-                        if (caminho.IsFile) xsd = caminho.LocalPath;
+                        ficheiroURL = !endereco.IsFile;
+                        if (endereco.IsFile) xsd = endereco.LocalPath;
                     }
                     catch (Exception) { }
                 //Verifica se o caminho é um URL

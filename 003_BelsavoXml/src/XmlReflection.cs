@@ -150,7 +150,6 @@ namespace Belsavo.Xml
                         //Este não necessita de sequencia ou escolha nos filhos
                         else if (element.ElementSchemaType is XmlSchemaSimpleType)
                         {
-                            XmlSchemaSimpleType tipoS = element.ElementSchemaType as XmlSchemaSimpleType;
                             campos.Add(element);
                        }
                         #endregion
@@ -190,8 +189,7 @@ namespace Belsavo.Xml
                     XmlSchemaElement elem = campo as XmlSchemaElement;
                     //Um item que não é elemento (xs:any) não tem campo
                     if (elem == null) continue;
-                    System.Reflection.FieldInfo valor =null;
-                    valor = tipo.GetField(elem.QualifiedName.Name, BindingFlags.NonPublic | BindingFlags.Instance);
+                    System.Reflection.FieldInfo valor = tipo.GetField(elem.QualifiedName.Name, BindingFlags.NonPublic | BindingFlags.Instance);
                     if (valor != null)
                     {
                         //verifica se e um tipo de array/lista
@@ -251,13 +249,13 @@ namespace Belsavo.Xml
                                 IEnumerable enumerado = valor.GetValue(objecto) as IEnumerable;
                                 if (enumerado != null)
                                 {
-                                    foreach (object objectoo in enumerado)
+                                    foreach (object filho in enumerado)
                                     {
                                         //Cria um novo Elemento
-                                        XmlElement child = CriarXmlElement(elem.QualifiedName.Name, objectoo);
-                                        if (child != null)
+                                        XmlElement elementoFilho = CriarXmlElement(elem.QualifiedName.Name, filho);
+                                        if (elementoFilho != null)
                                         {
-                                            elemento.AppendChild(child);
+                                            elemento.AppendChild(elementoFilho);
                                         }
                                     }
                                 }
