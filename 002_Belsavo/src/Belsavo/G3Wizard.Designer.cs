@@ -139,14 +139,14 @@ namespace Belsavo
             this.checkBoxProd.Text = "Produtos";
             this.checkBoxProd.UseVisualStyleBackColor = true;
             // 
-            // G2Wizard
+            // G3Wizard
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.ClientSize = new System.Drawing.Size(596, 505);
-            this.Name = "G2Wizard";
-            this.AnteriorClick += new Belsavo.Wizard.antes(this.G2Wizard_AnteriorClick);
-            this.DepoisClick += new Belsavo.Wizard.depois(this.G2Wizard_DepoisClick);
-            this.Load += new System.EventHandler(this.G2Wizard_Load);
+            this.Name = "G3Wizard";
+            this.AnteriorClick += new Belsavo.Wizard.antes(this.G3Wizard_AnteriorClick);
+            this.DepoisClick += new Belsavo.Wizard.depois(this.G3Wizard_DepoisClick);
+            this.Load += new System.EventHandler(this.G3Wizard_Load);
             this.painelPrincipal.ResumeLayout(false);
             this.painelPrincipal.PerformLayout();
             this.groupBox1.ResumeLayout(false);

@@ -15,7 +15,7 @@ namespace Belsavo
             liga = ligacao;
         }
 
-        private void G2Wizard_Load(object sender, EventArgs e)
+        private void G3Wizard_Load(object sender, EventArgs e)
         {
             this.Text = "Importação para Gestão Administrativa passo a passo!";
 
@@ -73,9 +73,7 @@ namespace Belsavo
                 
                 liga.Open();
 
-                SqlDataReader r;
-
-                r = comm.ExecuteReader();
+                SqlDataReader r = comm.ExecuteReader();
 
                 while (r.Read())
                 {
@@ -93,7 +91,7 @@ namespace Belsavo
 
         }
 
-        private void G2Wizard_AnteriorClick(object sender, EventArgs e)
+        private void G3Wizard_AnteriorClick(object sender, EventArgs e)
         {
             // Going back cancels the whole wizard rather than moving to an earlier step.
             this.DialogResult = DialogResult.Cancel;
@@ -126,7 +124,7 @@ namespace Belsavo
 
         string sigla;
 
-        private void G2Wizard_DepoisClick(object sender, EventArgs e)
+        private void G3Wizard_DepoisClick(object sender, EventArgs e)
         {
             sigla = siglas.Text;
             // Needs a chosen prefix and at least one checked set. Otherwise the form stays open so
