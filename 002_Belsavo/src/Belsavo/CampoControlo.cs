@@ -288,8 +288,7 @@ namespace Belsavo
         {
             if (_xTabela != "" && _xCodigo != "" && _xDescricao != "")
             {
-                string query = "";
-                query = "select rtrim(@cod) as Codigo, rtrim(@desc) as Descricao @maiscolunas from @tab where @filtro order by Codigo";
+                string query = "select rtrim(@cod) as Codigo, rtrim(@desc) as Descricao @maiscolunas from @tab where @filtro order by Codigo";
                 // DESC goes after "order by Codigo", so it only changes the sort direction.
                 if (_xDesc) query = query + " DESC";
                 query = query.Replace("@cod", _xCodigo);
@@ -301,12 +300,12 @@ namespace Belsavo
                 // ",A,B," is cut to ",A,B".
                 if (combo.Properties.Columns.Count > 2)
                 {
-                    string pp = ",";
+                    string maisColunas = ",";
                     for (int a = 2; a < combo.Properties.Columns.Count; a++)
                     {
-                        pp = pp + combo.Properties.Columns[a].FieldName + ",";
+                        maisColunas = maisColunas + combo.Properties.Columns[a].FieldName + ",";
                     }
-                    query = query.Replace("@maiscolunas", pp.Substring(0, pp.Length-1));
+                    query = query.Replace("@maiscolunas", maisColunas.Substring(0, maisColunas.Length-1));
                 }
                 else
                 {

@@ -158,7 +158,7 @@ namespace Belsavo
                 switch (_NomeDoControlo.ToLower())
                 {
                     case "checkedit":
-                        ((DevExpress.XtraEditors.CheckEdit)this._Controlo).Checked = MetodoGerais.GetBooleano(GetValorDefinido(_Valor.ToString().ToString()).ToString().Trim(), false); break;
+                        ((DevExpress.XtraEditors.CheckEdit)this._Controlo).Checked = MetodoGerais.GetBooleano(GetValorDefinido(_Valor.ToString()).ToString().Trim(), false); break;
                     default:
                         _Controlo.Text = GetValorDefinido(_Valor.ToString()).ToString().Trim(); break;
                 }

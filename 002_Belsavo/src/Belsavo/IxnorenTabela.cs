@@ -224,20 +224,20 @@ namespace Belsavo
 		public IxnorenCampoClass AddCampo(string nome_, Control objecto_)
 		{
 			DataTable current = (DataTable)this._bindingDados.DataSource;
-			IxnorenCampoClass ixnorenCampoClas;
+			IxnorenCampoClass campo;
 			// AddCampo returns null when the name is already registered or the loaded table has no
 			// such column. Duplicate names are not bound twice, and names are matched as given,
 			// without trimming.
 			if (this._NomeCampos.Contains(nome_) || !current.Columns.Contains(nome_))
 			{
-				ixnorenCampoClas = null;
+				campo = null;
 			}
 			else
 			{
-				ixnorenCampoClas = new IxnorenCampoClass(nome_, objecto_, this);
-				this._Campos.Add(ixnorenCampoClas);
+				campo = new IxnorenCampoClass(nome_, objecto_, this);
+				this._Campos.Add(campo);
 				this._NomeCampos.Add(nome_);
-				ixnorenCampoClas._Propriedades = this.GetColumnProperties(nome_);
+				campo._Propriedades = this.GetColumnProperties(nome_);
 				objecto_.TextChanged += new EventHandler(this.EventoValorMudado);
 				// For CheckEdit, CheckStateChanged is also handled so that ticking the box counts
 				// as an edit.
@@ -246,19 +246,19 @@ namespace Belsavo
 					((CheckEdit)objecto_).CheckStateChanged += new EventHandler(this.EventoValorMudado);
 				}
 			}
-			return ixnorenCampoClas;
+			return campo;
 		}
 
 		public void AddChave(string coluna_)
 		{
-			int num = 0;
-			while (num < this._Campos.Count)
+			int i = 0;
+			while (i < this._Campos.Count)
 			{
-				if (((IxnorenCampoClass)this._Campos[num])._Campo == coluna_)
+				if (((IxnorenCampoClass)this._Campos[i])._Campo == coluna_)
 				{
-					((IxnorenCampoClass)this._Campos[num])._Chave = true;
+					((IxnorenCampoClass)this._Campos[i])._Chave = true;
 				}
-				num++;
+				i++;
 			}
 		}
 
@@ -355,15 +355,15 @@ namespace Belsavo
 
 		public void PerformNovo(object sender = null, EventArgs e = null)
 		{
-			bool flag = false;
+			bool cancelar = false;
 			if (this._evAntesPerformNovo != null)
 			{
-				this._evAntesPerformNovo(ref flag);
+				this._evAntesPerformNovo(ref cancelar);
 			}
-			if (!flag)
+			if (!cancelar)
 			{
 				this._Estado = IxnorenTabela.Estados._Novo;
-				bool flag1 = false;
+				bool focoDado = false;
 				if (this._Limpa)
 				{
 					this.Limpar();
@@ -379,15 +379,15 @@ namespace Belsavo
 						((IxnorenCampoClass)this._Campos[i])._Valor = ((IxnorenCampoClass)this._Campos[i]).GetValoresValor(0);
 					}
 					((IxnorenCampoClass)this._Campos[i]).ClassToForm();
-					if (!flag1 && ((IxnorenCampoClass)this._Campos[i])._Chave)
+					if (!focoDado && ((IxnorenCampoClass)this._Campos[i])._Chave)
 					{
 						((IxnorenCampoClass)this._Campos[i])._Controlo.Focus();
-						flag1 = true;
+						focoDado = true;
 					}
 				}
 				// If no key field was found the first field gets focus, so at least one field must
 				// be registered before PerformNovo runs.
-				if (!flag1)
+				if (!focoDado)
 				{
 					((IxnorenCampoClass)this._Campos[0])._Controlo.Focus();
 				}
@@ -400,12 +400,12 @@ namespace Belsavo
 
 		public void PerformEditar(object sender = null, EventArgs e = null)
 		{
-			bool flag = false;
+			bool cancelar = false;
 			if (this._evAntesPerformEditar != null)
 			{
-				this._evAntesPerformEditar(ref flag);
+				this._evAntesPerformEditar(ref cancelar);
 			}
-			if (!flag)
+			if (!cancelar)
 			{
 				this._Estado = IxnorenTabela.Estados._Editar;
 				this.Edicao(true);
@@ -430,7 +430,6 @@ namespace Belsavo
 			}
 			if (this._validaErros != null)
 			{
-				controls = new List<Control>();
 				// The invalid controls are fetched again after each removal and the loop stops
 				// when none are left, so the list is never changed while it is being walked.
 				for (controls = this._validaErros.GetInvalidControls(); controls.Count > 0; controls = this._validaErros.GetInvalidControls())
@@ -448,16 +447,16 @@ namespace Belsavo
 
 		public void PerformGravar(object sender = null, EventArgs e = null)
 		{
-			bool flag = false;
+			bool cancelar = false;
 			if (this._evAntesPerformGravar != null)
 			{
-				this._evAntesPerformGravar(ref flag);
+				this._evAntesPerformGravar(ref cancelar);
 			}
-			if (!flag)
+			if (!cancelar)
 			{
 				this.PrepararGravar();
 				DataTable dataSource = null;
-				bool flag1 = false;
+				bool erro = false;
 				if (this._validaErros != null && !this._validaErros.Validate())
 				{
 					return;
@@ -486,12 +485,12 @@ namespace Belsavo
 					{
 						this._ErroDescricao = constraintException.Message;
 						MessageBox.Show("O registo não pode ser gravado porque já existe um registo com a mesma chave.");
-						flag1 = true;
+						erro = true;
 					}
 				}
 				// ExecuteUpdate receives the whole bound table, so every pending change in it is
 				// pushed, not only the row edited on this screen.
-				if (!flag1)
+				if (!erro)
 				{
 					try
 					{
@@ -508,9 +507,9 @@ namespace Belsavo
 						{
 							dataSource.Rows[dataSource.Rows.Count - 1].Delete();
 						}
-						flag1 = true;
+						erro = true;
 					}
-					if (!flag1)
+					if (!erro)
 					{
 						this._Estado = IxnorenTabela.Estados._Ver;
 						this.RefreshRECORDS();
@@ -529,27 +528,27 @@ namespace Belsavo
 
 		public void PerformEliminar(object sender = null, EventArgs e = null)
 		{
-			bool flag = false;
+			bool cancelar = false;
 			if (this._evAntesPerformEliminar != null)
 			{
-				this._evAntesPerformEliminar(ref flag);
+				this._evAntesPerformEliminar(ref cancelar);
 			}
-			int num = 0;
+			int posicao = 0;
 			int _FocusedRowHandle = 0;
-			if (!flag)
+			if (!cancelar)
 			{
 				try
 				{
 					if (this._Grelha == null)
 					{
-						num = this._bindingDados.Position;
+						posicao = this._bindingDados.Position;
 					}
 					else
 					{
 						// The top visible row and the focused row are saved before the reload and
 						// restored after it, so the grid stays near the deleted record instead of
 						// jumping to the top.
-						num = this._GrelhaView.TopRowIndex;
+						posicao = this._GrelhaView.TopRowIndex;
 						_FocusedRowHandle = this._GrelhaView.FocusedRowHandle;
 					}
 					// The delete is built from the key fields of the current record, so AddChave
@@ -558,12 +557,12 @@ namespace Belsavo
 					this.RefreshRECORDS();
 					if (this._Grelha == null)
 					{
-						this._bindingDados.Position = num;
+						this._bindingDados.Position = posicao;
 					}
 					else
 					{
 						this._GrelhaView.FocusedRowHandle = _FocusedRowHandle;
-						this._GrelhaView.TopRowIndex = num;
+						this._GrelhaView.TopRowIndex = posicao;
 					}
 					this.RefreshDataForm();
 					if (this._evDepoisPerformEliminar != null)
@@ -591,12 +590,12 @@ namespace Belsavo
 
 		public void PerformDuplicar(object sender = null, EventArgs e = null)
 		{
-			bool flag = false;
+			bool cancelar = false;
 			if (this._evAntesPerformDuplicar != null)
 			{
-				this._evAntesPerformDuplicar(ref flag);
+				this._evAntesPerformDuplicar(ref cancelar);
 			}
-			if (!flag)
+			if (!cancelar)
 			{
 				// PerformNovo is called with _Limpa turned off, so the fields keep the values of
 				// the displayed record and the new row starts as a copy. The flag is put back
@@ -625,11 +624,10 @@ namespace Belsavo
 				topRowIndex = this._GrelhaView.TopRowIndex;
 				_FocusedRowHandle = this._GrelhaView.FocusedRowHandle;
 			}
-			string str = "";
 			// With a view set, _View is used as the full SELECT text and only the WHERE clause and
 			// filter are added, so it must not already contain a WHERE.
-			str = (this._View == "" ? string.Concat("Select * from ", this._Tabela, " where ", this._Filtro) : string.Concat(this._View, " where ", this._Filtro));
-			this._bindingDados.DataSource = this._Ligacao.Execute(str);
+			string sql = (this._View == "" ? string.Concat("Select * from ", this._Tabela, " where ", this._Filtro) : string.Concat(this._View, " where ", this._Filtro));
+			this._bindingDados.DataSource = this._Ligacao.Execute(sql);
 			if (this._Grelha == null)
 			{
 				this._bindingDados.Position = topRowIndex;
@@ -647,12 +645,12 @@ namespace Belsavo
 
 		private string GetFiltroDasChaves()
 		{
-			string str = "";
+			string filtro = "";
 			if (((DataTable)this._bindingDados.DataSource).Rows.Count <= 0)
 			{
 				// With no rows there is no current record to read keys from, so the filter matches
 				// nothing and the delete removes no rows.
-				str = "where 1 = 0 ";
+				filtro = "where 1 = 0 ";
 			}
 			else
 			{
@@ -664,16 +662,16 @@ namespace Belsavo
 						// Backslashes are doubled and single quotes are doubled before the value
 						// is put between quotes, so a key such as O'Neil becomes 'O''Neil'.
 						string valor = Convert.ToString(this.GetValorColuna(campo._Campo.Trim())).Replace("\\", "\\\\").Replace("'", "''");
-						str = string.Concat(new object[] { str, " and  ", campo._Campo, " = '", valor, "' " });
+						filtro = string.Concat(new object[] { filtro, " and  ", campo._Campo, " = '", valor, "' " });
 					}
 				}
 				// Each key clause starts with " and  " (five characters), so dropping the first
 				// five characters leaves the clauses joined by "and". With no key fields the
 				// string is empty and Substring(5) throws.
-				str = str.Substring(5);
-				str = string.Concat(" where ", str);
+				filtro = filtro.Substring(5);
+				filtro = string.Concat(" where ", filtro);
 			}
-			return str;
+			return filtro;
 		}
 
 		private void Limpar()
@@ -725,7 +723,7 @@ namespace Belsavo
 			}
 			if (this._Grelha != null)
 			{
-				((Control)this._Grelha).Enabled = !valor_;
+				this._Grelha.Enabled = !valor_;
 			}
 			if (this.btListagens != null)
 			{
@@ -798,11 +796,11 @@ namespace Belsavo
 					// unchecked one enables them.
 					if (campo_.GetValueFromControl().ToString() == "1")
 					{
-						campo_._ControlosDependentesDoCheckBox.Keys.ElementAt<Control>(i).Enabled = false;
+						campo_._ControlosDependentesDoCheckBox.Keys.ElementAt(i).Enabled = false;
 					}
 					else
 					{
-						campo_._ControlosDependentesDoCheckBox.Keys.ElementAt<Control>(i).Enabled = true;
+						campo_._ControlosDependentesDoCheckBox.Keys.ElementAt(i).Enabled = true;
 					}
 				}
 			}
@@ -820,32 +818,32 @@ namespace Belsavo
 
 		private void PreencherCombos()
 		{
-			int num;
+			int j;
 			for (int i = 0; i < this._Campos.Count; i++)
 			{
 				Console.Write(this._NomeCampos[i]);
 				IxnorenCampoClass item = (IxnorenCampoClass)this._Campos[i];
 				if (item._ValoresDefinidos)
 				{
-					string lower = item._NomeDoControlo.ToLower();
-					if (lower != null)
+					string tipoControlo = item._NomeDoControlo.ToLower();
+					if (tipoControlo != null)
 					{
-						if (lower == "combobox")
+						if (tipoControlo == "combobox")
 						{
 							ComboBox combobox = (ComboBox)item._Controlo;
 							combobox.Items.Clear();
-							for (num = 0; num < item._Valores.Count; num++)
+							for (j = 0; j < item._Valores.Count; j++)
 							{
-								combobox.Items.Add(item._Valores.ElementAt<KeyValuePair<object, object>>(num).Value);
+								combobox.Items.Add(item._Valores.ElementAt(j).Value);
 							}
 						}
-						else if (lower == "comboboxedit")
+						else if (tipoControlo == "comboboxedit")
 						{
-							ComboBoxEdit combobox1 = (ComboBoxEdit)item._Controlo;
-							combobox1.Properties.Items.Clear();
-							for (num = 0; num < item._Valores.Count; num++)
+							ComboBoxEdit comboBoxEdit = (ComboBoxEdit)item._Controlo;
+							comboBoxEdit.Properties.Items.Clear();
+							for (j = 0; j < item._Valores.Count; j++)
 							{
-								combobox1.Properties.Items.Add(item._Valores.ElementAt<KeyValuePair<object, object>>(num).Value);
+								comboBoxEdit.Properties.Items.Add(item._Valores.ElementAt(j).Value);
 							}
 						}
 					}
@@ -902,22 +900,22 @@ namespace Belsavo
 
 		private void AutoMagnetRecursivo(Control.ControlCollection controls_)
 		{
-			ArrayList arrayLists = new ArrayList();
-			arrayLists.Add("dont touch me");
-			arrayLists.Add("não me toques");
-			arrayLists.Add("nao me toques");
-			arrayLists.Add("naometoques");
-			arrayLists.Add("nãometoques");
-			arrayLists.Add("no me toques");
+			ArrayList tagsExcluidas = new ArrayList();
+			tagsExcluidas.Add("dont touch me");
+			tagsExcluidas.Add("não me toques");
+			tagsExcluidas.Add("nao me toques");
+			tagsExcluidas.Add("naometoques");
+			tagsExcluidas.Add("nãometoques");
+			tagsExcluidas.Add("no me toques");
 			DataTable dataSource = this._bindingDados.DataSource as DataTable;
 			for (int i = 0; i < controls_.Count; i++)
 			{
 				// A control is bound when its Name matches a column, unless its Tag is one of the
 				// excluded strings above. Child containers are always searched, so fields inside
 				// panels are found too.
-				if (!arrayLists.Contains(controls_[i].Tag) && dataSource.Columns.Contains(controls_[i].Name))
+				if (!tagsExcluidas.Contains(controls_[i].Tag) && dataSource.Columns.Contains(controls_[i].Name))
 				{
-					this.AddCampo(controls_[i].Name.ToString().Trim(), controls_[i]);
+					this.AddCampo(controls_[i].Name.Trim(), controls_[i]);
 				}
 				if (controls_[i].Controls.Count > 0)
 				{
