@@ -103,7 +103,7 @@ namespace Belsavo
 
 
         /// <returns>Sincronizacao associada</returns>
-        public Sincronizacao AdicionarSincronizacao(String tabelaOrigem_, String tabelaDestino_ = "", IxnorenSQL TestaOrigem_ = null, IxnorenSQL TestDestino_ = null)
+        public Sincronizacao AdicionarSincronizacao(String tabelaOrigem_, String tabelaDestino_ = "", IxnorenSQL ligacaoOrigem_ = null, IxnorenSQL ligacaoDestino_ = null)
         {
             Sincronizacao tojuntar;
             if (tabelaDestino_ == "")
@@ -117,12 +117,11 @@ namespace Belsavo
                 ValidarTabelaDestino(tabelaDestino_.Trim());
             }
 
-            tojuntar = null;
             // The connections passed in are used only when a source connection is given. Otherwise
             // the group's own connections apply.
-            if (TestaOrigem_ != null && tabelaDestino_ != null)
+            if (ligacaoOrigem_ != null && tabelaDestino_ != null)
             {
-                tojuntar = new Sincronizacao(TestaOrigem_, TestDestino_, tabelaOrigem_.Trim(), tabelaDestino_.Trim(), this);
+                tojuntar = new Sincronizacao(ligacaoOrigem_, ligacaoDestino_, tabelaOrigem_.Trim(), tabelaDestino_.Trim(), this);
             }
             else
             {
@@ -278,8 +277,7 @@ namespace Belsavo
                 // SQL Server sources are handled.
                 if (_origem._tipoServer == IxnorenSQL.ServerType._MYSQL)
                 {
-                    String query_createTable;
-                    query_createTable = MYSQLCreateTable(_origem, nomeTabela_);
+                    String query_createTable = MYSQLCreateTable(_origem, nomeTabela_);
                     if (query_createTable != "")
                     {
                         _destino.Execute(query_createTable);

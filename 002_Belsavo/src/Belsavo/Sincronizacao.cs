@@ -37,8 +37,8 @@ namespace Belsavo
 		#endregion
 
 		#region Variáveis Internas
-		private IxnorenSQL _jO;
-		private IxnorenSQL _jD;
+		private IxnorenSQL _ligacaoOrigem;
+		private IxnorenSQL _ligacaoDestino;
 		private string _xTabelaO = "";
 		private string _xTabelaD = "";
 		private string _xFiltro = "";
@@ -76,8 +76,8 @@ namespace Belsavo
 			_xLimpaPreviamenteODestino = false;
 			_xFiltroParaApagar = "";
 			_validarTiposDados = false;
-			_jO = Aplicacao._me._SQL._ligacao1;
-			_jD = Aplicacao._me._SQL._ligacao2;		
+			_ligacaoOrigem = Aplicacao._me._SQL._ligacao1;
+			_ligacaoDestino = Aplicacao._me._SQL._ligacao2;		
 		}
 
 		public Sincronizacao(
@@ -94,8 +94,8 @@ namespace Belsavo
 			_xLimpaPreviamenteODestino = false;
 			_xFiltroParaApagar = "";
 			_validarTiposDados = false;
-			_jO = origem_;
-			_jD = destino_;
+			_ligacaoOrigem = origem_;
+			_ligacaoDestino = destino_;
 			SetTabelaOrigem(tabelaOrigem_);
 			SetTabelaDestino(tabelaDestino_);
 			_Grupo = Grupo_;
@@ -126,11 +126,11 @@ namespace Belsavo
 			public void SetFiltroNaOrigem(string filtro_) { _xFiltro = filtro_; }
 			public string GetFiltroNaOrigem() { return _xFiltro; }
 
-			public void SetLigacaoOrigem(IxnorenSQL origem_) { _jO = origem_; }
-			public IxnorenSQL GetLigacaoOrigem() { return _jO; }
+			public void SetLigacaoOrigem(IxnorenSQL origem_) { _ligacaoOrigem = origem_; }
+			public IxnorenSQL GetLigacaoOrigem() { return _ligacaoOrigem; }
 
-			public void SetLigacaoDestino(IxnorenSQL destino_) { _jD = destino_; }
-			public IxnorenSQL GetLigacaoDestino() { return _jD; }
+			public void SetLigacaoDestino(IxnorenSQL destino_) { _ligacaoDestino = destino_; }
+			public IxnorenSQL GetLigacaoDestino() { return _ligacaoDestino; }
 
 			public int GetColunas() { return _xColunas.Count; }
 
@@ -199,13 +199,12 @@ namespace Belsavo
 				bool ret = false;
 				try
 				{
-					System.Data.DataTable tab = new System.Data.DataTable();
 					// "1 = 0" returns the columns without any data.
-					tab = _jO.Execute("select * from " + nome_ + " where 1 = 0");
+					System.Data.DataTable tab = _ligacaoOrigem.Execute("select * from " + nome_ + " where 1 = 0");
 					_xCols_O.Clear();
-					for (int foo = 0; foo < tab.Columns.Count; foo++)
+					for (int i = 0; i < tab.Columns.Count; i++)
 					{
-						_xCols_O.Add(tab.Columns[foo].ColumnName);
+						_xCols_O.Add(tab.Columns[i].ColumnName);
 					}
 					// The list is sorted by name, not kept in table order.
 					_xCols_O.Sort();
@@ -235,12 +234,11 @@ namespace Belsavo
 				bool ret = false;
 				try
 				{
-					System.Data.DataTable tab = new System.Data.DataTable();
-					tab = _jD.Execute("select * from " + nome_ + " where 1 = 0");
+					System.Data.DataTable tab = _ligacaoDestino.Execute("select * from " + nome_ + " where 1 = 0");
 					_xCols_D.Clear();
-					for (int foo = 0; foo < tab.Columns.Count; foo++)
+					for (int i = 0; i < tab.Columns.Count; i++)
 					{
-						_xCols_D.Add(tab.Columns[foo].ColumnName);
+						_xCols_D.Add(tab.Columns[i].ColumnName);
 					}
 					_xCols_D.Sort();
 					ret = true;
@@ -265,8 +263,8 @@ namespace Belsavo
 					if (!(_xTabelaO == "" || _xTabelaD == ""))
 					{
 						// "1 = 2" returns the schema only, with no rows.
-						System.Data.DataTable tabO = _jO.Execute("select * from " + _xTabelaO + " where 1 = 2");
-						System.Data.DataTable tabD = _jD.Execute("select * from " + _xTabelaD + " where 1 = 2");
+						System.Data.DataTable tabO = _ligacaoOrigem.Execute("select * from " + _xTabelaO + " where 1 = 2");
+						System.Data.DataTable tabD = _ligacaoDestino.Execute("select * from " + _xTabelaD + " where 1 = 2");
 
 						for (int col_o = 0; col_o < tabO.Columns.Count; col_o++)
 						{
@@ -349,7 +347,7 @@ namespace Belsavo
 			public void ClearChavesAdicionadas()
 			{
 				_xChaves.Clear();
-				System.Data.DataTable chaves = _jD.Execute("select * from INFORMATION_SCHEMA.KEY_COLUMN_USAGE where  table_name = '" + _xTabelaD.Replace("'", "''") + "'");
+				System.Data.DataTable chaves = _ligacaoDestino.Execute("select * from INFORMATION_SCHEMA.KEY_COLUMN_USAGE where  table_name = '" + _xTabelaD.Replace("'", "''") + "'");
 				foreach (System.Data.DataRow ch in chaves.Rows)
 				{ _xChaves.Add(ch["column_name"]); }                
 			}
@@ -411,12 +409,11 @@ namespace Belsavo
 
 						System.Data.DataTable tabelaOrigem;
 						if (_xFiltro == "")
-						{ tabelaOrigem = _jO.Execute("select * from " + _xTabelaO); }
+						{ tabelaOrigem = _ligacaoOrigem.Execute("select * from " + _xTabelaO); }
 						else
-						{ tabelaOrigem = _jO.Execute("select * from " + _xTabelaO + " where " + _xFiltro); }
+						{ tabelaOrigem = _ligacaoOrigem.Execute("select * from " + _xTabelaO + " where " + _xFiltro); }
 						
-						object adapt = null;
-						adapt = _jD.GetAdapter(_xTabelaD, _jD._tipoServer);
+						object adapt = _ligacaoDestino.GetAdapter(_xTabelaD, _ligacaoDestino._tipoServer);
 
 						if (_evSeleccaoInicialConcluida != null)
 						{ _evSeleccaoInicialConcluida(this); }
@@ -428,20 +425,20 @@ namespace Belsavo
 						if (_xLimpaPreviamenteODestino)
 						{
 							if (_xFiltroParaApagar == "")
-							{ _jD.Execute("Delete from " + _xTabelaD); }
+							{ _ligacaoDestino.Execute("Delete from " + _xTabelaD); }
 							else
-							{ _jD.Execute("Delete from " + _xTabelaD + _xFiltroParaApagar); }
+							{ _ligacaoDestino.Execute("Delete from " + _xTabelaD + _xFiltroParaApagar); }
 						}
 
 						long tmpC = 1;
-						int temp = 0;
+						int linhaExistente = 0;
 						if (tabelaOrigem.Rows.Count > 0)
 						{
 							_xRegistos = tabelaOrigem.Rows.Count;
 							// The whole destination table is held in memory. Each update and
 							// insert is made against this copy and then sent back through the
 							// adapter.
-							System.Data.DataTable tmpDest = _jD.Execute("select * from " + _xTabelaD);
+							System.Data.DataTable tmpDest = _ligacaoDestino.Execute("select * from " + _xTabelaD);
 							DataColumn[] keyColumn = new DataColumn[_xChaves.Count];
 							for (int nr = 0; nr < _xChaves.Count; nr++)
 							{ keyColumn[nr] = tmpDest.Columns[_xChaves[nr].ToString()]; }
@@ -463,7 +460,7 @@ namespace Belsavo
 									if (_xActualizaExistentes)
 									{
 										novo = existe[0];
-										temp = 1;
+										linhaExistente = 1;
 									}
 									else
 									{ tmpC++; continue; }
@@ -473,7 +470,7 @@ namespace Belsavo
 									if (_xCopiaNovos)
 									{
 										novo = tmpDest.NewRow();
-										temp = 0;
+										linhaExistente = 0;
 									}
 									else
 									{ tmpC++; continue; }
@@ -485,10 +482,10 @@ namespace Belsavo
 									{
 										CalcularIdentitis(novo);
 										CalcularValoresFixos(novo);
-										novo = _jO.RemoverNulos(novo);
+										novo = _ligacaoOrigem.RemoverNulos(novo);
 										// Only rows made with NewRow are added. An existing row is
 										// already in the table and is changed in place.
-										if (temp == 0)
+										if (linhaExistente == 0)
 										{
 											tmpDest.Rows.Add(novo);
 										}
@@ -513,7 +510,7 @@ namespace Belsavo
 							// same key values.
 							if (_validaRemovidos)
 							{
-								tabelaOrigem = _jO.Execute("select * from " + _xTabelaO);
+								tabelaOrigem = _ligacaoOrigem.Execute("select * from " + _xTabelaO);
 								DataColumn[] keyCol = new DataColumn[_xChaves.Count];
 								for (int nr = 0; nr < _xChaves.Count; nr++)
 								{ keyCol[nr] = tmpDest.Columns[_xChaves[nr].ToString()]; }
@@ -651,7 +648,7 @@ namespace Belsavo
 								// A generated key column takes the next number. An existing row
 								// never holds that value yet, so the row is treated as new.
 								if (_xIdentitis.Contains(c_d))
-								{ valor = GetProximoNumero(_xTabelaD, c_d, "", _jD, false); }
+								{ valor = GetProximoNumero(_xTabelaD, c_d, "", _ligacaoDestino, false); }
 								else
 								{
 									if (_xFixos.ContainsKey(c_d)) { valor = _xFixos[c_d]; }
@@ -797,7 +794,7 @@ namespace Belsavo
 				{
 					for (int i = 0; i < _xIdentitis.Count; i++)
 					{
-						object valor = GetProximoNumero(_xTabelaD, _xIdentitis[i].ToString(), "", _jD, true);
+						object valor = GetProximoNumero(_xTabelaD, _xIdentitis[i].ToString(), "", _ligacaoDestino, true);
 						campo_[_xIdentitis[i].ToString()] = valor;
 					}
 				}
@@ -819,7 +816,7 @@ namespace Belsavo
 				/// </summary>
 				private void ActualizaOregistoDeDestino(System.Data.DataTable tabela_, object adapter_)
 				{
-					if (_jD._tipoServer == IxnorenSQL.ServerType._SQLServer)
+					if (_ligacaoDestino._tipoServer == IxnorenSQL.ServerType._SQLServer)
 					{
 						SqlDataAdapter sda = (SqlDataAdapter)adapter_;
 						sda.Update(tabela_);
