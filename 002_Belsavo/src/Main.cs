@@ -182,12 +182,12 @@ namespace Belsavo
             int PosicaoIgual_ = 0;
 
             StreamReader FicheiroLeitura_ = File.OpenText(endereco);
-            IxnorenXML ixnorenXML_pass = new IxnorenXML();
-            ixnorenXML_pass.CriarNovoXML(novoFicheiro);
-            ixnorenXML_pass.adicionarDeclaracao("1.0", "utf-8", "");
-            ixnorenXML_pass.subirNivel();
-            ixnorenXML_pass.adicionarNO("definicao");
-            ixnorenXML_pass.subirNivel();
+            IxnorenXML ixnorenXML_ = new IxnorenXML();
+            ixnorenXML_.CriarNovoXML(novoFicheiro);
+            ixnorenXML_.adicionarDeclaracao("1.0", "utf-8", "");
+            ixnorenXML_.subirNivel();
+            ixnorenXML_.adicionarNO("definicao");
+            ixnorenXML_.subirNivel();
             	
            
             try
@@ -198,7 +198,7 @@ namespace Belsavo
                     {
                         // Only lines whose very first character is '#' count as comments. A '#'
                         // after leading spaces does not.
-                        if (linha_.Substring(0, 1).ToString().Trim() != "#")
+                        if (linha_.Substring(0, 1).Trim() != "#")
                         {
                             PosicaoIgual_ = linha_.IndexOf('=');
                             // A position greater than zero skips lines with no '=' and lines that
@@ -211,22 +211,22 @@ namespace Belsavo
                                 switch (chave_) 
                                 {
                                     case "sgbd":
-                                         ixnorenXML_pass.adicionarNO("sgbd", valor_);
+                                         ixnorenXML_.adicionarNO("sgbd", valor_);
                                         break;
                                     case "server":
-                                        ixnorenXML_pass.adicionarNO("server", valor_);
+                                        ixnorenXML_.adicionarNO("server", valor_);
                                         break;
                                     case "info_user":
-                                        ixnorenXML_pass.adicionarNO("user", valor_);
+                                        ixnorenXML_.adicionarNO("user", valor_);
                                         break;
                                     case "info_pass":
-                                        ixnorenXML_pass.adicionarNO("pass", valor_);
+                                        ixnorenXML_.adicionarNO("pass", valor_);
                                         break;
                                     case "encript":
-                                        ixnorenXML_pass.adicionarNO("encript", valor_);
+                                        ixnorenXML_.adicionarNO("encript", valor_);
                                         break;
                                     case "timeout":
-                                        ixnorenXML_pass.adicionarNO("timeout", valor_);
+                                        ixnorenXML_.adicionarNO("timeout", valor_);
                                         break;
                                     default:                                
                                         break;
@@ -237,7 +237,7 @@ namespace Belsavo
                 }
                 // Any exception while reading is swallowed, so the XML is not saved and the caller
                 // gets no signal.
-                ixnorenXML_pass.gravarDocumento(_PATHS._PATHaplicacao + "\\" + novoFicheiro);
+                ixnorenXML_.gravarDocumento(_PATHS._PATHaplicacao + "\\" + novoFicheiro);
             }
             catch (Exception)
             {  }
@@ -260,15 +260,15 @@ namespace Belsavo
             {
                 while ((linha_ = FicheiroLeitura_.ReadLine()) != null)
                 {
-                    if (linha_.Length > 0 && linha_.Substring(0, 1).ToString().Trim() != "#")
+                    if (linha_.Length > 0 && linha_.Substring(0, 1).Trim() != "#")
                     {
                          ixnorenXML_.adicionarNO("ficheiro");
                          // subirNivel makes the new "ficheiro" element the parent of "nome" and
                          // "xml". descerNivel then returns to the root, so the next entry is added
                          // beside this one.
                          ixnorenXML_.subirNivel();
-                         ixnorenXML_.adicionarNO("nome",linha_.PadRight(40).Substring(0,40).ToString().Trim());
-                         ixnorenXML_.adicionarNO("xml", linha_.PadRight(40).Substring(40).ToString().Trim().Replace(".ini", ".xml"));
+                         ixnorenXML_.adicionarNO("nome",linha_.PadRight(40).Substring(0,40).Trim());
+                         ixnorenXML_.adicionarNO("xml", linha_.PadRight(40).Substring(40).Trim().Replace(".ini", ".xml"));
                         
                          ixnorenXML_.descerNivel();
                     }
@@ -435,10 +435,7 @@ namespace Belsavo
             bool retorno_ = false;
             #region Verificação dos Parametros de Entrada
 
-            string op_ = user_;
-            string pass_ = password_;
-           
-            if (_Gerais.validarUser(op_, pass_, indexAplicacao_) == MetodoGerais.Validacao.vTudoFixe)
+            if (_Gerais.validarUser(user_, password_, indexAplicacao_) == MetodoGerais.Validacao.vTudoFixe)
             {
                 retorno_ = true;
             }            
@@ -579,13 +576,13 @@ namespace Belsavo
 
         public void juntarXML(string documento1, string paraDocumento2)
         {
-            System.Data.DataSet populationDataSet = new System.Data.DataSet();
-            populationDataSet.ReadXml(documento1);
+            System.Data.DataSet dataSetOrigem = new System.Data.DataSet();
+            dataSetOrigem.ReadXml(documento1);
 
             System.Data.DataSet dataset = new System.Data.DataSet();
             dataset.ReadXml(paraDocumento2);
 
-            dataset.Merge(populationDataSet);
+            dataset.Merge(dataSetOrigem);
             dataset.WriteXml(paraDocumento2);
 
 
@@ -597,8 +594,7 @@ namespace Belsavo
         }
         public System.Xml.XmlNodeList LerXMLPATH(string path)
         {
-            System.Xml.XmlNodeList xmlNodes = documento.SelectNodes(path);
-            return xmlNodes;
+            return documento.SelectNodes(path);
         }
         public static System.Data.DataSet LerDataSet(string ficheiro)
         {

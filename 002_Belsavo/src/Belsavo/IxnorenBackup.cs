@@ -80,8 +80,7 @@ namespace Belsavo
                     _tabelas = tabelas_;
                 }
 
-                DateTime inicioGeral = new DateTime();
-                inicioGeral = DateTime.Now;
+                DateTime inicioGeral = DateTime.Now;
                 // Starts at `DateTime.MinValue`, so the first date that parses becomes the latest
                 // update time. It stays at the minimum if no table reports one.
                 DateTime atualizadoDB = new DateTime();
@@ -330,7 +329,7 @@ namespace Belsavo
                             DadosBackup.TableName = _tabelas[i].ToString().Trim();
                             DataTable mycolumns = _ligacao.Execute("select column_name from information_schema.columns where table_name = '" + TextoSQL(DadosBackup.TableName) + "' order by ordinal_position");
 
-                            bool existeTabela = false;
+                            bool existeColuna = false;
 
                             for (int k = 0; k < DadosBackup.Columns.Count; k++)
                             {
@@ -345,8 +344,8 @@ namespace Belsavo
                                     {
                                         if (DadosBackup.Rows[z][k].GetType() != Type.GetType("System.DBNull"))
                                         {
-                                            string byteArray = (string)DadosBackup.Rows[z][k];
-                                            DadosBackup.Rows[z][DadosBackup.Columns[k].ColumnName.Replace("IxnorenBlob_", "")] = GetBytes(byteArray);
+                                            string textoBase64 = (string)DadosBackup.Rows[z][k];
+                                            DadosBackup.Rows[z][DadosBackup.Columns[k].ColumnName.Replace("IxnorenBlob_", "")] = GetBytes(textoBase64);
                                         }
                                     }
 
@@ -363,17 +362,17 @@ namespace Belsavo
                             {
                                 for (int z = 0; z < mycolumns.Rows.Count; z++)
                                 {
-                                    if (mycolumns.Rows[z]["column_name"].ToString().ToLower().Trim() == DadosBackup.Columns[k].ColumnName.ToString().ToLower())
+                                    if (mycolumns.Rows[z]["column_name"].ToString().ToLower().Trim() == DadosBackup.Columns[k].ColumnName.ToLower())
                                     {
-                                        existeTabela = true;
+                                        existeColuna = true;
                                         break;
                                     }
                                     else
                                     {
-                                        existeTabela = false;
+                                        existeColuna = false;
                                     }
                                 }
-                                if (!existeTabela)
+                                if (!existeColuna)
                                 {
                                     DadosBackup.Columns.RemoveAt(k);
                                     // `RemoveAt` shifts the later columns left, so `k` is stepped
@@ -389,17 +388,17 @@ namespace Belsavo
                             {
                                 for (int k = 0; k < DadosBackup.Columns.Count; k++)
                                 {
-                                    if (mycolumns.Rows[z]["column_name"].ToString().ToLower().Trim() == DadosBackup.Columns[k].ColumnName.ToString().ToLower())
+                                    if (mycolumns.Rows[z]["column_name"].ToString().ToLower().Trim() == DadosBackup.Columns[k].ColumnName.ToLower())
                                     {
-                                        existeTabela = true;
+                                        existeColuna = true;
                                         break;
                                     }
                                     else
                                     {
-                                        existeTabela = false;
+                                        existeColuna = false;
                                     }
                                 }
-                                if (!existeTabela)
+                                if (!existeColuna)
                                 {
                                     DadosBackup.Columns.Add(mycolumns.Rows[z]["column_name"].ToString());
                                 }
@@ -441,7 +440,7 @@ namespace Belsavo
                         {
                             _evReportErro(_tabelas[i].ToString().Trim(), ex.Message);
                         }
-                        _erros.Add(_tabelas[i].ToString().Trim(), ex.Message.ToString());
+                        _erros.Add(_tabelas[i].ToString().Trim(), ex.Message);
                         sucesso = false;
                     }
 

@@ -66,12 +66,12 @@ namespace Belsavo
                
                 return true;
             }
-            catch (Exception noError)
+            catch (Exception erro)
             {
-                _MensagemErro = noError.Message.ToString();
+                _MensagemErro = erro.Message;
                 // The error number is the hash code of the exception object, not a server error
                 // code.
-                _NumeroErro = noError.GetHashCode();
+                _NumeroErro = erro.GetHashCode();
                 return false;
             }
         }
@@ -111,10 +111,10 @@ namespace Belsavo
               
                 return true;
             }
-            catch (Exception noError)
+            catch (Exception erro)
             {
-                _MensagemErro = noError.Message.ToString();
-                _NumeroErro = noError.GetHashCode();
+                _MensagemErro = erro.Message;
+                _NumeroErro = erro.GetHashCode();
                 return false;
             }
         }
@@ -132,10 +132,10 @@ namespace Belsavo
                     LigacaoMY.Close();
                 }
             }
-            catch (Exception noError)
+            catch (Exception erro)
             {
-                _MensagemErro = noError.Message.ToString();
-                _NumeroErro = noError.GetHashCode();
+                _MensagemErro = erro.Message;
+                _NumeroErro = erro.GetHashCode();
             }
         }
 
@@ -178,10 +178,10 @@ namespace Belsavo
                     _ComandoExecutado = true;
                 }
             }
-            catch (Exception noError)
+            catch (Exception erro)
             {
-                _MensagemErro = noError.Message.ToString();
-                _NumeroErro = noError.GetHashCode();
+                _MensagemErro = erro.Message;
+                _NumeroErro = erro.GetHashCode();
             }
         }
         public void FecharDataReader()
@@ -200,10 +200,10 @@ namespace Belsavo
                 }
                
             }
-            catch (Exception noError)
+            catch (Exception erro)
             {
-                _MensagemErro = noError.Message.ToString();
-                _NumeroErro = noError.GetHashCode();
+                _MensagemErro = erro.Message;
+                _NumeroErro = erro.GetHashCode();
             }
         }
         public System.Data.DataTable Execute(string myQueryString)
@@ -318,10 +318,10 @@ namespace Belsavo
                     _ComandoExecutado = true;
                 }
             }
-            catch (Exception noError)
+            catch (Exception erro)
             {
-                _MensagemErro = noError.Message.ToString();
-                _NumeroErro = noError.GetHashCode();
+                _MensagemErro = erro.Message;
+                _NumeroErro = erro.GetHashCode();
             }
             return record;
         }
@@ -379,17 +379,16 @@ namespace Belsavo
                 {
                     MySql.Data.MySqlClient.MySqlCommand myCommand = new MySql.Data.MySqlClient.MySqlCommand("select * from " + NomeIdentificador(Nometabela_, tipo_) + " where 1 = 2", LigacaoMY);
                     MySql.Data.MySqlClient.MySqlDataAdapter myAdapter_ = new MySql.Data.MySqlClient.MySqlDataAdapter(myCommand);
-                    myAdapter_ = new MySql.Data.MySqlClient.MySqlDataAdapter(myCommand);
                     MySql.Data.MySqlClient.MySqlCommandBuilder cb = new MySql.Data.MySqlClient.MySqlCommandBuilder(myAdapter_);
                     myAdapter_.InsertCommand = cb.GetInsertCommand();
                     myAdapter_.UpdateCommand = cb.GetUpdateCommand();
                     myAdapter = myAdapter_;
                 }
             }
-            catch (Exception noError)
+            catch (Exception erro)
             {
-                _MensagemErro = noError.Message.ToString();
-                _NumeroErro = noError.GetHashCode();
+                _MensagemErro = erro.Message;
+                _NumeroErro = erro.GetHashCode();
             }
             return myAdapter;
             
@@ -643,10 +642,8 @@ namespace Belsavo
                 _Adapter.InsertCommand = cb.GetInsertCommand();
                 _Adapter.UpdateCommand = cb.GetUpdateCommand();
             }
-            catch (System.Exception noError)
+            catch (System.Exception)
             {
-                noError.Message.ToString();
-                noError.GetHashCode();
             }
         }
         public RecordSet(MySql.Data.MySqlClient.MySqlDataAdapter Adapter_, MySql.Data.MySqlClient.MySqlCommand sqlCommand_)
@@ -666,10 +663,8 @@ namespace Belsavo
                 _AdapterMY.InsertCommand = cb.GetInsertCommand();
                 _AdapterMY.UpdateCommand = cb.GetUpdateCommand();
             }
-            catch (System.Exception noError)
+            catch (System.Exception)
             {
-                noError.Message.ToString();
-                noError.GetHashCode();
             }
         }
 

@@ -96,8 +96,8 @@ namespace Belsavo
             
             for (int i = 0; i < camposAPassar_.Count; i++)
             {
-                string campoDestino_ = camposAPassar_.ElementAt(i).Key.ToString();
-                string campoOrigem_ = camposAPassar_.ElementAt(i).Value.ToString();
+                string campoDestino_ = camposAPassar_.ElementAt(i).Key;
+                string campoOrigem_ = camposAPassar_.ElementAt(i).Value;
                 object valor = recOrigem_[campoOrigem_];
                 try
                 {

@@ -184,10 +184,9 @@ namespace Belsavo
         /// </summary>
         public void criarBaseDados(IxnorenSQL ligacao_)
         {
-            // Splits on a literal '»' rather than _CharSeparador, so changing the separator field
-            // alone would leave the script as one statement. For WSync this gives four statements;
-            // for "X" it gives one; a null script throws here before any statement runs.
-            string[] tabelas= _SCRIPTBD.Split('»');
+            // For WSync this gives four statements; for "X" it gives one; a null script throws
+            // here before any statement runs.
+            string[] tabelas= _SCRIPTBD.Split(_CharSeparador.ToCharArray());
             foreach (string tabela in tabelas)
             {
                 try
