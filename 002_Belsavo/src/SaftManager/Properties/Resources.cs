@@ -48,8 +48,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("cabecalho", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("cabecalho", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -57,8 +57,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("CConfigs", resourceCulture);
-                return (Icon)obj2;
+                object obj = ResourceManager.GetObject("CConfigs", resourceCulture);
+                return (Icon)obj;
             }
         }
 
@@ -66,8 +66,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("Clientes", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("Clientes", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -75,8 +75,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("cllipboard", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("cllipboard", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -84,8 +84,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("contas", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("contas", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -93,8 +93,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("Documentos", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("Documentos", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -102,8 +102,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("excel", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("excel", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -111,8 +111,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("fornecedores", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("fornecedores", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -120,8 +120,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ico_16_1090", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("ico_16_1090", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -129,8 +129,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ico_16_126", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("ico_16_126", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -138,8 +138,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ico_16_4212", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("ico_16_4212", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -147,8 +147,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ico_16_4410", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("ico_16_4410", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -156,8 +156,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ico_16_4608", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("ico_16_4608", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -165,8 +165,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("ico_16_9602", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("ico_16_9602", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -174,8 +174,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("movimentos", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("movimentos", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -183,8 +183,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("produtos", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("produtos", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -192,8 +192,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("saftReader", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("saftReader", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -201,8 +201,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("Sair", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("Sair", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -210,8 +210,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("sidebar_saft", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("sidebar_saft", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -219,8 +219,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("taxas", resourceCulture);
-                return (Bitmap)obj2;
+                object obj = ResourceManager.GetObject("taxas", resourceCulture);
+                return (Bitmap)obj;
             }
         }
 
@@ -228,8 +228,8 @@ namespace SaftManager.Properties
         {
             get
             {
-                object obj2 = ResourceManager.GetObject("XML", resourceCulture);
-                return (Icon)obj2;
+                object obj = ResourceManager.GetObject("XML", resourceCulture);
+                return (Icon)obj;
             }
         }
     }
