@@ -239,13 +239,9 @@ namespace Belsavo
                 // A new file is always created as version 1.01. Its schema is read from "1_01"
                 // directly under the startup path, not under Application\Forms as in GetSAFT.
                 string nspace = "urn:OECD:StandardAuditFile-Tax:PT_1.01_01";
-                string esquema = "";
-                {
-                    esquema = "SAF-T-PT.XSD";
-                }
+                string esquema = "SAF-T-PT.XSD";
                 XmlSchemaSet xs = new XmlSchemaSet();
-                XmlSchema sc;
-                sc = xs.Add(nspace, Application.StartupPath + @"\1_01\" + esquema);
+                XmlSchema sc = xs.Add(nspace, Application.StartupPath + @"\1_01\" + esquema);
                 saft_ = new SAFT_PT.v1_01.SAFT_PT(X, sc, esquema, "", nspace);
             }
             catch (Exception)
@@ -263,43 +259,9 @@ namespace Belsavo
         public delegate void Validacao(string mensagem);
 
         /// <summary>
-        /// Variavel Interna para o método MensagemDeValidacao
-        /// </summary>
-        private Validacao validacao;
-
-        /// <summary>
         /// Para Receber uma mensagem de erro na validação tem que quarregar neste MensagemDeValidacao despoletado por cada erro
         /// </summary>
-        public event Validacao MensagemDeValidacao
-        {
-            add
-            {
-                Validacao anterior;
-                Validacao novo;
-
-                // This is a lock-free subscribe. The combined delegate is stored only if no other
-                // thread changed the field meanwhile; otherwise it is rebuilt from the new value
-                // and tried again.
-                do
-                {
-                    anterior = validacao;
-                    novo = (Validacao)Delegate.Combine(anterior, value);
-                } while (System.Threading.Interlocked.CompareExchange(ref validacao, novo, anterior) != anterior);
-            }
-            remove
-            {
-                Validacao anterior;
-                Validacao novo;
-
-                // This loop mirrors add, so a concurrent add is not lost while a handler is
-                // removed.
-                do
-                {
-                    anterior = validacao;
-                    novo = (Validacao)Delegate.Remove(anterior, value);
-                } while (System.Threading.Interlocked.CompareExchange(ref validacao, novo, anterior) != anterior);
-            }
-        }
+        public event Validacao MensagemDeValidacao;
 
         /// <summary>
         /// Método para Validar o XML com o esquema
@@ -327,8 +289,8 @@ namespace Belsavo
                     // from stopping the success path, and the method still returns true.
                     try
                     {
-                        validacao("Codificação do Ficheiro: " + enc.EncodingName);
-                        validacao("Validação concluida com sucesso!");
+                        MensagemDeValidacao("Codificação do Ficheiro: " + enc.EncodingName);
+                        MensagemDeValidacao("Validação concluida com sucesso!");
                     }
                     catch
                     {
@@ -341,8 +303,8 @@ namespace Belsavo
                 }
                 else
                 {
-                    if (validacao != null)
-                        validacao("Existem problemas com o ficheiro XML!");
+                    if (MensagemDeValidacao != null)
+                        MensagemDeValidacao("Existem problemas com o ficheiro XML!");
                     valido = false;
                 }
                 break;
@@ -360,13 +322,12 @@ namespace Belsavo
             // Any warning or error marks the document invalid. A case fix is tried only when
             // someone is subscribed, so with no subscriber there is never a second pass.
             valido = false;
-            if (validacao != null)
+            if (MensagemDeValidacao != null)
             {
-                validacao("Linha " + e.Exception.LineNumber.ToString() + ": Posição " + e.Exception.LinePosition.ToString() + ":--> " + e.Message + " --> " + e.Severity);
+                MensagemDeValidacao("Linha " + e.Exception.LineNumber.ToString() + ": Posição " + e.Exception.LinePosition.ToString() + ":--> " + e.Message + " --> " + e.Severity);
                 if (e.Exception is System.Xml.Schema.XmlSchemaValidationException)
                 {
-                    XmlSchemaValidationException err;
-                    err = e.Exception as XmlSchemaValidationException;
+                    XmlSchemaValidationException err = e.Exception as XmlSchemaValidationException;
                     TratarErroDeValidação(err);
                 }
             }
@@ -413,8 +374,8 @@ namespace Belsavo
                             corrigido.AppendChild(valueNode.FirstChild);
                         }
                         parentNode.ReplaceChild(corrigido, valueNode);
-                        validacao("Encontrado Node correspondente a '" + valueNode.Name + "'. A substituir por '" + corrigido.Name + "'.");
-                        validacao("Tentar de novo!");
+                        MensagemDeValidacao("Encontrado Node correspondente a '" + valueNode.Name + "'. A substituir por '" + corrigido.Name + "'.");
+                        MensagemDeValidacao("Tentar de novo!");
                         try_again = true;
                         // Each validation error renames at most one element. Further elements are
                         // handled by later errors or passes.
@@ -471,9 +432,8 @@ namespace Belsavo
                                 Finfo.SetValue(objecto_da_classe, child.FirstChild.Value);
                             }
                         }
-                        catch (Exception E)
+                        catch (Exception)
                         {
-                            string msg = E.Message;
                         }
                     }
                 }
