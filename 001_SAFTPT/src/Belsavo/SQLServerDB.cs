@@ -58,7 +58,7 @@ namespace Belsavo
             }
             catch (Exception e)
             {
-                _MensagemErro = e.Message.ToString();
+                _MensagemErro = e.Message;
                 // GetHashCode on the exception object is not an error code, so this number differs
                 // on every failure.
                 _NumeroErro = e.GetHashCode();
@@ -106,7 +106,7 @@ namespace Belsavo
             }
             catch (Exception e)
             {
-                _MensagemErro = e.Message.ToString();
+                _MensagemErro = e.Message;
                 _NumeroErro = e.GetHashCode();
                 return false;
             }
@@ -128,7 +128,7 @@ namespace Belsavo
             }
             catch (Exception e)
             {
-                _MensagemErro = e.Message.ToString();
+                _MensagemErro = e.Message;
                 _NumeroErro = e.GetHashCode();
             }
         }
@@ -168,7 +168,7 @@ namespace Belsavo
             }
             catch (Exception e)
             {
-                _MensagemErro = e.Message.ToString();
+                _MensagemErro = e.Message;
                 _NumeroErro = e.GetHashCode();
             }
         }
@@ -188,7 +188,7 @@ namespace Belsavo
             }
             catch (Exception e)
             {
-                _MensagemErro = e.Message.ToString();
+                _MensagemErro = e.Message;
                 _NumeroErro = e.GetHashCode();
             }
         }
@@ -239,7 +239,7 @@ namespace Belsavo
             }
             catch (Exception e)
             {
-                _MensagemErro = e.Message.ToString();
+                _MensagemErro = e.Message;
                 _NumeroErro = e.GetHashCode();
             }
             return Result;
@@ -261,12 +261,12 @@ namespace Belsavo
                 // needs to generate the commands. Nometabela_ is concatenated into the SQL text.
                 SqlCommand myCommand = new SqlCommand("select * from " + Nometabela_ + " where 1 = 2", Ligacao);
                 _Adapter = new SqlDataAdapter(myCommand);
-                SqlCommandBuilder custCB = new SqlCommandBuilder(_Adapter);
+                SqlCommandBuilder cb = new SqlCommandBuilder(_Adapter);
 
                 // Only insert and update commands are set, so rows marked Deleted in dt_ make
                 // Update fail.
-                _Adapter.InsertCommand = custCB.GetInsertCommand();
-                _Adapter.UpdateCommand = custCB.GetUpdateCommand();
+                _Adapter.InsertCommand = cb.GetInsertCommand();
+                _Adapter.UpdateCommand = cb.GetUpdateCommand();
 
                 // Returns the number of rows changed. Each row is sent according to its RowState.
                 res = _Adapter.Update(dt_);
@@ -287,16 +287,16 @@ namespace Belsavo
                     // SqlDataAdapter; it is null on failure or for the MYSQL type.
                     SqlCommand myCommand = new SqlCommand("select * from " + Nometabela_ + " where 1 = 2", Ligacao);
                     SqlDataAdapter Adapter_ = new SqlDataAdapter(myCommand);
-                    SqlCommandBuilder custCB = new SqlCommandBuilder(Adapter_);
+                    SqlCommandBuilder cb = new SqlCommandBuilder(Adapter_);
 
-                    Adapter_.InsertCommand = custCB.GetInsertCommand();
-                    Adapter_.UpdateCommand = custCB.GetUpdateCommand();
+                    Adapter_.InsertCommand = cb.GetInsertCommand();
+                    Adapter_.UpdateCommand = cb.GetUpdateCommand();
                     Result = Adapter_;
                 }
             }
             catch (Exception e)
             {
-                _MensagemErro = e.Message.ToString();
+                _MensagemErro = e.Message;
                 _NumeroErro = e.GetHashCode();
             }
             return Result;
@@ -488,12 +488,10 @@ namespace Belsavo
                 _Adapter.InsertCommand = cb.GetInsertCommand();
                 _Adapter.UpdateCommand = cb.GetUpdateCommand();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // A query the commands cannot be built for is still read; the RecordSet then
                 // cannot be saved.
-                e.Message.ToString();
-                e.GetHashCode();
             }
         }
 
