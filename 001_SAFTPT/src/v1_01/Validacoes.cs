@@ -11,10 +11,9 @@ namespace SAFT_PT.v1_01
         /// </summary>
         public static string SAFTPTtextTypeMandatory(int maxChar, object valor, string defeito = "")
         {
-            string result = "";
             // Concatenating with "" turns a null value into an empty string, so the emptiness test
             // below cannot throw.
-            result = valor + "";
+            string result = valor + "";
             result = result.Trim();
 
             if (result.Length == 0)
@@ -87,7 +86,7 @@ namespace SAFT_PT.v1_01
                 if (char.IsDigit(str[i]))
                     valor += str[i];
             }
-            return valor.ToString();
+            return valor;
         }
     }
 }

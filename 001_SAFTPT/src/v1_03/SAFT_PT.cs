@@ -76,16 +76,13 @@ namespace SAFT_PT.v1_03
         /// </summary>
         public override bool CarregarDoFicheiro()
         {
-            XmlNode no;
-
             try
             {
                 if (saft != null)
                 {
                     //carrega o Header do SAFT
-                    foreach (XmlNode n in DocumentoXML.DocumentElement.ChildNodes)
+                    foreach (XmlNode no in DocumentoXML.DocumentElement.ChildNodes)
                     {
-                        no = n as XmlNode;
                         if (no.Name == "Header")
                             Header = new Header(no, this);
                     }
@@ -94,9 +91,8 @@ namespace SAFT_PT.v1_03
                     // null. Only the first matching child is used.
                     MasterFiles = null;
                     //carrega os MasterFiles do SAFT
-                    foreach (XmlNode n in DocumentoXML.DocumentElement.ChildNodes)
+                    foreach (XmlNode no in DocumentoXML.DocumentElement.ChildNodes)
                     {
-                        no = n as XmlNode;
                         if (no.Name == "MasterFiles")
                         {
                             MasterFiles = new MasterFiles(no, this);
@@ -106,9 +102,8 @@ namespace SAFT_PT.v1_03
 
                     GeneralLedgerEntries = null;
                     //carrega o general ledger do SAFT
-                    foreach (XmlNode n in DocumentoXML.DocumentElement.ChildNodes)
+                    foreach (XmlNode no in DocumentoXML.DocumentElement.ChildNodes)
                     {
-                        no = n as XmlNode;
                         if (no.Name == "GeneralLedgerEntries")
                         {
                             GeneralLedgerEntries = new GeneralLedgerEntries(no, this);
@@ -119,9 +114,8 @@ namespace SAFT_PT.v1_03
                     // A file without documents keeps them empty, not null.
                     SourceDocuments = new SourceDocuments(this);
                     //Carrega os Documentos do SAFT
-                    foreach (XmlNode n in DocumentoXML.DocumentElement.ChildNodes)
+                    foreach (XmlNode no in DocumentoXML.DocumentElement.ChildNodes)
                     {
-                        no = n as XmlNode;
                         if (no.Name == "SourceDocuments")
                         {
                             SourceDocuments = new SourceDocuments(no, this);
